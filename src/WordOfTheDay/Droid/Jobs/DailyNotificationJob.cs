@@ -1,0 +1,34 @@
+using Android.App;
+using Android.Content;
+using WordOfTheDay.Droid.Helpers;
+using WordOfTheDay.Droid.ViewModels;
+using WordOfTheDay.Shared.Helpers;
+using WordOfTheDay.Shared.Models;
+using WOTD.Core.Infra.Jobs;
+
+namespace WordOfTheDay.Droid.Jobs
+{
+    public class DailyNotificationJob : JobBase
+    {
+        public override int Id => 54321;
+        public override int RestorationIntervalInMilliseconds => 24 * 60 * 1000;
+        public override void Action()
+        {
+            var notificationManager = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
+            // Notifications.SendDailyNotification may return a builder or null, and Build is only
+            // called on a builder. The notification id comes from NotificationType, so each run
+            // replaces the previous daily notification instead of stacking a new one.
+            notificationManager.Notify((int)NotificationType.DailyNotification, Notifications.SendDailyNotification(
+                Application.Context)?.Build());
+            // The timestamp is stored after Notify returns, so it records the last run that got
+            // that far.
+            Settings.LastDailyNotificationDate = TimeHelper.GetCurrentTimestamp();
+        }
+
+        public static void Start()
+        {
+            // 24 * 60 * 60 * 1000 = 86,400,000 ms, so the job runs once per day.
+            CreateScheduleBuilder().SetPeriodic(24 * 60 * 60 * 1000).Build().Schedule();
+        }
+    }
+}
