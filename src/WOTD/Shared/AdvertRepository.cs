@@ -41,7 +41,7 @@ public class AdvertRepository
         var types = advertTypes.Select(i => (int)i).ToList();
 
         var found =
-            _adverts.Where(i => types.Contains(i.Type)).ToList();
+            _adverts.Where(i => types.Contains((int)i.Type)).ToList();
         // Copies into a new list, so later changes to the list do not affect the current pick.
         var foundImmutable = new List<AdModel>();
         

@@ -8,6 +8,7 @@ using Android.Views;
 using Android.Widget;
 using Android.OS;
 using WOTD.Shared.Mvvm.Models.Enums;
+using WordOfTheDay.Droid;
 
 namespace Wotd.Shared
 {
@@ -119,7 +120,7 @@ namespace Wotd.Shared
                     return Resource.String.search;
                 default:
                     // Unknown keys do not throw here; every one maps to this same fixed id.
-                    return 2131886179;
+                    return Resource.String.empty;
             }
         }
 

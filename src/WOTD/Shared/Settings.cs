@@ -164,6 +164,19 @@ namespace Wotd.Shared
 			get => AppSettings.GetValueOrDefault(nameof(IsNewUser), false);
 			set => AppSettings.AddOrUpdateValue(nameof(IsNewUser), value);
 		}
+		public static bool IsSoundsTurned
+		{
+			get => AppSettings.GetValueOrDefault(nameof(IsSoundsTurned), true);
+			set => AppSettings.AddOrUpdateValue(nameof(IsSoundsTurned), value);
+		}
+		/// <summary>
+		/// Unix time in seconds of the last daily notification posted by DailyNotificationJob.
+		/// </summary>
+		public static long LastDailyNotificationDate
+		{
+			get => AppSettings.GetValueOrDefault(nameof(LastDailyNotificationDate), 0L);
+			set => AppSettings.AddOrUpdateValue(nameof(LastDailyNotificationDate), value);
+		}
 		public static bool TryingToShowSubscriptionView
 		{
 			get => AppSettings.GetValueOrDefault(nameof(TryingToShowSubscriptionView), false);

@@ -18,6 +18,7 @@ using WordOfTheDay.Droid.ViewModels;
 using WordOfTheDay.Shared.Helpers;
 using WordOfTheDay.Shared.Models;
 using Fragment = AndroidX.Fragment.App.Fragment;
+using Settings = Wotd.Shared.Settings;
 
 namespace WordOfTheDay.Droid
 {

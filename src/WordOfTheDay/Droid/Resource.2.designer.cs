@@ -144,6 +144,15 @@
                 // aapt resource value: 0x7f01001e
                 public const int lb_decelerator_4 = 2130771998;
                 
+                // aapt resource value: 0x7f01001f
+                public const int fast_out_linear_in = 2130771999;
+                
+                // aapt resource value: 0x7f010020
+                public const int fast_out_slow_in = 2130772000;
+                
+                // aapt resource value: 0x7f010021
+                public const int reboundinterpolator = 2130772001;
+                
                 static Animation() {
                     global::Android.Runtime.ResourceIdManager.UpdateIdValues();
                 }

@@ -4,6 +4,8 @@ namespace WordOfTheDay.Droid
     {
         public partial class Attribute
         {
+            public const int state_discount = 2130903040;
+
             static Attribute()
             {
                 Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -273,6 +275,15 @@ namespace WordOfTheDay.Droid
             public const int tooltip_background_light = 2131034349;
             public const int widget_button_default = 2131034350;
             public const int widget_button_pressed = 2131034351;
+            public const int background_quaternary_light = 2131034352;
+            public const int blue_status_bar = 2131034353;
+            public const int colorPrimaryDark = 2131034354;
+            public const int green = 2131034355;
+            public const int ligth_brown = 2131034356;
+            public const int model_primary = 2131034357;
+            public const int tabtextcolor = 2131034358;
+            public const int wordListFragmentTab = 2131034359;
+            public const int wordListFragmentTabSelected = 2131034360;
 
             static Color()
             {

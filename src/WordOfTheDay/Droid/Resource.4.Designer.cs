@@ -894,6 +894,39 @@ namespace WordOfTheDay.Droid {
 			// aapt resource value: 0x7f07012f
 			public const int widget_btn_bg = 2131165487;
 			
+			// aapt resource value: 0x7f070130
+			public const int divider_transparent = 2131165488;
+			
+			// aapt resource value: 0x7f070131
+			public const int ic_calendar = 2131165489;
+			
+			// aapt resource value: 0x7f070132
+			public const int ic_home = 2131165490;
+			
+			// aapt resource value: 0x7f070133
+			public const int ic_like_filled = 2131165491;
+			
+			// aapt resource value: 0x7f070134
+			public const int ic_like_outline = 2131165492;
+			
+			// aapt resource value: 0x7f070135
+			public const int ic_push = 2131165493;
+			
+			// aapt resource value: 0x7f070136
+			public const int ic_star = 2131165494;
+			
+			// aapt resource value: 0x7f070137
+			public const int ic_star_selected = 2131165495;
+			
+			// aapt resource value: 0x7f070138
+			public const int ic_stat_brain = 2131165496;
+			
+			// aapt resource value: 0x7f070139
+			public const int ic_tab_words = 2131165497;
+			
+			// aapt resource value: 0x7f07013a
+			public const int settings = 2131165498;
+			
 			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}

@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 namespace WordOfTheDay.Droid {
-    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.0.93")]
     public partial class Resource {
         public partial class Id {
             
@@ -2320,6 +2319,267 @@ namespace WordOfTheDay.Droid {
             
             // aapt resource value: 0x7F090303
             public const int yes = 2131362563;
+            
+            // aapt resource value: 0x7F0A0304
+            public const int btn_clear = 2131362564;
+            
+            // aapt resource value: 0x7F0A0305
+            public const int btn_voice_search = 2131362565;
+            
+            // aapt resource value: 0x7F0A0306
+            public const int btnAll = 2131362566;
+            
+            // aapt resource value: 0x7F0A0307
+            public const int btnFacebook = 2131362567;
+            
+            // aapt resource value: 0x7F0A0308
+            public const int btnLeft = 2131362568;
+            
+            // aapt resource value: 0x7F0A0309
+            public const int btnMovie = 2131362569;
+            
+            // aapt resource value: 0x7F0A030A
+            public const int btnOpen = 2131362570;
+            
+            // aapt resource value: 0x7F0A030B
+            public const int btnRefresh = 2131362571;
+            
+            // aapt resource value: 0x7F0A030C
+            public const int btnShare = 2131362572;
+            
+            // aapt resource value: 0x7F0A030D
+            public const int btnTwitter = 2131362573;
+            
+            // aapt resource value: 0x7F0A030E
+            public const int btnWhatsapp = 2131362574;
+            
+            // aapt resource value: 0x7F0A030F
+            public const int button_advert = 2131362575;
+            
+            // aapt resource value: 0x7F0A0310
+            public const int button_google_link = 2131362576;
+            
+            // aapt resource value: 0x7F0A0311
+            public const int button_like = 2131362577;
+            
+            // aapt resource value: 0x7F0A0312
+            public const int button_random = 2131362578;
+            
+            // aapt resource value: 0x7F0A0313
+            public const int button_share = 2131362579;
+            
+            // aapt resource value: 0x7F0A0314
+            public const int buttonChangeTime = 2131362580;
+            
+            // aapt resource value: 0x7F0A0315
+            public const int buttonChangeVoice = 2131362581;
+            
+            // aapt resource value: 0x7F0A0316
+            public const int buttonClear = 2131362582;
+            
+            // aapt resource value: 0x7F0A0317
+            public const int buttonContact = 2131362583;
+            
+            // aapt resource value: 0x7F0A0318
+            public const int buttonRate = 2131362584;
+            
+            // aapt resource value: 0x7F0A0319
+            public const int buttonShare = 2131362585;
+            
+            // aapt resource value: 0x7F0A031A
+            public const int buttonVoiceSearch = 2131362586;
+            
+            // aapt resource value: 0x7F0A031B
+            public const int calendar_random_button = 2131362587;
+            
+            // aapt resource value: 0x7F0A031C
+            public const int calendar_today_button = 2131362588;
+            
+            // aapt resource value: 0x7F0A031D
+            public const int calendar_today_screen_today = 2131362589;
+            
+            // aapt resource value: 0x7F0A031E
+            public const int calendarCalendarView = 2131362590;
+            
+            // aapt resource value: 0x7F0A031F
+            public const int fast_scroller = 2131362591;
+            
+            // aapt resource value: 0x7F0A0320
+            public const int favouriteDefaultContainer = 2131362592;
+            
+            // aapt resource value: 0x7F0A0321
+            public const int fetchingIndicator = 2131362593;
+            
+            // aapt resource value: 0x7F0A0322
+            public const int filterBySpinner = 2131362594;
+            
+            // aapt resource value: 0x7F0A0323
+            public const int fragment_share_label = 2131362595;
+            
+            // aapt resource value: 0x7F0A0324
+            public const int fragment_share_panel = 2131362596;
+            
+            // aapt resource value: 0x7F0A0325
+            public const int header = 2131362597;
+            
+            // aapt resource value: 0x7F0A0326
+            public const int homeViewPager = 2131362598;
+            
+            // aapt resource value: 0x7F0A0327
+            public const int image_app_promo = 2131362599;
+            
+            // aapt resource value: 0x7F0A0328
+            public const int image_listen = 2131362600;
+            
+            // aapt resource value: 0x7F0A0329
+            public const int image_video_preview = 2131362601;
+            
+            // aapt resource value: 0x7F0A032A
+            public const int like = 2131362602;
+            
+            // aapt resource value: 0x7F0A032B
+            public const int loading_view = 2131362603;
+            
+            // aapt resource value: 0x7F0A032C
+            public const int logo_app = 2131362604;
+            
+            // aapt resource value: 0x7F0A032D
+            public const int main_view = 2131362605;
+            
+            // aapt resource value: 0x7F0A032E
+            public const int mainToolbarBottom = 2131362606;
+            
+            // aapt resource value: 0x7F0A032F
+            public const int muteIcon = 2131362607;
+            
+            // aapt resource value: 0x7F0A0330
+            public const int primaryDefinition = 2131362608;
+            
+            // aapt resource value: 0x7F0A0331
+            public const int progressBar = 2131362609;
+            
+            // aapt resource value: 0x7F0A0332
+            public const int recyclerView = 2131362610;
+            
+            // aapt resource value: 0x7F0A0333
+            public const int rootProgressBar = 2131362611;
+            
+            // aapt resource value: 0x7F0A0334
+            public const int rvSearchResults = 2131362612;
+            
+            // aapt resource value: 0x7F0A0335
+            public const int secondaryDefinition1 = 2131362613;
+            
+            // aapt resource value: 0x7F0A0336
+            public const int secondaryDefinition2 = 2131362614;
+            
+            // aapt resource value: 0x7F0A0337
+            public const int secondaryDefinitionsContainer = 2131362615;
+            
+            // aapt resource value: 0x7F0A0338
+            public const int secondaryDefinitionsLayout = 2131362616;
+            
+            // aapt resource value: 0x7F0A0339
+            public const int secondaryDefinitionsTitle = 2131362617;
+            
+            // aapt resource value: 0x7F0A033A
+            public const int settings_advertisement = 2131362618;
+            
+            // aapt resource value: 0x7F0A033B
+            public const int settings_app_version = 2131362619;
+            
+            // aapt resource value: 0x7F0A033C
+            public const int settings_change_time = 2131362620;
+            
+            // aapt resource value: 0x7F0A033D
+            public const int settings_change_voice = 2131362621;
+            
+            // aapt resource value: 0x7F0A033E
+            public const int settings_feedback = 2131362622;
+            
+            // aapt resource value: 0x7F0A033F
+            public const int settings_rate = 2131362623;
+            
+            // aapt resource value: 0x7F0A0340
+            public const int settings_time_value = 2131362624;
+            
+            // aapt resource value: 0x7F0A0341
+            public const int settings_voice_value = 2131362625;
+            
+            // aapt resource value: 0x7F0A0342
+            public const int share_progressbar = 2131362626;
+            
+            // aapt resource value: 0x7F0A0343
+            public const int term = 2131362627;
+            
+            // aapt resource value: 0x7F0A0344
+            public const int text_date = 2131362628;
+            
+            // aapt resource value: 0x7F0A0345
+            public const int text_desc = 2131362629;
+            
+            // aapt resource value: 0x7F0A0346
+            public const int text_liked_by_count = 2131362630;
+            
+            // aapt resource value: 0x7F0A0347
+            public const int text_word_class = 2131362631;
+            
+            // aapt resource value: 0x7F0A0348
+            public const int textLabelTime = 2131362632;
+            
+            // aapt resource value: 0x7F0A0349
+            public const int textLabelVersion = 2131362633;
+            
+            // aapt resource value: 0x7F0A034A
+            public const int textLabelVoice = 2131362634;
+            
+            // aapt resource value: 0x7F0A034B
+            public const int textSearch = 2131362635;
+            
+            // aapt resource value: 0x7F0A034C
+            public const int todayAttribution = 2131362636;
+            
+            // aapt resource value: 0x7F0A034D
+            public const int todayDate = 2131362637;
+            
+            // aapt resource value: 0x7F0A034E
+            public const int todayPhotoAttribution = 2131362638;
+            
+            // aapt resource value: 0x7F0A034F
+            public const int todayPhotoAttributionTextView = 2131362639;
+            
+            // aapt resource value: 0x7F0A0350
+            public const int todayPhotoCard = 2131362640;
+            
+            // aapt resource value: 0x7F0A0351
+            public const int todayPicture = 2131362641;
+            
+            // aapt resource value: 0x7F0A0352
+            public const int toggleSecondaryDefitions = 2131362642;
+            
+            // aapt resource value: 0x7F0A0353
+            public const int transcription = 2131362643;
+            
+            // aapt resource value: 0x7F0A0354
+            public const int txtPartOfSpeech = 2131362644;
+            
+            // aapt resource value: 0x7F0A0355
+            public const int txtWord = 2131362645;
+            
+            // aapt resource value: 0x7F0A0358
+            public const int viewPager = 2131362648;
+            
+            // aapt resource value: 0x7F0A0359
+            public const int webview_video = 2131362649;
+            
+            // aapt resource value: 0x7F0A035A
+            public const int word_container = 2131362650;
+            
+            // aapt resource value: 0x7F0A035B
+            public const int word_footer = 2131362651;
+            
+            // aapt resource value: 0x7F0A035C
+            public const int word_tomorrow_container = 2131362652;
         }
     }
 }

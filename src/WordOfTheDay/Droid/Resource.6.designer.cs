@@ -6,7 +6,6 @@ namespace WordOfTheDay.Droid {
 	/// <summary>
 	///  Вспомогательный класс для доступа ко всем ресурсам. 
 	/// </summary>
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.0.93")]
 	public partial class Resource {
 		
 		public partial class Id {
@@ -520,6 +519,50 @@ namespace WordOfTheDay.Droid {
 			public const int widget_word = 2131558577;
 			
 			public const int ___fragment_search_word = 2131558400;
+			
+			public const int fragment_fullscreen_advert = 2131558578;
+			
+			public const int fragment_main = 2131558579;
+			
+			public const int fragment_onboarding = 2131558580;
+			
+			public const int fragment_onboarding_setup = 2131558581;
+			
+			public const int fragment_rate_app = 2131558582;
+			
+			public const int fragment_share = 2131558583;
+			
+			public const int fragment_word_list = 2131558584;
+			
+			public const int HostView = 2131558585;
+			
+			public const int item_onboanding_notifications = 2131558586;
+			
+			public const int item_onboarding_language = 2131558587;
+			
+			public const int item_onboarding_vocabulary = 2131558588;
+			
+			public const int item_onboarding_voice = 2131558589;
+			
+			public const int layout_trial_offer = 2131558590;
+			
+			public const int MainScreenView = 2131558591;
+			
+			public const int purchase_subscribe_view = 2131558592;
+			
+			public const int settings = 2131558593;
+			
+			public const int share_view = 2131558594;
+			
+			public const int vh_word_unit = 2131558595;
+			
+			public const int view_product = 2131558596;
+			
+			public const int widget_view = 2131558597;
+			
+			public const int word_unit_header_view = 2131558598;
+			
+			public const int word_unit_item_view = 2131558599;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1135,6 +1178,94 @@ namespace WordOfTheDay.Droid {
 			public const int words = 2131886347;
 			
 			public const int your_email = 2131886348;
+			
+			public const int AmplitudeApiKey = 2131886349;
+			
+			public const int API_Key_Yandex = 2131886350;
+			
+			public const int AppsFlyerDevKey = 2131886351;
+			
+			public const int AppVersion = 2131886352;
+			
+			public const int CdnURL = 2131886353;
+			
+			public const int DefaultVoiceLanguage = 2131886354;
+			
+			public const int fb_app_id = 2131886355;
+			
+			public const int IsPro = 2131886356;
+			
+			public const int Language = 2131886357;
+			
+			public const int Link_ShareLinkURL = 2131886358;
+			
+			public const int NewApiURL = 2131886359;
+			
+			public const int settings_voice_language_title = 2131886360;
+			
+			public const int sharing_text_quiz = 2131886361;
+			
+			public const int sound_title = 2131886362;
+			
+			public const int VendorAppId = 2131886363;
+			
+			public const int wotd_all_words = 2131886364;
+			
+			public const int Continue = 2131886365;
+			
+			public const int GetStarted = 2131886366;
+			
+			public const int LoveIt = 2131886367;
+			
+			public const int NeedsWork = 2131886368;
+			
+			public const int No = 2131886369;
+			
+			public const int NotNow = 2131886370;
+			
+			public const int OfferEndsIn = 2131886371;
+			
+			public const int OnBoardingLangMessage = 2131886372;
+			
+			public const int OnboardingLangTitle = 2131886373;
+			
+			public const int OnboardingMessage = 2131886374;
+			
+			public const int OnBoardingNotificationsMessage = 2131886375;
+			
+			public const int OnBoardingNotificationsTitle = 2131886376;
+			
+			public const int OnBoardingVoiceMessage = 2131886377;
+			
+			public const int OnBoardingVoiceTitle = 2131886378;
+			
+			public const int PremiumMembership = 2131886379;
+			
+			public const int PrivacyPolicy = 2131886380;
+			
+			public const int RateAppMessage1 = 2131886381;
+			
+			public const int RateAppMessage2 = 2131886382;
+			
+			public const int RateAppTitle1 = 2131886383;
+			
+			public const int RateAppTitle2 = 2131886384;
+			
+			public const int RestorePurchases = 2131886385;
+			
+			public const int Stars = 2131886386;
+			
+			public const int Subscribe = 2131886387;
+			
+			public const int TermsOfService = 2131886388;
+			
+			public const int Vocabulary = 2131886389;
+			
+			public const int VocabularyMessage = 2131886390;
+			
+			public const int WriteReview = 2131886391;
+			
+			public const int Yes = 2131886392;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

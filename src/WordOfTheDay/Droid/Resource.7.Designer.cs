@@ -18,6 +18,18 @@ namespace WordOfTheDay.Droid {
         
         public partial class Style {
             
+            // aapt resource value: 0x7F130000
+            public const int AppTheme = 2131951616;
+            
+            // aapt resource value: 0x7F130001
+            public const int AppTheme_Button_White = 2131951617;
+            
+            // aapt resource value: 0x7F130002
+            public const int AppTheme_Splash = 2131951618;
+            
+            // aapt resource value: 0x7F130003
+            public const int DialogTheme = 2131951619;
+            
             static Style() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }

@@ -60,7 +60,7 @@ namespace WordOfTheDay.Droid.Core
                            resources.GetString(Resource.String.API_Key_Yandex),
                            resources.GetString(Resource.String.AppsFlyerDevKey),
                            resources.GetString(Resource.String.AmplitudeApiKey),
-                           resources.GetString(Resource.String.fb_app_id), locale, resources.GetString(Resource.String.VendorAppId));
+                           resources.GetString(Resource.String.fb_app_id), locale, resources.GetString(Resource.String.DefaultVoiceLanguage));
 
                         instance.PackageName = context.PackageName;
 

@@ -2,6 +2,7 @@ using System;
 using Android.Content.Res;
 using Android.Util;
 using Wotd.Shared;
+using DeviceOperatingSystem = WOTD.Shared.Mvvm.Models.Enums.OsType;
 
 namespace WordOfTheDay.Droid.Core
 {

@@ -111,8 +111,8 @@ namespace WordOfTheDay.Droid.Fragments
             // unregistered.
             _broadcastReceiver = new CalendarFragmentBroadcastReceiver(this);
             var intentFilter = new IntentFilter();
-            intentFilter.AddAction(Core.Mvvm.MainViewModel.WORD_DATA_UPDATED_ACTION);
-            intentFilter.AddAction(Core.Mvvm.MainViewModel.CURRENT_DATE_CHANGED_ACTION);
+            intentFilter.AddAction(MainScreenView.WORD_DATA_UPDATED_BROADCAST_EVENT);
+            intentFilter.AddAction(MainScreenView.CURRENT_DATE_CHANGED_BROADCAST_EVENT);
 
             LocalBroadcastManager.GetInstance(Context).RegisterReceiver(_broadcastReceiver, intentFilter);
         }
@@ -170,10 +170,10 @@ namespace WordOfTheDay.Droid.Fragments
                 if (_controller == null) return;
                 switch (intent.Action)
                 {
-                    case Core.Mvvm.MainViewModel.WORD_DATA_UPDATED_ACTION:
+                    case MainScreenView.WORD_DATA_UPDATED_BROADCAST_EVENT:
                         _controller.UpdateCalendarDates();
                         break;
-                    case Core.Mvvm.MainViewModel.CURRENT_DATE_CHANGED_ACTION:
+                    case MainScreenView.CURRENT_DATE_CHANGED_BROADCAST_EVENT:
                         _controller.SetCurrentDate();
                         break;
                 }

@@ -4,7 +4,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using OS = Android.OS;
-using PackageManager = Android.Content.PackageManager;
+using PackageManager = Android.Content.PM.PackageManager;
 using Android.Net;
 using System.Text;
 using Android.Util;

@@ -24,6 +24,7 @@ using Android.Net;
 using Android.Content;
 using Android.Webkit;
 using AndroidX.Browser.CustomTabs;
+using Word = Wotd.Shared.Word;
 
 namespace WordOfTheDay.Droid.Fragments
 {

@@ -38,7 +38,7 @@ namespace WordOfTheDay.Droid.Jobs
         public static void Start()
         {
             // The period of 86,400,000 ms repeats the upload once a day.
-            CreateScheduleBuilder().SetPeriodic(3600 * 24 * 1000).Build().Schedule();
+            CreateScheduleBuilder<AppsFlyerAttributionJob>().SetPeriodic(3600 * 24 * 1000).Build().Schedule();
         }
     }
 }

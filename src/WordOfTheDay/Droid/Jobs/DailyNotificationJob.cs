@@ -5,6 +5,7 @@ using WordOfTheDay.Droid.ViewModels;
 using WordOfTheDay.Shared.Helpers;
 using WordOfTheDay.Shared.Models;
 using WOTD.Core.Infra.Jobs;
+using Settings = Wotd.Shared.Settings;
 
 namespace WordOfTheDay.Droid.Jobs
 {
@@ -18,7 +19,7 @@ namespace WordOfTheDay.Droid.Jobs
             // Notifications.SendDailyNotification may return a builder or null, and Build is only
             // called on a builder. The notification id comes from NotificationType, so each run
             // replaces the previous daily notification instead of stacking a new one.
-            notificationManager.Notify((int)NotificationType.DailyNotification, Notifications.SendDailyNotification(
+            notificationManager.Notify((int)NotificationType.DailyNotification, Notifications.NotificationAlarmReceiver.SendDailyNotification(
                 Application.Context)?.Build());
             // The timestamp is stored after Notify returns, so it records the last run that got
             // that far.
@@ -28,7 +29,7 @@ namespace WordOfTheDay.Droid.Jobs
         public static void Start()
         {
             // 24 * 60 * 60 * 1000 = 86,400,000 ms, so the job runs once per day.
-            CreateScheduleBuilder().SetPeriodic(24 * 60 * 60 * 1000).Build().Schedule();
+            CreateScheduleBuilder<DailyNotificationJob>().SetPeriodic(24 * 60 * 60 * 1000).Build().Schedule();
         }
     }
 }

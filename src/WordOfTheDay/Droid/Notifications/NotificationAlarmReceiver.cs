@@ -40,39 +40,10 @@ namespace WordOfTheDay.Droid.Notifications
                     return;
                 }
 
-                //load the app when the user taps the notifcation
-                var notificationIntent = context.PackageManager.GetLaunchIntentForPackage(context.PackageName);
-                notificationIntent?.SetFlags(ActivityFlags.ClearTop);
-                //get a pending intent ready for when the user taps on the notification in their task bar
-                PendingIntent pendingIntent = PendingIntent.GetActivity(context, 100, notificationIntent, PendingIntentFlags.UpdateCurrent);
-
-                // Looks up today's word by local date; when none exists, nothing is posted.
-                var word = await (await WordRepository.Create(Core.ApplicationOptions.Current)).GetByDateAsync(System.DateTime.Now, false);
-                if (word != null)
+                var notification = (await BuildDailyNotificationAsync(context))?.Build();
+                if (notification != null)
                 {
-                    string allWordsForThisDayText = context.Resources.GetString(Resource.String.wotd_all_words);
-                    int color = context.GetColor(Resource.Color.colorPrimaryDark);
-
-                    var notification = new AndroidX.Core.App.NotificationCompat.Builder(context, "default")
-                        .SetContentIntent(pendingIntent)
-                        .SetSmallIcon(Resource.Drawable.ic_push)
-                        .SetContentTitle($"«{word.Name}» - {allWordsForThisDayText.ToLower()}")
-                        .SetContentText(word.Description)
-                        .SetColor(color)
-                        .SetPriority(AndroidX.Core.App.NotificationCompat.PriorityDefault)
-                        .SetAutoCancel(true)
-                        .Build();
-
                     var notificationManager = context.GetSystemService(Context.NotificationService) as NotificationManager;
-
-                    // API 26 and above drop notifications posted to a channel that does not exist.
-                    // Creating a channel with an existing id is harmless, so this runs on every
-                    // alarm.
-                    if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
-                    {
-                        var notificationChannel = new NotificationChannel("default", "Daily word notification", NotificationImportance.Default);
-                        notificationManager.CreateNotificationChannel(notificationChannel);
-                    }
 
                     // A fixed id makes each day's notification replace the previous one instead of
                     // stacking.
@@ -83,6 +54,52 @@ namespace WordOfTheDay.Droid.Notifications
             catch (System.Exception)
             {
             }
+        }
+
+        /// <summary>
+        /// Today's word notification on channel "default" (created here), or null when there is no
+        /// word for today. Also used by DailyNotificationJob.
+        /// </summary>
+        public static AndroidX.Core.App.NotificationCompat.Builder SendDailyNotification(Context context) =>
+            System.Threading.Tasks.Task.Run(() => BuildDailyNotificationAsync(context)).GetAwaiter().GetResult();
+
+        static async System.Threading.Tasks.Task<AndroidX.Core.App.NotificationCompat.Builder> BuildDailyNotificationAsync(Context context)
+        {
+            //load the app when the user taps the notifcation
+            var notificationIntent = context.PackageManager.GetLaunchIntentForPackage(context.PackageName);
+            notificationIntent?.SetFlags(ActivityFlags.ClearTop);
+            //get a pending intent ready for when the user taps on the notification in their task bar
+            PendingIntent pendingIntent = PendingIntent.GetActivity(context, 100, notificationIntent, PendingIntentFlags.UpdateCurrent);
+
+            // Looks up today's word by local date; when none exists, nothing is posted.
+            var word = await (await WordRepository.Create(Core.ApplicationOptions.Current)).GetByDateAsync(System.DateTime.Now, false);
+            if (word == null)
+                return null;
+
+            string allWordsForThisDayText = context.Resources.GetString(Resource.String.wotd_all_words);
+            int color = context.GetColor(Resource.Color.colorPrimaryDark);
+
+            var notification = new AndroidX.Core.App.NotificationCompat.Builder(context, "default")
+                .SetContentIntent(pendingIntent)
+                .SetSmallIcon(Resource.Drawable.ic_push)
+                .SetContentTitle($"«{word.Name}» - {allWordsForThisDayText.ToLower()}")
+                .SetContentText(word.Description)
+                .SetColor(color)
+                .SetPriority(AndroidX.Core.App.NotificationCompat.PriorityDefault)
+                .SetAutoCancel(true);
+
+            var notificationManager = context.GetSystemService(Context.NotificationService) as NotificationManager;
+
+            // API 26 and above drop notifications posted to a channel that does not exist.
+            // Creating a channel with an existing id is harmless, so this runs on every
+            // alarm.
+            if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
+            {
+                var notificationChannel = new NotificationChannel("default", "Daily word notification", NotificationImportance.Default);
+                notificationManager.CreateNotificationChannel(notificationChannel);
+            }
+
+            return notification;
         }
     }
 }

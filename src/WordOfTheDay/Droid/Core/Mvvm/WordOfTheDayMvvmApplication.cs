@@ -66,7 +66,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm
                 var token = e.Token;
 
                 // Logs the new token at Info level under TAG.
-                Log.WriteLine(Android.Util.LogPriority.Info, TAG, "FCM TOKEN: " + token);
+                Android.Util.Log.WriteLine(Android.Util.LogPriority.Info, TAG, "FCM TOKEN: " + token);
             };
         }
     }

@@ -9,7 +9,6 @@ using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using AndroidX.Core.Content;
-using Cheeseknife;
 using FFImageLoading.Cross;
 using MvvmCross.Binding;
 using MvvmCross.Binding.BindingContext;
@@ -134,10 +133,10 @@ namespace WordOfTheDay.Droid.Core.Mvvm.ViewComponents
         {
             switch (e.View.Id)
             {
-                case Resource.Id.value:
-                    var valueView1 = _product1.FindViewById<AutoSizingTextView>(Resource.Id.value);
-                    var valueView2 = _product2.FindViewById<AutoSizingTextView>(Resource.Id.value);
-                    var valueView3 = _product3.FindViewById<AutoSizingTextView>(Resource.Id.value);
+                case Resource.Id.price:
+                    var valueView1 = _product1.FindViewById<AutoSizingTextView>(Resource.Id.price);
+                    var valueView2 = _product2.FindViewById<AutoSizingTextView>(Resource.Id.price);
+                    var valueView3 = _product3.FindViewById<AutoSizingTextView>(Resource.Id.price);
 
                     // Each row's value label auto-sizes on its own, so rows with shorter text
                     // would render larger. Take the smallest current size and pin every larger
@@ -149,10 +148,10 @@ namespace WordOfTheDay.Droid.Core.Mvvm.ViewComponents
                     if (minSize < valueView2.TextSize) valueView2.SetAutoSizeTextTypeUniformWithPresetSizes(new[] { minSize }, 0);
                     if (minSize < valueView3.TextSize) valueView3.SetAutoSizeTextTypeUniformWithPresetSizes(new[] { minSize }, 0);
                     break;
-                case Resource.Id.value_desc:
-                    var descView1 = _product1.FindViewById<AutoSizingTextView>(Resource.Id.value_desc);
-                    var descView2 = _product2.FindViewById<AutoSizingTextView>(Resource.Id.value_desc);
-                    var descView3 = _product3.FindViewById<AutoSizingTextView>(Resource.Id.value_desc);
+                case Resource.Id.price_description:
+                    var descView1 = _product1.FindViewById<AutoSizingTextView>(Resource.Id.price_description);
+                    var descView2 = _product2.FindViewById<AutoSizingTextView>(Resource.Id.price_description);
+                    var descView3 = _product3.FindViewById<AutoSizingTextView>(Resource.Id.price_description);
 
                     // Same equalisation for the description labels, kept separate so the value and
                     // description sizes never affect each other.

@@ -16,7 +16,6 @@ using Com.Prolificinteractive.Materialcalendarview;
 using WordOfTheDay.Droid.Core.Mvvm.Resources.Controls;
 using WordOfTheDay.Droid.Core.Mvvm.Views.Base;
 using WordOfTheDay.Droid.Fragments;
-using WordOfTheDay.Droid.Resources.Controls;
 using WordOfTheDay.Droid.Utils;
 using WordOfTheDay.Droid.Utils.Styles;
 using Wotd.Shared;

@@ -11,7 +11,6 @@ using MvvmCross.ViewModels;
 using WordOfTheDay.Droid.Core.Mvvm.Resources.Controls;
 using WordOfTheDay.Droid.Core.Mvvm.Views.Base;
 using WordOfTheDay.Droid.Fragments;
-using WordOfTheDay.Droid.Resources.Controls;
 using WordOfTheDay.Droid.Utils;
 using WordOfTheDay.Droid.Utils.Styles;
 using Wotd.Shared;

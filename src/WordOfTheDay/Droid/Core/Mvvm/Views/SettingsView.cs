@@ -334,7 +334,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
             try
             {
                 ApplicationOptions options = ApplicationOptions.Current;
-                Wotd.Shared.Device device = Wotd.Shared.Device.Instance;
+                Core.Device device = Core.Device.Instance;
 
                 var metrics = Resources.DisplayMetrics;
                 int widthInPixels = metrics.WidthPixels;

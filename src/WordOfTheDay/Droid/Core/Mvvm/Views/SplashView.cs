@@ -14,7 +14,7 @@ using C = Wotd.Shared.C;
 using MvvmCross.Navigation;
 using MvvmCross.Presenters.Hints;
 using WOTD.Shared.Mvvm.ViewModels;
-using Device = Wotd.Shared.Device;
+using Device = WordOfTheDay.Droid.Core.Device;
 using Plugin.FirebasePushNotification.Platforms.Android;
 using Wotd.Shared;
 

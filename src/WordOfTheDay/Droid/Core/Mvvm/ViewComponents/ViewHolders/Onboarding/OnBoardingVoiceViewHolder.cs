@@ -5,6 +5,8 @@ using Com.Airbnb.Lottie;
 using AndroidX.Core.Content;
 using Android.Runtime;
 using Android.Util;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platforms.Android.Binding;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Binding.Extensions;
 using System;

@@ -1,0 +1,7 @@
+namespace WOTD.Core.NetStandard.Models
+{
+    public class AppsFlyerUserIdData
+    {
+        public string AppsFlyerId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace WOTD.Shared.Mvvm.Mappings.AnalyticsMappings.Converters.Abstractions
+{
+    /// <summary>
+    /// Keeps this namespace in existence for the files that import it; nothing here is used.
+    /// </summary>
+    internal static class NamespaceMarker
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace WOTD.Shared.Mvvm.Models.Enums
+{
+    public enum OsType
+    {
+        Android = 1
+    }
+}

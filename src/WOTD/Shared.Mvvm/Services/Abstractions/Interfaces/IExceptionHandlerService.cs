@@ -1,0 +1,9 @@
+using System;
+
+namespace WOTD.Shared.Mvvm.Services.Abstractions.Interfaces
+{
+    public interface IExceptionHandlerService
+    {
+        void Handle(Exception exception);
+    }
+}

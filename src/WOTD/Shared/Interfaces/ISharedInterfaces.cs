@@ -1,0 +1,7 @@
+namespace Wotd.Shared.Interfaces
+{
+    // Imported by SpecialWord; nothing in it is used yet.
+    internal interface ISharedInterfaces
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace WordOfTheDay.Droid.AdvertisingServices.EventArgs
+{
+    // Imported by MainScreenView; nothing in it is used yet.
+    internal static class AdvertisingEventArgsNamespace
+    {
+    }
+}

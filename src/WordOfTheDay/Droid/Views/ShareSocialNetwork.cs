@@ -1,0 +1,13 @@
+namespace WordOfTheDay.Droid.Views
+{
+    /// <summary>
+    /// The share buttons of SharePanelView.
+    /// </summary>
+    public enum ShareSocialNetwork
+    {
+        All,
+        Facebook,
+        Twitter,
+        Whatsapp
+    }
+}

@@ -1,0 +1,119 @@
+// Stand-in for android.content.Context / ContextWrapper, android.app.Application and android.view.ContextThemeWrapper:
+// every context reads the one device (Android.Host.Phone): its resources, package, data folder and system services.
+using System;
+using System.IO;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.Host;
+using Android.Runtime;
+
+namespace Android.Content
+{
+    public enum FileCreationMode { Private = 0, WorldReadable = 1, WorldWriteable = 2, Append = 32768 }
+
+    public abstract partial class Context : Java.Lang.Object
+    {
+        public const string AlarmService = "alarm";
+        public const string NotificationService = "notification";
+        public const string InputMethodService = "input_method";
+        public const string LayoutInflaterService = "layout_inflater";
+        public const string AudioService = "audio";
+        public const string ConnectivityService = "connectivity";
+        public const string WindowService = "window";
+        public const string ClipboardService = "clipboard";
+
+        protected Context() { }
+        protected Context(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+
+        internal static Phone Device => Phone.Current ?? throw new InvalidOperationException("No device: create an Android.Host.Phone first.");
+
+        public virtual Resources Resources => Device.Resources;
+        public virtual string PackageName => Device.PackageName;
+        public virtual PackageManager PackageManager => Device.PackageManager;
+        public virtual Context ApplicationContext => Device.Application;
+        public virtual Java.IO.File FilesDir => Dir("files");
+        public virtual Java.IO.File CacheDir => Dir("cache");
+        public virtual Java.IO.File DataDir => new Java.IO.File(Device.DataDir);
+        public virtual Java.IO.File NoBackupFilesDir => Dir("no_backup");
+        public virtual Java.IO.File ExternalCacheDir => Dir("cache");
+        public virtual Java.IO.File GetExternalFilesDir(string type) => Dir(type == null ? "files" : Path.Combine("files", type));
+        public virtual Java.IO.File GetDir(string name, FileCreationMode mode) => Dir("app_" + name);
+        public virtual Java.IO.File GetDatabasePath(string name) { Dir("databases"); return new Java.IO.File(Path.Combine(Device.DataDir, "databases", name)); }
+        public virtual Java.IO.File GetFileStreamPath(string name) => new Java.IO.File(Path.Combine(FilesDir.AbsolutePath, name));
+
+        static Java.IO.File Dir(string name)
+        {
+            var path = Path.Combine(Device.DataDir, name);
+            Directory.CreateDirectory(path);
+            return new Java.IO.File(path);
+        }
+
+        public virtual Java.Lang.Object GetSystemService(string name) => Device.GetSystemService(name, this);
+        public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => Device.Preferences(name);
+
+        public string GetString(int resId) => Resources.GetString(resId);
+        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
+        public int GetColor(int id) => Resources.GetColor(id);
+
+        public virtual void StartActivity(Intent intent) => Device.StartActivity(this, intent, -1, null);
+        public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
+        public virtual void SendBroadcast(Intent intent) => Device.SendBroadcast(intent);
+        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Device.RegisterReceiver(this, receiver, filter); return null; }
+        public virtual void UnregisterReceiver(BroadcastReceiver receiver) => Device.UnregisterReceiver(receiver);
+    }
+
+    public partial class ContextWrapper : Context
+    {
+        Context baseContext;
+        public ContextWrapper() { }
+        public ContextWrapper(Context baseContext) { this.baseContext = baseContext; }
+        protected ContextWrapper(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public Context BaseContext => baseContext;
+        protected virtual void AttachBaseContext(Context @base) { baseContext = @base; }
+    }
+}
+
+namespace Android.Views
+{
+    public partial class ContextThemeWrapper : Android.Content.ContextWrapper
+    {
+        public ContextThemeWrapper() { }
+        public ContextThemeWrapper(Android.Content.Context baseContext, int themeResId) : base(baseContext) { ThemeResId = themeResId; }
+        protected ContextThemeWrapper(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        internal int ThemeResId;
+        public virtual void SetTheme(int resid) { ThemeResId = resid; }
+    }
+}
+
+namespace Android.App
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ApplicationAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public string Icon { get; set; }
+        public string Theme { get; set; }
+        public bool AllowBackup { get; set; }
+        public bool Debuggable { get; set; }
+        public string Name { get; set; }
+    }
+
+    public partial class Application : Android.Content.ContextWrapper
+    {
+        /// <summary>The application context; set while the device boots the app, before its constructor body runs.</summary>
+        public static Android.Content.Context Context { get; internal set; }
+
+        public Application() { Register(); }
+        protected Application(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { Register(); }
+
+        void Register()
+        {
+            if (Phone.Current is { } p && p.Application == null) { p.Application = this; Context = this; }
+        }
+
+        public override Android.Content.Context ApplicationContext => this;
+        public virtual void OnCreate() { }
+        public virtual void OnTerminate() { }
+        public virtual void OnLowMemory() { }
+    }
+}

@@ -1,0 +1,57 @@
+// Stand-in for the Android part of Xamarin.Essentials (Platform, MainThread, Browser, FileSystem) over the device.
+using System;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Android.Host;
+using Android.OS;
+
+namespace Xamarin.Essentials
+{
+    public static class Platform
+    {
+        public static void Init(Activity activity, Bundle bundle) { }
+        public static void Init(Application application) { }
+        public static Context AppContext => Application.Context;
+        /// <summary>The activity in front (Essentials tracks it through the activity lifecycle callbacks).</summary>
+        public static Activity CurrentActivity => Phone.Current?.TopActivity;
+    }
+
+    public static class MainThread
+    {
+        public static bool IsMainThread => Looper.MainLooper?.IsCurrentThread == true;
+        public static void BeginInvokeOnMainThread(Action action)
+        {
+            if (IsMainThread) action();
+            else Looper.MainLooper.Post(action);
+        }
+        public static Task InvokeOnMainThreadAsync(Action action)
+        {
+            var tcs = new TaskCompletionSource<bool>();
+            BeginInvokeOnMainThread(() => { try { action(); tcs.SetResult(true); } catch (Exception e) { tcs.SetException(e); } });
+            return tcs.Task;
+        }
+    }
+
+    public enum BrowserLaunchMode { SystemPreferred = 0, External = 1 }
+
+    public static class Browser
+    {
+        /// <summary>Opens the URI in the device's browser (a VIEW intent to another app).</summary>
+        public static Task<bool> OpenAsync(string uri) => OpenAsync(new Uri(uri), BrowserLaunchMode.SystemPreferred);
+        public static Task<bool> OpenAsync(string uri, BrowserLaunchMode launchMode) => OpenAsync(new Uri(uri), launchMode);
+        public static Task<bool> OpenAsync(Uri uri) => OpenAsync(uri, BrowserLaunchMode.SystemPreferred);
+        public static Task<bool> OpenAsync(Uri uri, BrowserLaunchMode launchMode)
+        {
+            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri.AbsoluteUri)).AddFlags(ActivityFlags.NewTask);
+            MainThread.BeginInvokeOnMainThread(() => Application.Context.StartActivity(intent));
+            return Task.FromResult(true);
+        }
+    }
+
+    public static class FileSystem
+    {
+        public static string AppDataDirectory => Application.Context.FilesDir.AbsolutePath;
+        public static string CacheDirectory => Application.Context.CacheDir.AbsolutePath;
+    }
+}

@@ -1,0 +1,205 @@
+// Stand-in for Android.OS: Bundle, Build, Handler and the main Looper - one UI thread with a message queue (delayed
+// messages are due by time) and a SynchronizationContext that posts await continuations to it.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+
+namespace Android.OS
+{
+    public enum BuildVersionCodes { Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31 }
+
+    public static class Build
+    {
+        public static string Manufacturer => "Google";
+        public static string Brand => "google";
+        public static string Model => "Pixel 5";
+        public static string Device => "redfin";
+
+        public static class VERSION
+        {
+            public static BuildVersionCodes SdkInt => BuildVersionCodes.R;
+            public static string Release => "11";
+            public static string Sdk => ((int)SdkInt).ToString();
+        }
+    }
+
+    public interface IBinder { }
+
+    public class Binder : Java.Lang.Object, IBinder { }
+
+    public class Bundle : Java.Lang.Object
+    {
+        readonly Dictionary<string, object> map = new Dictionary<string, object>();
+        public Bundle() { }
+        public Bundle(Bundle other) { if (other != null) foreach (var kv in other.map) map[kv.Key] = kv.Value; }
+
+        internal void Set(string key, object value) => map[key] = value;
+        T Read<T>(string key, T def) => map.TryGetValue(key, out var v) && v is T t ? t : def;
+
+        public void PutString(string key, string value) => Set(key, value);
+        public void PutInt(string key, int value) => Set(key, value);
+        public void PutLong(string key, long value) => Set(key, value);
+        public void PutBoolean(string key, bool value) => Set(key, value);
+        public void PutStringArray(string key, string[] value) => Set(key, value);
+        public void PutStringArrayList(string key, IList<string> value) => Set(key, value);
+        public void PutIntArray(string key, int[] value) => Set(key, value);
+        public void PutAll(Bundle other) { foreach (var kv in other.map) map[kv.Key] = kv.Value; }
+
+        public string GetString(string key) => Read<string>(key, null);
+        public string GetString(string key, string defaultValue) => Read(key, defaultValue);
+        public int GetInt(string key) => Read(key, 0);
+        public int GetInt(string key, int defaultValue) => Read(key, defaultValue);
+        public long GetLong(string key) => map.TryGetValue(key, out var v) && v is int i ? i : Read(key, 0L);
+        public long GetLong(string key, long defaultValue) => map.TryGetValue(key, out var v) && v is int i ? i : Read(key, defaultValue);
+        public bool GetBoolean(string key) => Read(key, false);
+        public bool GetBoolean(string key, bool defaultValue) => Read(key, defaultValue);
+        public string[] GetStringArray(string key) => Read<string[]>(key, null);
+        public IList<string> GetStringArrayList(string key) => Read<IList<string>>(key, null);
+        public int[] GetIntArray(string key) => Read<int[]>(key, null);
+
+        public bool ContainsKey(string key) => map.ContainsKey(key);
+        public ICollection<string> KeySet() => map.Keys.ToList();
+        public int Size() => map.Count;
+        public bool IsEmpty => map.Count == 0;
+        public void Remove(string key) => map.Remove(key);
+        public void Clear() => map.Clear();
+        public Java.Lang.Object Get(string key) => map.TryGetValue(key, out var v)
+            ? v as Java.Lang.Object ?? (v is string s ? (Java.Lang.Object)s : new Java.Lang.Object { Boxed = v is IEnumerable<string> e ? "[" + string.Join(", ", e) + "]" : v })
+            : null;
+        public override string ToString() => "Bundle[{" + string.Join(", ", map.Keys.Select(k => k + "=" + Get(k))) + "}]";
+    }
+
+    /// <summary>The main thread's message queue. The UI thread is whichever thread the host pumps it from.</summary>
+    public sealed class Looper : Java.Lang.Object
+    {
+        sealed class Message { public Action Action; public long Due; public long Seq; public object Token; }
+
+        readonly List<Message> queue = new List<Message>();
+        readonly AutoResetEvent arrived = new AutoResetEvent(false);
+        readonly LooperSyncContext context;
+        long seq;
+        internal Thread Thread;
+
+        Looper() { Thread = Thread.CurrentThread; context = new LooperSyncContext(this); }
+
+        public static Looper MainLooper { get; private set; }
+        public static Looper MyLooper() => MainLooper?.IsCurrentThread == true ? MainLooper : null;
+        public bool IsCurrentThread => Thread == Thread.CurrentThread;
+        internal static long Now => Environment.TickCount64;
+        internal SynchronizationContext SyncContext => context;
+        /// <summary>Raised for an exception a message left unhandled (on Android the app would crash).</summary>
+        internal event Action<Exception> Crashed;
+
+        /// <summary>A fresh main looper bound to the calling thread (the host does this when a device starts).</summary>
+        internal static Looper PrepareMainLooper() => MainLooper = new Looper();
+
+        internal void Post(Action action, long delayMs = 0, object token = null)
+        {
+            lock (queue)
+            {
+                var m = new Message { Action = action, Due = Now + Math.Max(0, delayMs), Seq = seq++, Token = token };
+                int i = queue.FindIndex(q => q.Due > m.Due);
+                queue.Insert(i < 0 ? queue.Count : i, m);
+            }
+            arrived.Set();
+        }
+
+        internal void Remove(Func<Action, object, bool> match)
+        {
+            lock (queue) queue.RemoveAll(m => match(m.Action, m.Token));
+        }
+
+        internal int Pending { get { lock (queue) return queue.Count; } }
+
+        /// <summary>Makes the calling thread the UI thread with the looper's SynchronizationContext until disposed.</summary>
+        internal IDisposable Enter()
+        {
+            var previousContext = SynchronizationContext.Current;
+            Thread = Thread.CurrentThread;
+            SynchronizationContext.SetSynchronizationContext(context);
+            return new Exit(() => SynchronizationContext.SetSynchronizationContext(previousContext));
+        }
+
+        sealed class Exit : IDisposable
+        {
+            Action action;
+            public Exit(Action action) { this.action = action; }
+            public void Dispose() { action?.Invoke(); action = null; }
+        }
+
+        /// <summary>Runs the first due message; false when none is due.</summary>
+        internal bool RunOne()
+        {
+            Message m;
+            lock (queue)
+            {
+                if (queue.Count == 0 || queue[0].Due > Now) return false;
+                m = queue[0];
+                queue.RemoveAt(0);
+            }
+            using (Enter())
+            {
+                try { m.Action(); }
+                catch (Exception e) when (Crashed != null) { Crashed(e); }
+            }
+            return true;
+        }
+
+        long NextDue { get { lock (queue) return queue.Count == 0 ? long.MaxValue : queue[0].Due; } }
+
+        /// <summary>Pumps until nothing ran and nothing became due for quietMs, or the timeout passes.</summary>
+        internal void Settle(int quietMs, int timeoutMs)
+        {
+            long deadline = Now + timeoutMs, quietUntil = Now + quietMs;
+            while (Now < deadline)
+            {
+                if (RunOne()) { quietUntil = Now + quietMs; continue; }
+                if (Now >= quietUntil) return;
+                long wait = Math.Min(Math.Min(quietUntil, deadline), NextDue) - Now;
+                if (wait > 0) arrived.WaitOne((int)Math.Min(wait, int.MaxValue));
+            }
+        }
+
+        /// <summary>Pumps until the condition holds (checked between messages) or the timeout passes.</summary>
+        internal bool RunUntil(Func<bool> condition, int timeoutMs)
+        {
+            long deadline = Now + timeoutMs;
+            while (true)
+            {
+                using (Enter()) if (condition()) return true;
+                if (Now >= deadline) return false;
+                if (RunOne()) continue;
+                long wait = Math.Min(deadline, NextDue) - Now;
+                arrived.WaitOne((int)Math.Clamp(wait, 1, 50));
+            }
+        }
+
+        sealed class LooperSyncContext : SynchronizationContext
+        {
+            readonly Looper looper;
+            public LooperSyncContext(Looper looper) { this.looper = looper; }
+            public override void Post(SendOrPostCallback d, object state) => looper.Post(() => d(state));
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                if (looper.IsCurrentThread) { d(state); return; }
+                using var done = new ManualResetEventSlim();
+                looper.Post(() => { try { d(state); } finally { done.Set(); } });
+                done.Wait();
+            }
+            public override SynchronizationContext CreateCopy() => this;
+        }
+    }
+
+    public class Handler : Java.Lang.Object
+    {
+        public Handler() : this(Looper.MainLooper) { }
+        public Handler(Looper looper) { Looper = looper ?? Looper.MainLooper; }
+        public Looper Looper { get; }
+
+        public bool Post(Action action) { Looper.Post(action, 0, this); return true; }
+        public bool PostDelayed(Action action, long delayMillis) { Looper.Post(action, delayMillis, this); return true; }
+        public void RemoveCallbacks(Action action) => Looper.Remove((a, t) => t == this && a == action);
+        public void RemoveCallbacksAndMessages(Java.Lang.Object token) => Looper.Remove((a, t) => t == this);
+    }
+}

@@ -1,0 +1,398 @@
+// Stand-in for the system services the app talks to: android.app AlarmManager / NotificationManager (+ androidx
+// NotificationCompat), android.appwidget, android.widget.RemoteViews, android.media.MediaPlayer, android.speech,
+// androidx.core (ContextCompat, ActivityCompat) and LocalBroadcastManager. Everything is recorded on the device.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Android.App;
+using Android.Content;
+using Android.Content.PM;
+using Android.Host;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+
+namespace Android.App
+{
+    public enum AlarmType { RtcWakeup = 0, Rtc = 1, ElapsedRealtimeWakeup = 2, ElapsedRealtime = 3 }
+
+    public sealed class AlarmManager : Java.Lang.Object
+    {
+        public const long IntervalDay = 86400000L, IntervalHour = 3600000L, IntervalFifteenMinutes = 900000L;
+        internal AlarmManager() { }
+
+        /// <summary>A set alarm: when it goes off (ms since the epoch, or since boot for ElapsedRealtime), how often, what it sends.</summary>
+        public sealed class Alarm
+        {
+            public AlarmType Type { get; internal set; }
+            public long TriggerAtMillis { get; internal set; }
+            public long IntervalMillis { get; internal set; }
+            public bool Exact { get; internal set; }
+            public PendingIntent Operation { get; internal set; }
+            public DateTime When => Type >= AlarmType.ElapsedRealtimeWakeup
+                ? DateTime.Now.AddMilliseconds(TriggerAtMillis - Environment.TickCount64)
+                : DateTimeOffset.FromUnixTimeMilliseconds(TriggerAtMillis).LocalDateTime;
+            public override string ToString() => $"{When:yyyy-MM-dd HH:mm:ss}" + (IntervalMillis > 0 ? $" every {TimeSpan.FromMilliseconds(IntervalMillis)}" : "") + " -> " + Operation;
+        }
+
+        void Put(AlarmType type, long at, long interval, bool exact, PendingIntent operation)
+        {
+            var alarms = Context.Device.Alarms;
+            lock (alarms)
+            {
+                alarms.RemoveAll(a => a.Operation == operation);
+                alarms.Add(new Alarm { Type = type, TriggerAtMillis = at, IntervalMillis = interval, Exact = exact, Operation = operation });
+            }
+        }
+
+        public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation) => Put(type, triggerAtMillis, 0, false, operation);
+        public void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation) => Put(type, triggerAtMillis, 0, true, operation);
+        public void SetExactAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation) => Put(type, triggerAtMillis, 0, true, operation);
+        public void SetAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation) => Put(type, triggerAtMillis, 0, false, operation);
+        public void SetRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Put(type, triggerAtMillis, intervalMillis, true, operation);
+        public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Put(type, triggerAtMillis, intervalMillis, false, operation);
+        public void Cancel(PendingIntent operation)
+        {
+            var alarms = Context.Device.Alarms;
+            lock (alarms) alarms.RemoveAll(a => a.Operation == operation);
+        }
+    }
+
+    public enum NotificationImportance { Unspecified = -1000, None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
+
+    public class NotificationChannel : Java.Lang.Object
+    {
+        public NotificationChannel(string id, string name, NotificationImportance importance) { Id = id; Name = name; Importance = importance; }
+        public string Id { get; }
+        public string Name { get; }
+        public NotificationImportance Importance { get; set; }
+        public string Description { get; set; }
+        public void EnableVibration(bool vibration) { }
+        public void EnableLights(bool lights) { }
+    }
+
+    public class Notification : Java.Lang.Object
+    {
+        public int Id { get; internal set; }
+        public string ChannelId { get; internal set; }
+        public string Title { get; internal set; }
+        public string Text { get; internal set; }
+        public int SmallIcon { get; internal set; }
+        public int Color { get; internal set; }
+        public int Priority { get; internal set; }
+        public bool AutoCancel { get; internal set; }
+        public PendingIntent ContentIntent { get; internal set; }
+        public override string ToString() => $"#{Id} [{ChannelId}] {Title}: {Text}";
+    }
+
+    public sealed class NotificationManager : Java.Lang.Object
+    {
+        internal NotificationManager() { }
+        internal readonly Dictionary<string, NotificationChannel> Channels = new Dictionary<string, NotificationChannel>();
+
+        public void CreateNotificationChannel(NotificationChannel channel) { lock (Channels) Channels[channel.Id] = channel; }
+        public NotificationChannel GetNotificationChannel(string channelId) { lock (Channels) return Channels.TryGetValue(channelId, out var c) ? c : null; }
+
+        /// <summary>Posts (or replaces) a notification. From Android 8 one posted to a missing channel is dropped.</summary>
+        public void Notify(int id, Notification notification)
+        {
+            if (notification == null) throw new Java.Lang.IllegalArgumentException("notification");
+            var phone = Context.Device;
+            if (GetNotificationChannel(notification.ChannelId ?? "") == null)
+            {
+                Android.Util.Log.Error("NotificationService", $"No Channel found for pkg={phone.PackageName}, channelId={notification.ChannelId}, id={id}");
+                return;
+            }
+            notification.Id = id;
+            lock (phone.Notifications)
+            {
+                phone.Notifications.RemoveAll(n => n.Id == id);
+                phone.Notifications.Add(notification);
+            }
+        }
+        public void Notify(string tag, int id, Notification notification) => Notify(id, notification);
+        public void Cancel(int id) { var n = Context.Device.Notifications; lock (n) n.RemoveAll(x => x.Id == id); }
+        public void CancelAll() { var n = Context.Device.Notifications; lock (n) n.Clear(); }
+    }
+}
+
+namespace AndroidX.Core.App
+{
+    public static class NotificationCompat
+    {
+        public const int PriorityMin = -2, PriorityLow = -1, PriorityDefault = 0, PriorityHigh = 1, PriorityMax = 2;
+
+        public class Builder : Java.Lang.Object
+        {
+            readonly Notification n = new Notification();
+            public Builder(Context context, string channelId) { n.ChannelId = channelId; }
+            public Builder SetContentTitle(string title) { n.Title = title; return this; }
+            public Builder SetContentText(string text) { n.Text = text; return this; }
+            public Builder SetSmallIcon(int icon) { n.SmallIcon = icon; return this; }
+            public Builder SetColor(int argb) { n.Color = argb; return this; }
+            public Builder SetPriority(int pri) { n.Priority = pri; return this; }
+            public Builder SetAutoCancel(bool autoCancel) { n.AutoCancel = autoCancel; return this; }
+            public Builder SetContentIntent(PendingIntent intent) { n.ContentIntent = intent; return this; }
+            public Builder SetChannelId(string channelId) { n.ChannelId = channelId; return this; }
+            public Builder SetOngoing(bool ongoing) => this;
+            public Builder SetWhen(long when) => this;
+            public Builder SetShowWhen(bool show) => this;
+            public Notification Build() => new Notification
+            {
+                ChannelId = n.ChannelId, Title = n.Title, Text = n.Text, SmallIcon = n.SmallIcon, Color = n.Color,
+                Priority = n.Priority, AutoCancel = n.AutoCancel, ContentIntent = n.ContentIntent,
+            };
+        }
+    }
+
+    public static class ActivityCompat
+    {
+        public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
+        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => false;
+    }
+}
+
+namespace AndroidX.Core.Content
+{
+    public static class ContextCompat
+    {
+        public static int GetColor(Context context, int id) => context.Resources.GetColor(id);
+        public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => Android.Graphics.Drawables.Drawable.ForResource(id);
+        public static Permission CheckSelfPermission(Context context, string permission) => Permission.Granted;
+        public static void StartActivity(Context context, Intent intent, Bundle options) => context.StartActivity(intent);
+    }
+}
+
+namespace AndroidX.LocalBroadcastManager.Content
+{
+    /// <summary>In-process broadcasts: delivered on the UI thread to the receivers registered for the action.</summary>
+    public class LocalBroadcastManager : Java.Lang.Object
+    {
+        static LocalBroadcastManager instance;
+        static Phone owner;
+        readonly List<(BroadcastReceiver Receiver, IntentFilter Filter)> receivers = new List<(BroadcastReceiver, IntentFilter)>();
+        Context context;
+
+        public static LocalBroadcastManager GetInstance(Context context)
+        {
+            if (instance == null || owner != Phone.Current) { instance = new LocalBroadcastManager(); owner = Phone.Current; }
+            instance.context = context.ApplicationContext;
+            return instance;
+        }
+
+        public void RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { lock (receivers) receivers.Add((receiver, filter)); }
+        public void UnregisterReceiver(BroadcastReceiver receiver) { lock (receivers) receivers.RemoveAll(r => r.Receiver == receiver); }
+
+        public bool SendBroadcast(Intent intent)
+        {
+            List<BroadcastReceiver> matching;
+            lock (receivers) matching = receivers.Where(r => r.Filter.HasAction(intent.Action)).Select(r => r.Receiver).ToList();
+            foreach (var r in matching) Looper.MainLooper.Post(() => r.OnReceive(context, intent));
+            return matching.Count > 0;
+        }
+
+        public void SendBroadcastSync(Intent intent)
+        {
+            List<BroadcastReceiver> matching;
+            lock (receivers) matching = receivers.Where(r => r.Filter.HasAction(intent.Action)).Select(r => r.Receiver).ToList();
+            foreach (var r in matching) r.OnReceive(context, intent);
+        }
+    }
+}
+
+namespace Android.Appwidget
+{
+    public class AppWidgetManager : Java.Lang.Object
+    {
+        public const string ActionAppwidgetUpdate = "android.appwidget.action.APPWIDGET_UPDATE";
+        public const string ActionAppwidgetDeleted = "android.appwidget.action.APPWIDGET_DELETED";
+        public const string ActionAppwidgetEnabled = "android.appwidget.action.APPWIDGET_ENABLED";
+        public const string ActionAppwidgetDisabled = "android.appwidget.action.APPWIDGET_DISABLED";
+        public const string ExtraAppwidgetIds = "appWidgetIds";
+        public const string ExtraAppwidgetId = "appWidgetId";
+        public const int InvalidAppwidgetId = 0;
+
+        internal AppWidgetManager() { }
+        public static AppWidgetManager GetInstance(Context context) => Context.Device.WidgetManager;
+
+        /// <summary>The widgets placed on the home screen: id, provider class name, the RemoteViews last applied.</summary>
+        internal readonly List<(int Id, string Provider, RemoteViewsState Views)> Widgets = new List<(int, string, RemoteViewsState)>();
+
+        internal sealed class RemoteViewsState { public Android.Widget.RemoteViews Views; }
+
+        public int[] GetAppWidgetIds(ComponentName provider)
+        {
+            lock (Widgets) return Widgets.Where(w => w.Provider == provider.ClassName).Select(w => w.Id).ToArray();
+        }
+
+        public void UpdateAppWidget(int[] appWidgetIds, Android.Widget.RemoteViews views)
+        {
+            foreach (var id in appWidgetIds ?? Array.Empty<int>()) UpdateAppWidget(id, views);
+        }
+
+        public void UpdateAppWidget(int appWidgetId, Android.Widget.RemoteViews views)
+        {
+            lock (Widgets) foreach (var w in Widgets.Where(w => w.Id == appWidgetId)) w.Views.Views = views;
+        }
+
+        public void UpdateAppWidget(ComponentName provider, Android.Widget.RemoteViews views) => UpdateAppWidget(GetAppWidgetIds(provider), views);
+
+        public void PartiallyUpdateAppWidget(int appWidgetId, Android.Widget.RemoteViews views)
+        {
+            lock (Widgets) foreach (var w in Widgets.Where(w => w.Id == appWidgetId))
+                    if (w.Views.Views == null) w.Views.Views = views; else w.Views.Views.Merge(views);
+        }
+    }
+
+    public class AppWidgetProvider : BroadcastReceiver
+    {
+        public AppWidgetProvider() { }
+        protected AppWidgetProvider(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+
+        /// <summary>Dispatches the widget broadcasts to OnUpdate / OnDeleted / OnEnabled / OnDisabled.</summary>
+        public override void OnReceive(Context context, Intent intent)
+        {
+            switch (intent.Action)
+            {
+                case AppWidgetManager.ActionAppwidgetUpdate:
+                    var ids = intent.Extras?.GetIntArray(AppWidgetManager.ExtraAppwidgetIds);
+                    if (ids != null && ids.Length > 0) OnUpdate(context, AppWidgetManager.GetInstance(context), ids);
+                    break;
+                case AppWidgetManager.ActionAppwidgetDeleted:
+                    var id = intent.GetIntExtra(AppWidgetManager.ExtraAppwidgetId, 0);
+                    if (id != 0) OnDeleted(context, new[] { id });
+                    break;
+                case AppWidgetManager.ActionAppwidgetEnabled: OnEnabled(context); break;
+                case AppWidgetManager.ActionAppwidgetDisabled: OnDisabled(context); break;
+            }
+        }
+
+        public virtual void OnUpdate(Context context, AppWidgetManager appWidgetManager, int[] appWidgetIds) { }
+        public virtual void OnDeleted(Context context, int[] appWidgetIds) { }
+        public virtual void OnEnabled(Context context) { }
+        public virtual void OnDisabled(Context context) { }
+    }
+}
+
+namespace Android.Widget
+{
+    /// <summary>A widget's views as the app describes them; the home screen applies them (text, visibility, clicks per view id).</summary>
+    public class RemoteViews : Java.Lang.Object
+    {
+        public RemoteViews(string packageName, int layoutId) { Package = packageName; LayoutId = layoutId; }
+        public string Package { get; }
+        public int LayoutId { get; }
+        internal readonly Dictionary<int, string> Texts = new Dictionary<int, string>();
+        internal readonly Dictionary<int, ViewStates> Visibility = new Dictionary<int, ViewStates>();
+        internal readonly Dictionary<int, PendingIntent> Clicks = new Dictionary<int, PendingIntent>();
+        internal readonly Dictionary<int, int> Images = new Dictionary<int, int>();
+
+        public void SetTextViewText(int viewId, string text) => Texts[viewId] = text;
+        public void SetTextViewText(int viewId, Java.Lang.ICharSequence text) => Texts[viewId] = text?.ToString();
+        public void SetViewVisibility(int viewId, ViewStates visibility) => Visibility[viewId] = visibility;
+        public void SetOnClickPendingIntent(int viewId, PendingIntent pendingIntent) => Clicks[viewId] = pendingIntent;
+        public void SetImageViewResource(int viewId, int srcId) => Images[viewId] = srcId;
+
+        internal void Merge(RemoteViews o)
+        {
+            foreach (var kv in o.Texts) Texts[kv.Key] = kv.Value;
+            foreach (var kv in o.Visibility) Visibility[kv.Key] = kv.Value;
+            foreach (var kv in o.Clicks) Clicks[kv.Key] = kv.Value;
+            foreach (var kv in o.Images) Images[kv.Key] = kv.Value;
+        }
+    }
+}
+
+namespace Android.Media
+{
+    /// <summary>Plays nothing: SetDataSource records the URL, Prepare fetches it to check it answers, Start completes at once.</summary>
+    public class MediaPlayer : Java.Lang.Object
+    {
+        static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
+        string source;
+        bool prepared;
+
+        public MediaPlayer() { }
+        public bool IsPlaying { get; private set; }
+        public int Duration => 0;
+        public int CurrentPosition => 0;
+        public bool Looping { get; set; }
+
+        public event EventHandler Completion;
+        public event EventHandler Prepared;
+        public event EventHandler<ErrorEventArgs> Error;
+
+        public void SetDataSource(string path)
+        {
+            if (source != null) throw new Java.Lang.IllegalStateException("setDataSource called in state " + (prepared ? "Prepared" : "Initialized"));
+            source = path;
+            lock (Context.Device.Media) Context.Device.Media.Add(path);
+        }
+        public void SetDataSource(Context context, Android.Net.Uri uri) => SetDataSource(uri.ToString());
+
+        public void Prepare()
+        {
+            if (source == null) throw new Java.Lang.IllegalStateException("prepare called in state Idle");
+            try
+            {
+                using var response = http.GetAsync(source, HttpCompletionOption.ResponseHeadersRead).GetAwaiter().GetResult();
+                if (!response.IsSuccessStatusCode) throw new Java.IO.IOException($"Prepare failed.: status=0x1 (HTTP {(int)response.StatusCode})");
+            }
+            catch (Exception e) when (!(e is Java.IO.IOException))
+            {
+                throw new Java.IO.IOException("Prepare failed.: status=0x1 (" + e.Message + ")");
+            }
+            prepared = true;
+        }
+
+        public void PrepareAsync()
+        {
+            Looper.MainLooper.Post(() =>
+            {
+                try { Prepare(); Prepared?.Invoke(this, EventArgs.Empty); }
+                catch (Java.IO.IOException) { Error?.Invoke(this, new ErrorEventArgs(true)); }
+            });
+        }
+
+        public void Start()
+        {
+            if (!prepared) throw new Java.Lang.IllegalStateException("start called in state " + (source == null ? "Idle" : "Initialized"));
+            IsPlaying = true;
+            Looper.MainLooper.Post(() => { IsPlaying = false; Completion?.Invoke(this, EventArgs.Empty); });
+        }
+
+        public void Pause() => IsPlaying = false;
+        public void Stop() => IsPlaying = false;
+        public void Reset() { IsPlaying = false; prepared = false; source = null; }
+        public void Release() => Reset();
+        public void SetVolume(float left, float right) { }
+
+        public class ErrorEventArgs : EventArgs
+        {
+            public ErrorEventArgs(bool handled) { Handled = handled; }
+            public bool Handled { get; set; }
+        }
+    }
+}
+
+namespace Android.Speech
+{
+    public static class RecognizerIntent
+    {
+        public const string ActionRecognizeSpeech = "android.speech.action.RECOGNIZE_SPEECH";
+        public const string ExtraLanguageModel = "android.speech.extra.LANGUAGE_MODEL";
+        public const string LanguageModelFreeForm = "free_form";
+        public const string LanguageModelWebSearch = "web_search";
+        public const string ExtraPrompt = "android.speech.extra.PROMPT";
+        public const string ExtraSpeechInputCompleteSilenceLengthMillis = "android.speech.extras.SPEECH_INPUT_COMPLETE_SILENCE_LENGTH_MILLIS";
+        public const string ExtraSpeechInputPossiblyCompleteSilenceLengthMillis = "android.speech.extras.SPEECH_INPUT_POSSIBLY_COMPLETE_SILENCE_LENGTH_MILLIS";
+        public const string ExtraSpeechInputMinimumLengthMillis = "android.speech.extras.SPEECH_INPUT_MINIMUM_LENGTH_MILLIS";
+        public const string ExtraMaxResults = "android.speech.extra.MAX_RESULTS";
+        public const string ExtraLanguage = "android.speech.extra.LANGUAGE";
+        public const string ExtraLanguagePreference = "android.speech.extra.LANGUAGE_PREFERENCE";
+        public const string ExtraOnlyReturnLanguagePreference = "android.speech.extra.ONLY_RETURN_LANGUAGE_PREFERENCE";
+        public const string ExtraResults = "android.speech.extra.RESULTS";
+        public const string ExtraConfidenceScores = "android.speech.extra.CONFIDENCE_SCORES";
+    }
+}

@@ -1,0 +1,98 @@
+// Stand-in for android.webkit.WebView: nothing is rendered or run; what it is asked to load and evaluate is recorded,
+// settings and clients are stored.
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.Graphics;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Webkit
+{
+    public interface IValueCallback { void OnReceiveValue(Java.Lang.Object value); }
+
+    public abstract partial class WebSettings : Java.Lang.Object
+    {
+        /// <summary>Java enums in the binding: static instances.</summary>
+        public sealed class RenderPriority : Java.Lang.Object
+        {
+            RenderPriority() { }
+            public static RenderPriority Normal { get; } = new RenderPriority();
+            public static RenderPriority High { get; } = new RenderPriority();
+            public static RenderPriority Low { get; } = new RenderPriority();
+        }
+        public sealed class PluginState : Java.Lang.Object
+        {
+            PluginState() { }
+            public static PluginState On { get; } = new PluginState();
+            public static PluginState OnDemand { get; } = new PluginState();
+            public static PluginState Off { get; } = new PluginState();
+        }
+        public bool JavaScriptEnabled { get; set; }
+        public bool UseWideViewPort { get; set; }
+        public bool LoadWithOverviewMode { get; set; }
+        public bool JavaScriptCanOpenWindowsAutomatically { get; set; }
+        public bool DomStorageEnabled { get; set; }
+        public bool BuiltInZoomControls { get; set; }
+        public bool AllowFileAccess { get; set; }
+        public bool MediaPlaybackRequiresUserGesture { get; set; } = true;
+        internal RenderPriority Priority { get; private set; } = RenderPriority.Normal;
+        internal PluginState Plugins { get; private set; } = PluginState.Off;
+        public void SetRenderPriority(RenderPriority priority) => Priority = priority;
+        public void SetPluginState(PluginState state) => Plugins = state;
+    }
+
+    sealed class PlainWebSettings : WebSettings { }
+
+    public partial class WebViewClient : Java.Lang.Object
+    {
+        public WebViewClient() { }
+        protected WebViewClient(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+        public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
+        public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
+        public virtual void OnPageFinished(WebView view, string url) { }
+    }
+
+    public partial class WebChromeClient : Java.Lang.Object
+    {
+        public WebChromeClient() { }
+        protected WebChromeClient(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+    }
+
+    public partial class WebView : ViewGroup
+    {
+        public WebView(Context context) : base(context) { }
+        public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public WebView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        protected WebView(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+
+        public WebSettings Settings { get; } = new PlainWebSettings();
+        public WebViewClient WebViewClient { get; private set; }
+        public WebChromeClient WebChromeClient { get; private set; }
+        public void SetWebViewClient(WebViewClient client) => WebViewClient = client;
+        public void SetWebChromeClient(WebChromeClient client) => WebChromeClient = client;
+
+        /// <summary>The last page asked for: a URL, or HTML data with its base URL.</summary>
+        public string Url { get; private set; }
+        internal string LoadedData { get; private set; }
+        internal string LoadedBaseUrl { get; private set; }
+        /// <summary>Every script passed to EvaluateJavascript, in order.</summary>
+        internal List<string> EvaluatedScripts { get; } = new List<string>();
+
+        public void LoadUrl(string url) { Url = url; LoadedData = null; }
+        public void LoadData(string data, string mimeType, string encoding) { LoadedData = data; LoadedBaseUrl = null; Url = "about:blank"; }
+        public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
+        {
+            LoadedData = data;
+            LoadedBaseUrl = baseUrl;
+            Url = baseUrl ?? "about:blank";
+        }
+        /// <summary>Recorded; the callback gets null (no script engine) on the next loop.</summary>
+        public void EvaluateJavascript(string script, IValueCallback resultCallback)
+        {
+            EvaluatedScripts.Add(script);
+            if (resultCallback != null) Post(() => resultCallback.OnReceiveValue(null));
+        }
+    }
+}

@@ -1,0 +1,127 @@
+// Stand-in for android.view.Window (decor view with a content frame, flags recorded) and the soft keyboard
+// (android.view.inputmethod.InputMethodManager, which only records shows and hides).
+using System;
+using Android.Content;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.OS;
+using Android.Widget;
+
+namespace Android.Views
+{
+    [Flags]
+    public enum WindowManagerFlags
+    {
+        DimBehind = 2, NotFocusable = 8, NotTouchable = 0x10, KeepScreenOn = 0x80, LayoutInScreen = 0x100, LayoutNoLimits = 0x200,
+        Fullscreen = 0x400, ForceNotFullscreen = 0x800, Secure = 0x2000, TranslucentStatus = 0x4000000,
+        TranslucentNavigation = 0x8000000, DrawsSystemBarBackgrounds = unchecked((int)0x80000000)
+    }
+    public enum WindowFeatures { OptionsPanel = 0, NoTitle = 1, Progress = 2, ActionBar = 8, ActionBarOverlay = 9, ContentTransitions = 12 }
+    [Flags]
+    public enum SoftInput
+    {
+        StateUnspecified = 0, StateUnchanged = 1, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, StateAlwaysVisible = 5,
+        AdjustUnspecified = 0, AdjustResize = 0x10, AdjustPan = 0x20, AdjustNothing = 0x30
+    }
+
+    /// <summary>The root of a window's view tree; views under it are attached and can be shown.</summary>
+    internal sealed class WindowDecorView : FrameLayout
+    {
+        internal WindowDecorView(Window window) : base(window.Context) { Window = window; }
+        internal Window Window { get; }
+    }
+
+    public partial class Window : Java.Lang.Object
+    {
+        public const int IdAndroidContent = 16908290;
+        readonly WindowDecorView decor;
+        readonly FrameLayout content;
+
+        /// <summary>Made by the activity or dialog that owns the window.</summary>
+        internal Window(Context context)
+        {
+            Context = context;
+            decor = new WindowDecorView(this);
+            content = new FrameLayout(context) { Id = IdAndroidContent };
+            decor.AddView(content, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
+            Token = new Binder();
+        }
+
+        public Context Context { get; }
+        internal IBinder Token { get; }
+        public View DecorView => decor;
+        /// <summary>The frame (android.R.id.content) that SetContentView fills.</summary>
+        internal FrameLayout ContentParent => content;
+        public View CurrentFocus => decor.FindFocus();
+        public T FindViewById<T>(int id) where T : View => decor.FindViewById<T>(id);
+        public View FindViewById(int id) => decor.FindViewById(id);
+
+        public void SetContentView(int layoutResID)
+        {
+            content.RemoveAllViews();
+            LayoutInflater.From(Context).Inflate(layoutResID, content, true);
+        }
+        public void SetContentView(View view) => SetContentView(view, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
+        public void SetContentView(View view, ViewGroup.LayoutParams @params)
+        {
+            content.RemoveAllViews();
+            content.AddView(view, @params);
+        }
+        public void AddContentView(View view, ViewGroup.LayoutParams @params) => content.AddView(view, @params);
+
+        // Recorded only.
+        internal WindowManagerFlags Flags { get; private set; }
+        internal SoftInput SoftInputMode { get; private set; }
+        internal WindowFeatures Features { get; private set; }
+        internal Drawable BackgroundDrawable { get; private set; }
+        internal float DimAmount { get; private set; }
+        internal (int Width, int Height) LayoutSize { get; private set; }
+        public int StatusBarColor { get; set; }
+        public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
+        public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
+        public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
+        public void SetStatusBarColor(Color color) => StatusBarColor = (int)color;
+        public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
+        public bool RequestFeature(WindowFeatures featureId) { Features = featureId; return true; }
+        public void SetLayout(int width, int height) => LayoutSize = (width, height);
+        public void SetBackgroundDrawable(Drawable drawable) => BackgroundDrawable = drawable;
+        public void SetBackgroundDrawableResource(int resId) => BackgroundDrawable = Drawable.ForResource(resId);
+        public void SetDimAmount(float amount) => DimAmount = amount;
+    }
+}
+
+namespace Android.Views.InputMethods
+{
+    [Flags] public enum ShowFlags { None = 0, Implicit = 1, Forced = 2 }
+    [Flags] public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
+
+    /// <summary>The soft keyboard: one per device, got through Context.GetSystemService(Context.InputMethodService).</summary>
+    public partial class InputMethodManager : Java.Lang.Object
+    {
+        internal InputMethodManager() { }
+        /// <summary>Whether the keyboard is up, and for which view.</summary>
+        internal bool Shown { get; private set; }
+        internal View Target { get; private set; }
+        public bool IsAcceptingText => Shown;
+        public bool IsActive => Shown;
+
+        public bool ShowSoftInput(View view, ShowFlags flags)
+        {
+            Shown = true;
+            Target = view;
+            return true;
+        }
+        public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags)
+        {
+            if (!Shown || windowToken == null) return false;
+            Shown = false;
+            Target = null;
+            return true;
+        }
+        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags)
+        {
+            Shown = !Shown;
+            if (!Shown) Target = null;
+        }
+    }
+}

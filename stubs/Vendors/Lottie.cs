@@ -1,0 +1,32 @@
+// Stand-in for Com.Airbnb.Lottie: holds the animation JSON; playing finishes at once (no real animation).
+using System;
+using System.IO;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Widget;
+
+namespace Com.Airbnb.Lottie
+{
+    public class LottieAnimationView : ImageView
+    {
+        public LottieAnimationView(Context context) : base(context) { }
+        public LottieAnimationView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected LottieAnimationView(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+
+        public string AnimationJson { get; private set; }
+        public string CacheKey { get; private set; }
+        public float Progress { get; set; }
+
+        public void SetAnimation(Stream stream, string cacheKey)
+        {
+            using (var reader = new StreamReader(stream)) AnimationJson = reader.ReadToEnd();
+            CacheKey = cacheKey;
+            Progress = 0f;
+        }
+
+        public void SetProgress(float progress) => Progress = Math.Clamp(progress, 0f, 1f);
+
+        public void PlayAnimation() => Progress = 1f;
+    }
+}

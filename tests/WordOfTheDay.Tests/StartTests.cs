@@ -1,0 +1,21 @@
+using System;
+using Xunit;
+using static WordOfTheDay.Tests.TestDevice;
+
+namespace WordOfTheDay.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void LaunchShowsTodaysWordFromTheServerOnTheHomeTab()
+        {
+            var phone = LaunchMain();
+            var word = Server.FindByDate(DateTime.Today);
+
+            Assert.Equal(word.Name, Text(phone, "text_word"));
+            Assert.Equal(word.Description, Text(phone, "text_desc"));
+            Assert.Equal(word.LikesCount.ToString(), Text(phone, "button_like"));
+            Assert.Contains(DateTime.Today.ToString("dd MMM yyyy"), Text(phone, "text_date"));
+        }
+    }
+}
