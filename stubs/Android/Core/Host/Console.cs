@@ -21,6 +21,9 @@ namespace Android.Host
   tap ID            click the view with that id (as on screen)
   type ID TEXT      put TEXT into the edit field ID
   row ID N          click row N (from 0) of the list ID
+  tab ID N          select tab N (from 0) of the tab bar ID
+  pick ID N         turn the number picker ID to value N
+  set ID HH:MM      turn the time picker ID to that time
   back              the Back key
   item N | ok | cancel | neutral    answer the shown dialog
   time HH:MM        set the shown time picker and press OK
@@ -57,6 +60,7 @@ namespace Android.Host
                 sb.Append(new string(' ', 2 * d)).Append(IdName(v.Id) ?? "-");
                 if (!string.IsNullOrEmpty(text)) sb.Append(": ").Append(text.Replace("\n", " / "));
                 if (!v.Enabled) sb.Append(" (disabled)");
+                if (v.Selected) sb.Append(" (selected)");
                 sb.AppendLine();
             }
         }
@@ -138,7 +142,26 @@ namespace Android.Host
             {
                 case "help": return Help;
                 case "tap":
-                    return Find(arg ?? "") is { } v ? (v.PerformClick() ? null : arg + " does not react to a tap") : "no shown view " + arg;
+                    if (!(Find(arg ?? "") is { } v)) return "no shown view " + arg;
+                    return !v.Enabled ? arg + " is disabled" : v.PerformClick() ? null : arg + " does not react to a tap";
+                case "tab":
+                    int.TryParse(parts.Length > 2 ? parts[2] : "", out int tab);
+                    if (!(Find(arg ?? "") is Google.Android.Material.Tabs.TabLayout bar) || bar.GetTabAt(tab) == null) return "tab ID N (a shown tab bar)";
+                    bar.GetTabAt(tab).Select();
+                    return null;
+                case "pick":
+                    if (!(Find(arg ?? "") is NumberPicker picker)) return "no shown number picker " + arg;
+                    int.TryParse(parts.Length > 2 ? parts[2] : "", out int value);
+                    if (value < picker.MinValue || value > picker.MaxValue) return $"pick {arg} {picker.MinValue}..{picker.MaxValue}";
+                    picker.SetValueByUser(value);
+                    return null;
+                case "set":
+                    var clock = (parts.Length > 2 ? parts[2] : "").Split(':');
+                    if (!(Find(arg ?? "") is TimePicker tp) || clock.Length != 2 || !int.TryParse(clock[0], out int sh) || !int.TryParse(clock[1], out int sm) || sh > 23 || sm > 59)
+                        return "set ID HH:MM (a shown time picker)";
+                    tp.Hour = sh;
+                    tp.Minute = sm;
+                    return null;
                 case "type":
                     if (!(Find(arg ?? "") is EditText edit)) return "no shown edit field " + arg;
                     edit.RequestFocus();
