@@ -1,4 +1,4 @@
-// Stand-in for the words server the app talks to: words, config, events, adverts, audio and share images from words.json.
+// Stand-in for the words server the app talks to: words and cards, config, events, adverts, audio and share images from words.json.
 using System;
 using System.Buffers.Binary;
 using System.Collections.Concurrent;
@@ -96,6 +96,9 @@ namespace WordsApi
         public ConcurrentDictionary<string, Installation> Installations { get; } = new();
         public ConcurrentQueue<(string Uid, int AdId)> Impressions { get; } = new();
         public ConcurrentQueue<(string Uid, int AdId)> Clicks { get; } = new();
+        /// <summary>Card favourites by "locale:id", and the AppsFlyer ids the app uploaded.</summary>
+        public ConcurrentDictionary<string, bool> Favorites { get; } = new();
+        public ConcurrentQueue<string> AppsFlyerIds { get; } = new();
 
         /// <summary>All words ordered by id (copies) with the hash of exactly that list.</summary>
         public (List<Word> Words, string Hash) Snapshot()
@@ -225,6 +228,36 @@ namespace WordsApi
                 s.Installations[info.DeviceId] = info;
                 return Results.Ok();
             });
+            // The card API: a card for each word released by today, in any card language.
+            app.MapGet("/api/v1/cards/today", (HttpRequest r) => Q(r, "locale") is not { Length: > 0 } l ? Results.BadRequest()
+                : s.FindByDate(s.Today) is { } w ? Json(r, Card(s, w, l)) : Results.NotFound());
+            app.MapGet("/api/v1/cards/bonus", (HttpRequest r) => Q(r, "locale") is not { Length: > 0 } l ? Results.BadRequest()
+                : Json(r, s.Snapshot().Words.Where(w => w.Date <= s.Today).OrderByDescending(w => w.Date).Select(w => Card(s, w, l))));
+            app.MapPost("/api/v1/cards/favorite", (HttpRequest r) =>
+            {
+                if (!int.TryParse(Q(r, "id"), out var id) || !bool.TryParse(Q(r, "isFavorite"), out var on) || Q(r, "locale") is not { Length: > 0 } l)
+                    return Results.BadRequest();
+                if (s.Find(id) is not { } w)
+                    return Results.NotFound();
+                s.Favorites[$"{l}:{id}"] = on;
+                return Json(r, Card(s, w, l));
+            });
+            app.MapPost("/api/v1/appsflyer", async (HttpRequest r) =>
+            {
+                string id;
+                try
+                {
+                    id = (await JsonSerializer.DeserializeAsync<JsonNode>(r.Body))?["AppsFlyerId"]?.GetValue<string>();
+                }
+                catch (Exception e) when (e is JsonException || e is InvalidOperationException)
+                {
+                    return Results.BadRequest();
+                }
+                if (string.IsNullOrEmpty(id))
+                    return Results.BadRequest();
+                s.AppsFlyerIds.Enqueue(id);
+                return Results.Ok();
+            });
             app.MapGet("/api/v2/adverts", (HttpRequest r) => Json(r, new { Ads = s.Ads }));
             app.MapGet("/api/v2/adverts/impression", (HttpRequest r) => Report(r, s, s.Impressions));
             app.MapGet("/api/v2/adverts/click", (HttpRequest r) => Report(r, s, s.Clicks));
@@ -261,6 +294,18 @@ namespace WordsApi
         }
 
         static string Q(HttpRequest r, string key) => r.Query.TryGetValue(key, out var v) ? v.ToString() : null;
+
+        static object Card(WordStore s, Word w, string locale) => new
+        {
+            id = w.Id,
+            date = w.Date,
+            word = new { term = w.Name, transcription = w.Transcription, primaryDefinition = w.Description },
+            secondaryDefinitions = (w.Examples ?? "").Split('\n', StringSplitOptions.RemoveEmptyEntries),
+            pictureUrl = $"{{base}}/images/card-{w.Id}.png",
+            attribution = new { text = $"Picture of {w.ClearName}" },
+            photoCreditsHtml = $"Picture: <a href=\"{{base}}/images/card-{w.Id}.png\">words server</a>",
+            isFavorite = s.Favorites.TryGetValue($"{locale}:{w.Id}", out var on) && on,
+        };
 
         static IResult OrNotFound(HttpRequest r, Word word) => word == null ? Results.NotFound() : Json(r, word);
 

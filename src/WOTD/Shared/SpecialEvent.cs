@@ -25,6 +25,7 @@ namespace Wotd.Shared
         public DateTime EndDate { get; set; }
 
         [DeserializeAs(Name = "bgImageUrl")]
+        [Newtonsoft.Json.JsonProperty("bgImageUrl")]
         public string EventBgImage { get; set; }
 
         /// <summary>

@@ -485,14 +485,14 @@ namespace Wotd.Shared
                         
                         if (container.Words != null)
                         {
-                            // The new hash is saved before the sync runs; if the sync then throws,
-                            // the next call sends the new hash and may skip the update.
-                            Settings.DatabaseHash = container.Hash;
-                            Log.WriteLine("UPDATED HASH: " + container.Hash);
-
                             var dbItems = await GetAllAsync();
                             await DbSync(_wordDb, container.Words, dbItems);
                             Log.WriteLine("UPDATED FULL WORDS DATABASE");
+
+                            // The new hash is saved only after the sync, so a sync that throws is
+                            // tried again and a concurrent call does not skip a sync still running.
+                            Settings.DatabaseHash = container.Hash;
+                            Log.WriteLine("UPDATED HASH: " + container.Hash);
                             
                             // Listeners are notified only after a real sync, never on an unchanged
                             // hash or an empty word list.

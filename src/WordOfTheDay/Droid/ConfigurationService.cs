@@ -15,6 +15,11 @@ namespace WordOfTheDay.Droid
         public async Task UpdateConfigAsync()
         {
             AppConfig = await WebAPIService.Instance.GetAppConfigAsync();
+            if (AppConfig != null)
+            {
+                Settings.InterstitialCooldown = AppConfig.InterstitialCooldown;
+                Settings.MaxInterstitials = AppConfig.MaxInterstitials;
+            }
         }
     }
 }

@@ -85,6 +85,7 @@ namespace Android.Content
         public Intent PutExtra(string name, Java.Lang.Object value) => Put(name, value);
         public Intent PutStringArrayListExtra(string name, IList<string> value) => Put(name, value);
         public Intent PutExtras(Bundle extras) { (Extras ??= new Bundle()).PutAll(extras); return this; }
+        public Intent PutExtras(Intent src) => src?.Extras == null ? this : PutExtras(src.Extras);
         public Intent ReplaceExtras(Bundle extras) { Extras = extras == null ? null : new Bundle(extras); return this; }
         public Intent RemoveExtra(string name) { Extras?.Remove(name); return this; }
 

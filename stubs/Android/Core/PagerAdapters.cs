@@ -35,9 +35,12 @@ namespace AndroidX.Fragment.App
             fragments[position] = f;
             f.UserVisibleHint = false;
             f.PageContainer = container;
-            (transaction ??= manager.BeginTransaction()).Add(container.Id, f);
+            (transaction ??= manager.BeginTransaction()).Add(container.Id, f, PageTag(position));
             return f;
         }
+
+        /// <summary>Not in Android: the tag a page is added under (MvvmCross's caching adapter tags its pages).</summary>
+        protected internal virtual string PageTag(int position) => null;
 
         public override void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object)
         {

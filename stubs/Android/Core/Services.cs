@@ -359,6 +359,7 @@ namespace Android.Media
         {
             if (!prepared) throw new Java.Lang.IllegalStateException("start called in state " + (source == null ? "Idle" : "Initialized"));
             IsPlaying = true;
+            Android.Util.Log.Info("MediaPlayer", "playing " + source);
             Looper.MainLooper.Post(() => { IsPlaying = false; Completion?.Invoke(this, EventArgs.Empty); });
         }
 

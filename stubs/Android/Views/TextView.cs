@@ -84,7 +84,8 @@ namespace Android.Widget
         }
         public Drawable[] GetCompoundDrawables() => (Drawable[])compound.Clone();
 
-        internal override string ScreenText => text;
+        /// <summary>The text, then the start icon from the app's resources as [name].</summary>
+        internal override string ScreenText => compound[0]?.ResourceId is int id && id != 0 && Android.Runtime.AppPackage.NameOf(id) is { } n ? (text + " [" + n.Name + "]").Trim() : text;
     }
 
     public partial class EditText : TextView

@@ -88,6 +88,8 @@ namespace Android.Webkit
             LoadedBaseUrl = baseUrl;
             Url = baseUrl ?? "about:blank";
         }
+        /// <summary>What the page shows: the source of its first frame, else its address.</summary>
+        internal override string ScreenText => LoadedData != null && System.Text.RegularExpressions.Regex.Match(LoadedData, "<iframe[^>]*src=['\"]([^'\"]*)") is { Success: true } m ? "[" + m.Groups[1].Value + "]" : Url;
         /// <summary>Recorded; the callback gets null (no script engine) on the next loop.</summary>
         public void EvaluateJavascript(string script, IValueCallback resultCallback)
         {

@@ -104,8 +104,9 @@ namespace Android.Widget
         public virtual void SetImageBitmap(Bitmap bm) => Drawable = bm == null ? null : new BitmapDrawable(Resources, bm);
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
         public void SetColorFilter(ColorFilter cf) => ColorFilter = cf;
-        /// <summary>An image from the app's resources shows as [name].</summary>
-        internal override string ScreenText => Drawable?.ResourceId is int id && id != 0 && Android.Runtime.AppPackage.NameOf(id) is { } n ? "[" + n.Name + "]" : null;
+        /// <summary>An image from the app's resources shows as [name], one loaded from the web as [last part of its URL].</summary>
+        internal override string ScreenText => Drawable?.ResourceId is int id && id != 0 && Android.Runtime.AppPackage.NameOf(id) is { } n ? "[" + n.Name + "]"
+            : Drawable?.ToString() is string s && s.StartsWith("http") ? "[" + s.Substring(s.LastIndexOf('/') + 1) + "]" : null;
     }
 
     public partial class ImageButton : ImageView

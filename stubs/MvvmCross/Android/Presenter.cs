@@ -95,6 +95,8 @@ namespace MvvmCross.Platforms.Android.Views.ViewPager
             return fragment;
         }
 
+        protected override string PageTag(int position) => FragmentsInfo[position].Tag;
+
         public override Java.Lang.ICharSequence GetPageTitleFormatted(int position) =>
             new Java.Lang.String(FragmentsInfo[position].Title ?? string.Empty);
     }

@@ -77,10 +77,17 @@ namespace MvvmCross.Platforms.Android.Core
     }
 
     /// <summary>Creates the setup type named by the Application's generic base and runs it once per process.</summary>
-    public static class MvxAndroidSetupSingleton
+    public sealed class MvxAndroidSetupSingleton
     {
         static Type setupType;
         static MvxAndroidSetup setup;
+        readonly Context context;
+
+        MvxAndroidSetupSingleton(Context context) { this.context = context; }
+
+        // For code that runs before any MvvmCross activity, e.g. a receiver in a process started by a broadcast.
+        public static MvxAndroidSetupSingleton EnsureSingletonAvailable(Context applicationContext) => new MvxAndroidSetupSingleton(applicationContext);
+        public void EnsureInitialized() => EnsureInitialized(context);
 
         /// <summary>Called when the Application is constructed, i.e. when a new app process starts.</summary>
         public static void RegisterSetupType<TSetup>() where TSetup : MvxAndroidSetup, new()

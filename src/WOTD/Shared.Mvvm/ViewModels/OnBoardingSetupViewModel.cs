@@ -21,10 +21,13 @@ namespace WOTD.Shared.Mvvm.ViewModels
     {
         private readonly OnBoardingVocabularyViewModel _vocabulary;
         private readonly OnBoardingVoiceViewModel _voice;
+        private readonly ISettingsService _settings;
         private byte _currentSetup;
+        private bool _trialEnabled;
 
         public OnBoardingSetupViewModel(ISettingsService settings, IStoreProductsProvider store, IProductsRepository productsRepository)
         {
+            _settings = settings;
             _vocabulary = new OnBoardingVocabularyViewModel(Next);
             _voice = new OnBoardingVoiceViewModel(settings, Next);
             SetupModels = new List<BaseViewModel>
@@ -59,6 +62,7 @@ namespace WOTD.Shared.Mvvm.ViewModels
                 var config = await global::Wotd.Shared.WebAPIService.Instance.GetInitConfigAsync();
                 _vocabulary.SetWords(config?.OnBoardingKnownWords);
                 _voice.ListenWordId = config?.OnBoardingListenWordId ?? 0;
+                _trialEnabled = config?.EnableTrialPeriod ?? false;
             }
             catch (Exception e)
             {
@@ -78,6 +82,13 @@ namespace WOTD.Shared.Mvvm.ViewModels
             // Whoever has just been through onboarding has nothing new to be shown; adverts wait for this.
             WotdSettings.NewFeatureScreenPresented = true;
             await Navigation.Navigate<MainScreenViewModel>();
+            // Whoever leaves without a subscription is offered the free trial, where the init config enables it.
+            if (_trialEnabled && !_settings.HasActiveSubscription)
+            {
+                // The offer is shown inside the main screen, whose fragment is added once the queued transaction runs.
+                await Task.Yield();
+                await Navigation.Navigate<TrialOfferViewModel>();
+            }
         }
     }
 }

@@ -54,7 +54,7 @@ namespace WordOfTheDay.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            return inflater.Inflate(Resource.Layout.fragment_word_list, container, false);
+            return inflater.Inflate(Resource.Layout.fragment_words_list, container, false);
         }
 
         public override async void OnViewCreated(View view, Bundle savedInstanceState)

@@ -28,6 +28,7 @@ namespace WordOfTheDay.Droid.Notifications
                     intent.Action.Equals(Intent.ActionBootCompleted, System.StringComparison.InvariantCultureIgnoreCase))
                 {
                     //reschedule the repeating alarm
+                    MvvmCross.Platforms.Android.Core.MvxAndroidSetupSingleton.EnsureSingletonAvailable(context).EnsureInitialized();
                     var settings = MvvmCross.Mvx.IoCProvider.Resolve<WOTD.Shared.Mvvm.Services.Abstractions.Interfaces.ISettingsService>();
 
                     // Alarms are cleared on reboot, so the daily alarm is rebuilt here from the

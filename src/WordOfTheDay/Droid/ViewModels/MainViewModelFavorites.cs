@@ -10,10 +10,17 @@ namespace WordOfTheDay.Droid.ViewModels
     /// </summary>
     public static class MainViewModelFavorites
     {
-        public static Task<Card> AddCardToFavorites(this MainViewModel vm, Card card) =>
-            Api.SetCardFavorite(card, true, vm.FilterBy.GetLocale());
+        public static Task<Card> AddCardToFavorites(this MainViewModel vm, Card card) => SetFavorite(vm, card, true);
 
-        public static Task<Card> RemoveCardFromFavorites(this MainViewModel vm, Card card) =>
-            Api.SetCardFavorite(card, false, vm.FilterBy.GetLocale());
+        public static Task<Card> RemoveCardFromFavorites(this MainViewModel vm, Card card) => SetFavorite(vm, card, false);
+
+        static async Task<Card> SetFavorite(MainViewModel vm, Card card, bool isFavorite)
+        {
+            var updated = await Api.SetCardFavorite(card, isFavorite, vm.FilterBy.GetLocale());
+            // TodayCard keeps the answered state, so the card the fragment refills from shows it.
+            if (updated != null && vm.TodayCard?.Id == updated.Id)
+                vm.TodayCard.IsFavorite = updated.IsFavorite;
+            return updated;
+        }
     }
 }

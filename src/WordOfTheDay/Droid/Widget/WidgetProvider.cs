@@ -50,7 +50,7 @@ namespace WordOfTheDay.Droid.Widget
                 remoteViews.SetTextViewText(Resource.Id.txtWord, word.Name);
                 // The enum name, lowercased, is the localization key; the localized text is
                 // lowercased again.
-                remoteViews.SetTextViewText(Resource.Id.txtPartOfSpeech, Localization.Get(word.WordClass.ToString().ToLower()).ToLower());
+                remoteViews.SetTextViewText(Resource.Id.txtPartOfSpeech, Localization.Get(((WOTD.Shared.Mvvm.Models.Enums.WordClass)word.WordClass).ToString().ToLower()).ToLower());
 
                 var favoriteIds = Settings.FavoriteWordIds;
 

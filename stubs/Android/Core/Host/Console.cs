@@ -22,9 +22,12 @@ namespace Android.Host
   type ID TEXT      put TEXT into the edit field ID
   row ID N          click row N (from 0) of the list ID
   tab ID N          select tab N (from 0) of the tab bar ID
-  pick ID N         turn the number picker ID to value N
+  pick ID N         turn the number picker ID to value N (a drop-down: choose its item N, from 0)
+  swipe ID left|right  swipe the pager ID to the next | previous page
   set ID HH:MM      turn the time picker ID to that time
+  day ID [YYYY-MM-DD]  tap that day on the calendar ID (no date: its month, days, first weekday, selection)
   back              the Back key
+  home              the Home key: the app goes to the background (launch brings it back)
   item N | ok | cancel | neutral    answer the shown dialog
   time HH:MM        set the shown time picker and press OK
   speak TEXT        answer the speech recognizer (no TEXT: cancel)
@@ -61,6 +64,7 @@ namespace Android.Host
                 if (!string.IsNullOrEmpty(text)) sb.Append(": ").Append(text.Replace("\n", " / "));
                 if (!v.Enabled) sb.Append(" (disabled)");
                 if (v.Selected) sb.Append(" (selected)");
+                if (v.GetType().GetProperty("Progress")?.GetValue(v) is float progress) sb.Append($" (progress {progress:0.##})");
                 sb.AppendLine();
             }
         }
@@ -70,7 +74,7 @@ namespace Android.Host
         {
             var sb = new StringBuilder();
             var top = TopActivity;
-            if (top == null) sb.AppendLine("(home screen)");
+            if (top == null || top.LifeState == Activity.State.Stopped) sb.AppendLine("(home screen)");
             else
             {
                 sb.AppendLine("[" + top.GetType().Name + "]");
@@ -149,7 +153,15 @@ namespace Android.Host
                     if (!(Find(arg ?? "") is Google.Android.Material.Tabs.TabLayout bar) || bar.GetTabAt(tab) == null) return "tab ID N (a shown tab bar)";
                     bar.GetTabAt(tab).Select();
                     return null;
+                case "swipe":
+                    int step = rest.EndsWith(" left") ? 1 : rest.EndsWith(" right") ? -1 : 0;
+                    var pager = Find(arg ?? "");
+                    if (step == 0 || !(pager is AndroidX.ViewPager.Widget.ViewPager || pager is AndroidX.ViewPager2.Widget.ViewPager2)) return "swipe ID left|right (a shown pager)";
+                    if (pager is AndroidX.ViewPager.Widget.ViewPager vp) vp.CurrentItem += step;
+                    else ((AndroidX.ViewPager2.Widget.ViewPager2)pager).CurrentItem += step;
+                    return null;
                 case "pick":
+                    if (Find(arg ?? "") is Spinner drop && int.TryParse(parts.Length > 2 ? parts[2] : "", out int choice) && choice >= 0 && choice < drop.Count) { drop.SetSelection(choice); return null; }
                     if (!(Find(arg ?? "") is NumberPicker picker)) return "no shown number picker " + arg;
                     int.TryParse(parts.Length > 2 ? parts[2] : "", out int value);
                     if (value < picker.MinValue || value > picker.MaxValue) return $"pick {arg} {picker.MinValue}..{picker.MaxValue}";
@@ -172,7 +184,15 @@ namespace Android.Host
                     int.TryParse(parts.Length > 2 ? parts[2] : "", out int row);
                     var rows = Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).Where(c => c.Visibility == ViewStates.Visible && list.IsChildShown(c)).ToList();
                     return row >= 0 && row < rows.Count ? (rows[row].PerformClick() ? null : "row " + row + " does not react to a tap") : "no row " + row;
+                case "day":
+                    if (!(Find(arg ?? "") is View cal) || cal.GetType().GetMethod("OnDateClicked") is not { } click) return "day ID [YYYY-MM-DD] (a shown calendar)";
+                    if (parts.Length < 3)
+                        return $"month of {Day(Prop(cal, "CurrentDate"))}, days {Day(Prop(cal, "MinimumDate"))}..{Day(Prop(cal, "MaximumDate"))}, weeks start on {(DayOfWeek)((int)Prop(cal, "FirstDayOfWeek") - 1)}, selected {Day(Prop(cal, "SelectedDate"))}";
+                    if (!DateTime.TryParseExact(parts[2], "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, 0, out var date)) return "day ID YYYY-MM-DD";
+                    var day = click.GetParameters()[0].ParameterType.GetMethod("From").Invoke(null, new object[] { date.Year, date.Month - 1, date.Day });
+                    return (bool)click.Invoke(cal, new[] { day }) ? null : parts[2] + " cannot be picked";
                 case "back": Back(); return null;
+                case "home": if (TopActivity is { } shown && shown.LifeState == Activity.State.Resumed) { shown.PerformPause(); shown.PerformStop(); } return null;
                 case "item": return dialog == null ? "no dialog" : dialog.Pick(n);
                 case "ok": return dialog == null ? "no dialog" : dialog.Press(AlertDialog.ButtonPositive);
                 case "cancel": return dialog == null ? "no dialog" : dialog.Press(AlertDialog.ButtonNegative);
@@ -226,6 +246,9 @@ namespace Android.Host
                 default: return "unknown command: " + parts[0] + " (help)";
             }
         }
+
+        static object Prop(object o, string name) => o?.GetType().GetProperty(name).GetValue(o);
+        static string Day(object d) => d == null ? "none" : $"{Prop(d, "Year")}-{(int)Prop(d, "Month") + 1:00}-{Prop(d, "Day"):00}";
 
         static string Numbered<T>(IList<T> items, string none)
         {

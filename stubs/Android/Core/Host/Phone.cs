@@ -230,7 +230,12 @@ namespace Android.Host
             var top = TopActivity;
             // The launcher's intent brings a running task to the front rather than starting anew.
             if (top != null && intent.HasCategory(Intent.CategoryLauncher) && flags.HasFlag(ActivityFlags.NewTask) && cleared.Count == 0
-                && !flags.HasFlag(ActivityFlags.ClearTop)) return top;
+                && !flags.HasFlag(ActivityFlags.ClearTop))
+            {
+                if (top.LifeState == Activity.State.Stopped) top.PerformRestart();
+                if (top.LifeState != Activity.State.Resumed) top.PerformResume();
+                return top;
+            }
             if (cleared.Count == 0 && singleTop && top != null && top.GetType() == type && !top.IsFinishing) return Renew(top, intent);
 
             if (top?.LifeState == Activity.State.Resumed) top.PerformPause();

@@ -10,7 +10,8 @@ namespace WOTD.Core.NetStandard.Apis
 {
     /// <summary>
     /// The card API of the words server at NewApiUrl. Downloaded cards are cached per language for
-    /// the UTC day of the download; the FromCache calls give null when there is no card of today.
+    /// the UTC day of the download; the FromCache calls (read off the caller's thread) give null when
+    /// there is no card of today.
     /// Network calls give null on any failure.
     /// </summary>
     public static class Api
@@ -26,12 +27,12 @@ namespace WOTD.Core.NetStandard.Apis
         // GET /api/v1/cards/today?locale=en
         public static Task<Card> GetTodayCard(Locale locale) => Download<Card>("/api/v1/cards/today", locale);
 
-        public static Task<Card> GetTodayCardFromCache(Locale locale) => Task.FromResult(FromCache<Card>("/api/v1/cards/today", locale));
+        public static Task<Card> GetTodayCardFromCache(Locale locale) => Task.Run(() => FromCache<Card>("/api/v1/cards/today", locale));
 
         // GET /api/v1/cards/bonus?locale=en
         public static Task<List<Card>> GetBonusCards(Locale locale) => Download<List<Card>>("/api/v1/cards/bonus", locale);
 
-        public static Task<List<Card>> GetBonusCardsFromCache(Locale locale) => Task.FromResult(FromCache<List<Card>>("/api/v1/cards/bonus", locale));
+        public static Task<List<Card>> GetBonusCardsFromCache(Locale locale) => Task.Run(() => FromCache<List<Card>>("/api/v1/cards/bonus", locale));
 
         /// <summary>
         /// POST /api/v1/cards/favorite?id=&amp;locale=&amp;isFavorite= answers the updated card, which

@@ -139,6 +139,8 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 
         private void MainScreenOnCurrentDateChanged(object sender, EventArgs e)
         {
+            // FirstWordDate is only known after this view was created; WordDataUpdated may never come.
+            UpdateCalendarDates();
             SetCurrentDate();
         }
 

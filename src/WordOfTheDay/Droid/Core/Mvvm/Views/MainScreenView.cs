@@ -256,7 +256,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
                 IList<string> matches = data.GetStringArrayListExtra(RecognizerIntent.ExtraResults);
                 if (matches != null && matches.Count > 0)
                 {
-                    var listFrag = Activity.SupportFragmentManager.FindFragmentByTag("ListFragment") as WordListView;
+                    var listFrag = ChildFragmentManager.FindFragmentByTag("ListFragment") as WordListView;
                     listFrag.SetVoiceSearchResult(matches[0]);
                 }
             }

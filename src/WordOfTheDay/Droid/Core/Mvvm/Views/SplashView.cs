@@ -83,6 +83,13 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 			}
 		}
 
+		// The app start opens HostView from here; the launch extras (a push's word-id) go with it,
+		// because MainScreenView reads them from HostView's intent.
+		public override void StartActivity(Android.Content.Intent intent)
+		{
+			base.StartActivity(intent.PutExtras(Intent));
+		}
+
 		protected override void OnNewIntent(Android.Content.Intent intent)
 		{
 			base.OnNewIntent(intent);

@@ -76,6 +76,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 			var attrib = base.GetTabPresentationAttribute(request);
 
 			attrib.Icon = WordOfTheDay.Droid.Resource.Drawable.ic_tab_words;
+			attrib.Tag = TAG;
 
 			return attrib;
 		}
@@ -251,7 +252,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 					voiceIntent.PutExtra("android.speech.extra.LANGUAGE", languageCode);
 					voiceIntent.PutExtra("android.speech.extra.LANGUAGE_PREFERENCE", languageCode);
 					voiceIntent.PutExtra("android.speech.extra.ONLY_RETURN_LANGUAGE_PREFERENCE", languageCode);
-					StartActivityForResult(voiceIntent, VOICE);
+					ParentFragment.StartActivityForResult(voiceIntent, VOICE);
 				};
 			}
 			else
