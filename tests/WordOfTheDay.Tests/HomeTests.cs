@@ -24,14 +24,11 @@ namespace WordOfTheDay.Tests
         static string Day(DateTime d) => d.ToString("dd MMM yyyy", CultureInfo.InvariantCulture);
         static string Cdn => AppPackage.Value("string", "CdnURL");
 
-        static MainScreenView Main(Phone phone) =>
-            ((FragmentActivity)phone.TopActivity).SupportFragmentManager.Fragments.OfType<MainScreenView>().Single();
-
         /// <summary>Launched, with the word list synced (the pager starts at the first word's date).</summary>
         static (Phone, MainScreenView) Synced()
         {
             var phone = LaunchMain();
-            var main = Main(phone);
+            var main = MainScreen(phone);
             Assert.True(phone.RunUntil(() => main.FirstWordDate == Today.AddDays(-30), 20000));
             phone.Settle();
             return (phone, main);

@@ -21,15 +21,12 @@ namespace WordOfTheDay.Tests
         static List<WordsApi.Word> Active => Server.Snapshot().Words.Where(w => w.Date.Date <= Today).ToList();
         static WordsApi.Word Named(string name) => Server.Snapshot().Words.Single(w => w.Name == name);
 
-        static MainScreenView Main(Phone phone) =>
-            ((FragmentActivity)phone.TopActivity).SupportFragmentManager.Fragments.OfType<MainScreenView>().Single();
-
         /// <summary>The app synced all words on its first run and is opened again (the lists load once, when it starts).</summary>
         static Phone Reopened(params int[] favourites)
         {
             var phone = LaunchMain();
             var first = Server.Snapshot().Words.Min(w => w.Date.Date);
-            Assert.True(phone.RunUntil(() => Main(phone).FirstWordDate == first, 20000));
+            Assert.True(phone.RunUntil(() => MainScreen(phone).FirstWordDate == first, 20000));
             phone.Settle();
             var url = AppPackage.Value("string", "NewApiURL");
             var again = new Phone(typeof(Droid.Core.Mvvm.WordOfTheDayMvvmApplication).Assembly, phone.DataDir);
@@ -59,7 +56,7 @@ namespace WordOfTheDay.Tests
         static void AssertHomeShows(Phone phone, WordsApi.Word word)
         {
             Assert.True(phone.RunUntil(() => Text(phone, "text_word") == word.Name, 5000), phone.Screen());
-            Assert.Equal(word.Date.Date, Main(phone).CurrentWordDate);
+            Assert.Equal(word.Date.Date, MainScreen(phone).CurrentWordDate);
         }
 
         [Fact]
@@ -154,7 +151,7 @@ namespace WordOfTheDay.Tests
         public void CalendarOffersFirstWordDateToTomorrowFromMondayFollowsTheDateAndPicksDays()
         {
             var phone = Reopened();
-            var main = Main(phone);
+            var main = MainScreen(phone);
             var first = Server.Snapshot().Words.Min(w => w.Date.Date);
             string Day(DateTime d) => d.ToString("yyyy-MM-dd");
 

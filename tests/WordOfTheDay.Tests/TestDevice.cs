@@ -42,6 +42,9 @@ namespace WordOfTheDay.Tests
             return phone;
         }
 
+        public static Droid.Core.Mvvm.Views.MainScreenView MainScreen(Phone phone) =>
+            ((AndroidX.Fragment.App.FragmentActivity)phone.TopActivity).SupportFragmentManager.Fragments.OfType<Droid.Core.Mvvm.Views.MainScreenView>().Single();
+
         public static string Text(Phone phone, string id) => (phone.Find(id) as TextView)?.Text;
     }
 }
