@@ -26,10 +26,7 @@ namespace XamarinAdaptySDK
     public class AdaptyProduct
     {
         public string VendorProductId { get; set; }
-        public string LocalizedTitle { get; set; }
-        public string LocalizedPrice { get; set; }
         public decimal? Price { get; set; }
-        public string CurrencyCode { get; set; }
     }
 
     public class AdaptyAccessLevel
@@ -57,7 +54,6 @@ namespace XamarinAdaptySDK
 
     public class AdaptyPurchaseResult
     {
-        public bool IsSuccess => Error == null;
         public AdaptyError Error { get; set; }
         public AdaptyProfile Profile { get; set; }
     }

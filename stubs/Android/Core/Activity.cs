@@ -22,12 +22,10 @@ namespace Android.App
         public bool Exported { get; set; }
         public LaunchMode LaunchMode { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
-        public ConfigChanges ConfigurationChanges { get; set; }
         public string Theme { get; set; }
         public string Icon { get; set; }
         public string Label { get; set; }
         public string Name { get; set; }
-        public string RoundIcon { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true)]
@@ -57,7 +55,6 @@ namespace Android.App
         internal ActivityAttribute Info => GetType().GetCustomAttribute<ActivityAttribute>() ?? new ActivityAttribute();
 
         public Intent Intent { get; set; }
-        public void SetIntent(Intent newIntent) => Intent = newIntent;
         public Application Application => Device.Application;
         public override Context ApplicationContext => Device.Application;
         public string Title { get; set; }
@@ -89,15 +86,12 @@ namespace Android.App
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
         public virtual void OnBackPressed() => Finish();
         public virtual void OnLowMemory() { }
-        public virtual void OnWindowFocusChanged(bool hasFocus) { }
 
         public override void StartActivity(Intent intent) => Device.StartActivity(this, intent, -1, null);
         public virtual void StartActivityForResult(Intent intent, int requestCode) => Device.StartActivity(this, intent, requestCode, null);
         public void SetResult(Result resultCode) { ResultCode = resultCode; ResultData = null; }
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void Finish() => Device.Finish(this);
-        public void FinishAffinity() => Device.FinishAll();
-        public bool MoveTaskToBack(bool nonRoot) { Device.FinishAll(); return true; }
         public void OverridePendingTransition(int enterAnim, int exitAnim) { }
         public void RunOnUiThread(Action action)
         {
@@ -173,14 +167,5 @@ namespace AndroidX.AppCompat.App
     {
         public AppCompatActivity() { }
         protected AppCompatActivity(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        public AppCompatDelegate Delegate { get; } = new AppCompatDelegate();
-        public virtual bool OnSupportNavigateUp() { OnBackPressed(); return true; }
-    }
-
-    public class AppCompatDelegate : Java.Lang.Object
-    {
-        public const int ModeNightNo = 1, ModeNightYes = 2, ModeNightFollowSystem = -1;
-        public static int DefaultNightMode { get; set; } = ModeNightFollowSystem;
-        public static bool CompatVectorFromResourcesEnabled { get; set; }
     }
 }

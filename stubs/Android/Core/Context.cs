@@ -17,10 +17,6 @@ namespace Android.Content
         public const string NotificationService = "notification";
         public const string InputMethodService = "input_method";
         public const string LayoutInflaterService = "layout_inflater";
-        public const string AudioService = "audio";
-        public const string ConnectivityService = "connectivity";
-        public const string WindowService = "window";
-        public const string ClipboardService = "clipboard";
 
         protected Context() { }
         protected Context(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
@@ -31,15 +27,9 @@ namespace Android.Content
         public virtual string PackageName => Device.PackageName;
         public virtual PackageManager PackageManager => Device.PackageManager;
         public virtual Context ApplicationContext => Device.Application;
-        public virtual Java.IO.File FilesDir => Dir("files");
         public virtual Java.IO.File CacheDir => Dir("cache");
         public virtual Java.IO.File DataDir => new Java.IO.File(Device.DataDir);
-        public virtual Java.IO.File NoBackupFilesDir => Dir("no_backup");
-        public virtual Java.IO.File ExternalCacheDir => Dir("cache");
-        public virtual Java.IO.File GetExternalFilesDir(string type) => Dir(type == null ? "files" : Path.Combine("files", type));
-        public virtual Java.IO.File GetDir(string name, FileCreationMode mode) => Dir("app_" + name);
         public virtual Java.IO.File GetDatabasePath(string name) { Dir("databases"); return new Java.IO.File(Path.Combine(Device.DataDir, "databases", name)); }
-        public virtual Java.IO.File GetFileStreamPath(string name) => new Java.IO.File(Path.Combine(FilesDir.AbsolutePath, name));
 
         static Java.IO.File Dir(string name)
         {
@@ -64,12 +54,9 @@ namespace Android.Content
 
     public partial class ContextWrapper : Context
     {
-        Context baseContext;
         public ContextWrapper() { }
-        public ContextWrapper(Context baseContext) { this.baseContext = baseContext; }
+        public ContextWrapper(Context baseContext) { }
         protected ContextWrapper(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        public Context BaseContext => baseContext;
-        protected virtual void AttachBaseContext(Context @base) { baseContext = @base; }
     }
 }
 
@@ -78,10 +65,8 @@ namespace Android.Views
     public partial class ContextThemeWrapper : Android.Content.ContextWrapper
     {
         public ContextThemeWrapper() { }
-        public ContextThemeWrapper(Android.Content.Context baseContext, int themeResId) : base(baseContext) { ThemeResId = themeResId; }
+        public ContextThemeWrapper(Android.Content.Context baseContext, int themeResId) : base(baseContext) { }
         protected ContextThemeWrapper(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        internal int ThemeResId;
-        public virtual void SetTheme(int resid) { ThemeResId = resid; }
     }
 }
 
@@ -93,8 +78,6 @@ namespace Android.App
         public string Label { get; set; }
         public string Icon { get; set; }
         public string Theme { get; set; }
-        public bool AllowBackup { get; set; }
-        public bool Debuggable { get; set; }
         public string Name { get; set; }
     }
 
@@ -113,7 +96,6 @@ namespace Android.App
 
         public override Android.Content.Context ApplicationContext => this;
         public virtual void OnCreate() { }
-        public virtual void OnTerminate() { }
         public virtual void OnLowMemory() { }
     }
 }

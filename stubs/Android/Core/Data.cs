@@ -106,22 +106,14 @@ namespace Android.Database.Sqlite
             set => connection.Execute("PRAGMA user_version = " + value);
         }
 
-        public void ExecSQL(string sql) => Run(sql, null, false);
-        public void ExecSQL(string sql, Java.Lang.Object[] bindArgs) => Run(sql, bindArgs?.Select(a => a?.ToString()).ToArray(), false);
-        public ICursor RawQuery(string sql, string[] selectionArgs) => Run(sql, selectionArgs, true);
-
-        public ICursor Query(string table, string[] columns, string selection, string[] selectionArgs, string groupBy, string having, string orderBy) =>
-            Query(table, columns, selection, selectionArgs, groupBy, having, orderBy, null);
-
-        public ICursor Query(string table, string[] columns, string selection, string[] selectionArgs, string groupBy, string having, string orderBy, string limit)
+        public ICursor Query(string table, string[] columns, string selection, string[] selectionArgs, string groupBy, string having, string orderBy)
         {
             var sql = "SELECT " + (columns == null || columns.Length == 0 ? "*" : string.Join(", ", columns)) + " FROM " + table;
             if (!string.IsNullOrEmpty(selection)) sql += " WHERE " + selection;
             if (!string.IsNullOrEmpty(groupBy)) sql += " GROUP BY " + groupBy;
             if (!string.IsNullOrEmpty(having)) sql += " HAVING " + having;
             if (!string.IsNullOrEmpty(orderBy)) sql += " ORDER BY " + orderBy;
-            if (!string.IsNullOrEmpty(limit)) sql += " LIMIT " + limit;
-            return RawQuery(sql, selectionArgs);
+            return Run(sql, selectionArgs, true);
         }
 
         ICursor Run(string sql, string[] args, bool query)
@@ -175,7 +167,6 @@ namespace Android.Database.Sqlite
 
         public string DatabaseName { get; }
         public SQLiteDatabase ReadableDatabase => Open();
-        public SQLiteDatabase WritableDatabase => Open();
 
         /// <summary>Opens (creating the file if needed) and brings the schema to the helper's version, as Android does.</summary>
         SQLiteDatabase Open()

@@ -28,10 +28,6 @@ namespace Android.App
         internal bool IsCancelable => cancelable;
         public LayoutInflater LayoutInflater => LayoutInflater.From(Context);
 
-        public event EventHandler ShowEvent;
-        public event EventHandler DismissEvent;
-        public event EventHandler CancelEvent;
-
         public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.From(Context).Inflate(layoutResID, null, false));
         public virtual void SetContentView(View view) => Window.SetContentView(view);
         public virtual void SetContentView(View view, ViewGroup.LayoutParams @params) => Window.SetContentView(view, @params);
@@ -40,7 +36,6 @@ namespace Android.App
         public virtual void SetTitle(string title) => Title = title;
         public virtual void SetTitle(int titleId) => Title = Context.GetString(titleId);
         public void SetCancelable(bool flag) => cancelable = flag;
-        public void SetCanceledOnTouchOutside(bool cancel) { }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
@@ -61,7 +56,6 @@ namespace Android.App
             IsShowing = true;
             Android.Content.Context.Device.ShowDialog(this);
             OnStart();
-            ShowEvent?.Invoke(this, EventArgs.Empty);
         }
 
         public virtual void Hide()
@@ -79,13 +73,11 @@ namespace Android.App
             created = false;
             Android.Content.Context.Device.HideDialog(this);
             if (wasShowing) OnStop();
-            DismissEvent?.Invoke(this, EventArgs.Empty);
             Owner?.OnDismiss(this);
         }
 
         public virtual void Cancel()
         {
-            CancelEvent?.Invoke(this, EventArgs.Empty);
             Owner?.OnCancel(this);
             Dismiss();
         }
@@ -162,16 +154,12 @@ namespace Android.App
             public Builder SetMessage(string message) => Step(d => d.Message = message);
             public Builder SetMessage(int messageId) => Step(d => d.Message = context.GetString(messageId));
             public Builder SetCancelable(bool cancelable) => Step(d => d.SetCancelable(cancelable));
-            public Builder SetView(View view) => Step(d => d.SetContentView(view));
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) => Step(d => { d.Items = items; d.Checked = -2; d.ItemHandler = handler; });
             public Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) =>
                 Step(d => { d.Items = items; d.Checked = checkedItem; d.ItemHandler = handler; });
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(ButtonPositive, text, handler));
             public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context.GetString(textId), handler);
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(ButtonNegative, text, handler));
             public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(context.GetString(textId), handler);
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(ButtonNeutral, text, handler));
-            public Builder SetOnDismissListener(EventHandler handler) => Step(d => d.DismissEvent += handler);
 
             public AlertDialog Create()
             {
@@ -233,7 +221,6 @@ namespace AndroidX.Fragment.App
 {
     public class DialogFragment : Fragment
     {
-        public const int StyleNormal = 0, StyleNoTitle = 1, StyleNoFrame = 2, StyleNoInput = 3;
         bool cancelable = true, dismissed;
 
         public DialogFragment() { }
@@ -249,7 +236,6 @@ namespace AndroidX.Fragment.App
         }
 
         public void SetStyle(int style, int theme) => Theme = theme;
-        public Android.App.Dialog RequireDialog() => Dialog ?? throw new Java.Lang.IllegalStateException($"DialogFragment {this} does not have a Dialog.");
         public virtual Android.App.Dialog OnCreateDialog(Bundle savedInstanceState) => new Android.App.Dialog(RequireContext(), Theme);
 
         public void Show(FragmentManager manager, string tag)
@@ -263,14 +249,8 @@ namespace AndroidX.Fragment.App
             transaction.Add(this, tag);
             return transaction.Commit();
         }
-        public void ShowNow(FragmentManager manager, string tag)
-        {
-            dismissed = false;
-            manager.BeginTransaction().Add(this, tag).CommitNow();
-        }
 
         public virtual void Dismiss() => DismissInternal();
-        public virtual void DismissAllowingStateLoss() => DismissInternal();
 
         void DismissInternal()
         {

@@ -1,4 +1,4 @@
-// Stand-in for the Android part of Xamarin.Essentials (Platform, MainThread, Browser, FileSystem) over the device.
+// Stand-in for the Android part of Xamarin.Essentials (Platform, MainThread, Browser) over the device.
 using System;
 using System.Threading.Tasks;
 using Android.App;
@@ -25,12 +25,6 @@ namespace Xamarin.Essentials
             if (IsMainThread) action();
             else Looper.MainLooper.Post(action);
         }
-        public static Task InvokeOnMainThreadAsync(Action action)
-        {
-            var tcs = new TaskCompletionSource<bool>();
-            BeginInvokeOnMainThread(() => { try { action(); tcs.SetResult(true); } catch (Exception e) { tcs.SetException(e); } });
-            return tcs.Task;
-        }
     }
 
     public enum BrowserLaunchMode { SystemPreferred = 0, External = 1 }
@@ -47,11 +41,5 @@ namespace Xamarin.Essentials
             MainThread.BeginInvokeOnMainThread(() => Application.Context.StartActivity(intent));
             return Task.FromResult(true);
         }
-    }
-
-    public static class FileSystem
-    {
-        public static string AppDataDirectory => Application.Context.FilesDir.AbsolutePath;
-        public static string CacheDirectory => Application.Context.CacheDir.AbsolutePath;
     }
 }

@@ -36,38 +36,20 @@ namespace AndroidX.Fragment.App
         public Context Context => Activity;
         public Fragment ParentFragment => Manager?.Parent;
         public FragmentManager FragmentManager => Manager;
-        public FragmentManager ParentFragmentManager => Manager ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not associated with a fragment manager.");
         public FragmentManager ChildFragmentManager => child ??= new FragmentManager(null, this);
         public Resources Resources => RequireContext().Resources;
         public LayoutInflater LayoutInflater => LayoutInflater.From(RequireContext());
         public bool IsAdded => Manager != null && Manager.IsAdded(this);
-        public bool IsHidden => Hidden;
-        public bool IsDetached => false;
         public bool IsRemoving { get; internal set; }
-        public bool IsResumed => State == FragmentManager.Resumed;
-        public bool IsInLayout => false;
         public bool IsStateSaved => false;
-        public bool IsVisible => IsAdded && !Hidden && View != null && View.IsAttachedToWindow && View.Visibility == ViewStates.Visible;
-        public bool RetainInstance { get; set; }
         public bool UserVisibleHint { get; set; } = true;
-        public bool HasOptionsMenu { get; private set; }
         public Java.Lang.Object EnterTransition { get; set; }
-        public Java.Lang.Object ExitTransition { get; set; }
-        public Java.Lang.Object ReenterTransition { get; set; }
-        public Java.Lang.Object ReturnTransition { get; set; }
-        public Java.Lang.Object SharedElementEnterTransition { get; set; }
 
         public Context RequireContext() => Context ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to a context.");
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException($"Fragment {this} not attached to an activity.");
-        public View RequireView() => View ?? throw new Java.Lang.IllegalStateException($"Fragment {this} did not return a View from onCreateView().");
-        public Bundle RequireArguments() => Arguments ?? throw new Java.Lang.IllegalStateException($"Fragment {this} does not have any arguments.");
-        public Fragment RequireParentFragment() => ParentFragment ?? throw new Java.Lang.IllegalStateException($"Fragment {this} is not a child Fragment.");
         public string GetString(int resId) => Resources.GetString(resId);
         public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
-        public void SetHasOptionsMenu(bool hasMenu) => HasOptionsMenu = hasMenu;
-        public void SetMenuVisibility(bool menuVisible) { }
         public void PostponeEnterTransition() { }
-        public void StartPostponedEnterTransition() { }
 
         public virtual void OnAttach(Context context) => OnAttach(context as Android.App.Activity);
         public virtual void OnAttach(Android.App.Activity activity) { }
@@ -88,7 +70,6 @@ namespace AndroidX.Fragment.App
         public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnLowMemory() { }
         public virtual void OnSaveInstanceState(Bundle outState) { }
-        public virtual void OnConfigurationChanged(Configuration newConfig) { }
         public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
 
@@ -169,7 +150,6 @@ namespace AndroidX.Fragment.App
         readonly List<Fragment> retained = new List<Fragment>();
         readonly List<FragmentTransaction> backStack = new List<FragmentTransaction>();
         readonly List<FragmentTransaction> pending = new List<FragmentTransaction>();
-        readonly List<IOnBackStackChangedListener> listeners = new List<IOnBackStackChangedListener>();
         int hostState;
         bool executing;
 
@@ -182,17 +162,12 @@ namespace AndroidX.Fragment.App
         public int BackStackEntryCount => backStack.Count;
         public bool IsDestroyed => hostState == None && (activity?.IsDestroyed ?? Parent?.State == None);
         public bool IsStateSaved => false;
-        public Fragment PrimaryNavigationFragment { get; internal set; }
         public event EventHandler BackStackChanged;
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentByTag(string tag) =>
             added.LastOrDefault(f => f.Tag == tag) ?? retained.LastOrDefault(f => f.Tag == tag);
-        public Fragment FindFragmentById(int id) =>
-            added.LastOrDefault(f => f.ContainerId == id) ?? retained.LastOrDefault(f => f.ContainerId == id);
         public IBackStackEntry GetBackStackEntryAt(int index) => backStack[index];
-        public void AddOnBackStackChangedListener(IOnBackStackChangedListener listener) => listeners.Add(listener);
-        public void RemoveOnBackStackChangedListener(IOnBackStackChangedListener listener) => listeners.Remove(listener);
 
         internal void Enqueue(FragmentTransaction t)
         {
@@ -256,7 +231,6 @@ namespace AndroidX.Fragment.App
 
         void BackStackDidChange()
         {
-            foreach (var l in listeners.ToList()) l.OnBackStackChanged();
             BackStackChanged?.Invoke(this, EventArgs.Empty);
         }
 
@@ -324,8 +298,6 @@ namespace AndroidX.Fragment.App
             }
         }
 
-        public interface IOnBackStackChangedListener { void OnBackStackChanged(); }
-
         public interface IBackStackEntry
         {
             string Name { get; }
@@ -341,7 +313,6 @@ namespace AndroidX.Fragment.App
         static int nextId;
         readonly FragmentManager manager;
         readonly List<Op> ops = new List<Op>();
-        readonly List<Action> onCommit = new List<Action>();
         bool committed;
 
         internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
@@ -350,7 +321,6 @@ namespace AndroidX.Fragment.App
         public string Name { get; private set; }
         public int Id { get; private set; } = -1;
         public bool IsEmpty => ops.Count == 0;
-        public bool IsAddToBackStackAllowed => true;
 
         FragmentTransaction Do(Cmd cmd, Fragment f, int containerId = 0, string tag = null)
         {
@@ -368,14 +338,9 @@ namespace AndroidX.Fragment.App
         public FragmentTransaction Show(Fragment fragment) => Do(Cmd.Show, fragment);
         public FragmentTransaction Hide(Fragment fragment) => Do(Cmd.Hide, fragment);
         public FragmentTransaction AddToBackStack(string name) { AddedToBackStack = true; Name = name; return this; }
-        public FragmentTransaction DisallowAddToBackStack() => this;
         public FragmentTransaction SetReorderingAllowed(bool reorderingAllowed) => this;
         public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
         public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-        public FragmentTransaction SetTransition(int transit) => this;
-        public FragmentTransaction SetPrimaryNavigationFragment(Fragment fragment) { onCommit.Add(() => manager.PrimaryNavigationFragment = fragment); return this; }
-        public FragmentTransaction AddSharedElement(View sharedElement, string name) => this;
-        public FragmentTransaction RunOnCommit(Action runnable) { onCommit.Add(runnable); return this; }
 
         void CheckOnce()
         {
@@ -417,7 +382,6 @@ namespace AndroidX.Fragment.App
                     case Cmd.Hide: op.Fragment.SetHidden(true); break;
                 }
             }
-            foreach (var a in onCommit) a();
         }
 
         internal void Reverse()

@@ -65,14 +65,12 @@ namespace Android.Content
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent AddCategory(string category) { if (!categories.Contains(category)) categories.Add(category); return this; }
         public bool HasCategory(string category) => categories.Contains(category);
-        public Intent SetComponent(ComponentName component) { Component = component; ComponentType = Phone.Current?.ResolveClass(component?.ClassName); return this; }
         public Intent SetClass(Context packageContext, Type type)
         {
             ComponentType = type;
             Component = new ComponentName(packageContext, type);
             return this;
         }
-        public Intent SetClassName(string packageName, string className) => SetComponent(new ComponentName(packageName, className));
 
         Intent Put(string key, object value) { (Extras ??= new Bundle()).Set(key, value); return this; }
         public Intent PutExtra(string name, string value) => Put(name, value);
@@ -87,17 +85,11 @@ namespace Android.Content
         public Intent PutExtras(Bundle extras) { (Extras ??= new Bundle()).PutAll(extras); return this; }
         public Intent PutExtras(Intent src) => src?.Extras == null ? this : PutExtras(src.Extras);
         public Intent ReplaceExtras(Bundle extras) { Extras = extras == null ? null : new Bundle(extras); return this; }
-        public Intent RemoveExtra(string name) { Extras?.Remove(name); return this; }
 
-        public bool HasExtra(string name) => Extras?.ContainsKey(name) == true;
         public string GetStringExtra(string name) => Extras?.GetString(name);
         public int GetIntExtra(string name, int defaultValue) => Extras == null ? defaultValue : Extras.GetInt(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => Extras == null ? defaultValue : Extras.GetLong(name, defaultValue);
-        public bool GetBooleanExtra(string name, bool defaultValue) => Extras == null ? defaultValue : Extras.GetBoolean(name, defaultValue);
         public string[] GetStringArrayExtra(string name) => Extras?.GetStringArray(name);
-        public int[] GetIntArrayExtra(string name) => Extras?.GetIntArray(name);
         public IList<string> GetStringArrayListExtra(string name) => Extras?.GetStringArrayList(name);
-        public Bundle GetBundleExtra(string name) => Extras?.Get(name) as Bundle;
 
         public static Intent CreateChooser(Intent target, string title) =>
             new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);
@@ -127,8 +119,6 @@ namespace Android.Content
         public IntentFilter(string action) { AddAction(action); }
         public void AddAction(string action) => actions.Add(action);
         public bool HasAction(string action) => actions.Contains(action);
-        public int CountActions() => actions.Count;
-        public string GetAction(int index) => actions[index];
     }
 
     public sealed class ComponentName : Java.Lang.Object
@@ -138,8 +128,6 @@ namespace Android.Content
         public ComponentName(Context pkg, Type cls) : this(pkg?.PackageName, Java.Lang.Class.FromType(cls).Name) { }
         public string PackageName { get; }
         public string ClassName { get; }
-        public string ShortClassName => ClassName;
-        public string FlattenToString() => PackageName + "/" + ClassName;
         public override bool Equals(object obj) => obj is ComponentName c && c.PackageName == PackageName && c.ClassName == ClassName;
         public override int GetHashCode() => (ClassName ?? "").GetHashCode();
     }
@@ -185,8 +173,6 @@ namespace Android.Content
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
         public string[] Categories { get; set; }
-        public string DataScheme { get; set; }
-        public string DataHost { get; set; }
         public int Priority { get; set; }
     }
 }
@@ -213,14 +199,10 @@ namespace Android.Net
         readonly string text;
         Uri(string text) { this.text = text; }
         public static Uri Parse(string uriString) => new Uri(uriString ?? throw new Java.Lang.IllegalArgumentException("uri"));
-        public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
         System.Uri Parsed => System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u : null;
         public string Scheme => text.Contains(':') ? text.Substring(0, text.IndexOf(':')) : null;
         public string Host => Parsed?.Host;
         public string Path => Parsed?.AbsolutePath;
-        public string GetQueryParameter(string key) =>
-            Parsed?.Query.TrimStart('?').Split('&').Select(p => p.Split(new[] { '=' }, 2)).Where(p => System.Uri.UnescapeDataString(p[0]) == key)
-                .Select(p => p.Length > 1 ? System.Uri.UnescapeDataString(p[1].Replace('+', ' ')) : "").FirstOrDefault();
         public override string ToString() => text;
         public override bool Equals(object obj) => obj is Uri u && u.text == text;
         public override int GetHashCode() => text.GetHashCode();
@@ -234,7 +216,7 @@ namespace Android.App
 
     public sealed class PendingIntent : Java.Lang.Object
     {
-        internal enum Kind { Activity, Broadcast, Service }
+        internal enum Kind { Activity, Broadcast }
         internal Kind Target;
         internal int RequestCode;
         internal Android.Content.Intent Intent;
@@ -244,7 +226,6 @@ namespace Android.App
 
         public static PendingIntent GetActivity(Android.Content.Context context, int requestCode, Android.Content.Intent intent, PendingIntentFlags flags) => Get(Kind.Activity, requestCode, intent, flags);
         public static PendingIntent GetBroadcast(Android.Content.Context context, int requestCode, Android.Content.Intent intent, PendingIntentFlags flags) => Get(Kind.Broadcast, requestCode, intent, flags);
-        public static PendingIntent GetService(Android.Content.Context context, int requestCode, Android.Content.Intent intent, PendingIntentFlags flags) => Get(Kind.Service, requestCode, intent, flags);
 
         static PendingIntent Get(Kind kind, int requestCode, Android.Content.Intent intent, PendingIntentFlags flags)
         {
@@ -261,8 +242,6 @@ namespace Android.App
                 found.Intent.ReplaceExtras(intent.Extras);
             return found;
         }
-
-        public string CreatorPackage => Android.Content.Context.Device.PackageName;
 
         public void Cancel()
         {

@@ -2,6 +2,7 @@
 // messages are due by time) and a SynchronizationContext that posts await continuations to it.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 
@@ -12,7 +13,6 @@ namespace Android.OS
     public static class Build
     {
         public static string Manufacturer => "Google";
-        public static string Brand => "google";
         public static string Model => "Pixel 5";
         public static string Device => "redfin";
 
@@ -41,9 +41,6 @@ namespace Android.OS
         public void PutInt(string key, int value) => Set(key, value);
         public void PutLong(string key, long value) => Set(key, value);
         public void PutBoolean(string key, bool value) => Set(key, value);
-        public void PutStringArray(string key, string[] value) => Set(key, value);
-        public void PutStringArrayList(string key, IList<string> value) => Set(key, value);
-        public void PutIntArray(string key, int[] value) => Set(key, value);
         public void PutAll(Bundle other) { foreach (var kv in other.map) map[kv.Key] = kv.Value; }
 
         public string GetString(string key) => Read<string>(key, null);
@@ -73,7 +70,7 @@ namespace Android.OS
     /// <summary>The main thread's message queue. The UI thread is whichever thread the host pumps it from.</summary>
     public sealed class Looper : Java.Lang.Object
     {
-        sealed class Message { public Action Action; public long Due; public long Seq; public object Token; }
+        sealed class Message { public Action Action; public long Due; public long Seq; }
 
         readonly List<Message> queue = new List<Message>();
         readonly AutoResetEvent arrived = new AutoResetEvent(false);
@@ -83,34 +80,27 @@ namespace Android.OS
 
         Looper() { Thread = Thread.CurrentThread; context = new LooperSyncContext(this); }
 
+        static Looper() => DiagnosticListener.AllListeners.Subscribe(new HttpWatch());
+
         public static Looper MainLooper { get; private set; }
-        public static Looper MyLooper() => MainLooper?.IsCurrentThread == true ? MainLooper : null;
         public bool IsCurrentThread => Thread == Thread.CurrentThread;
         internal static long Now => Environment.TickCount64;
-        internal SynchronizationContext SyncContext => context;
         /// <summary>Raised for an exception a message left unhandled (on Android the app would crash).</summary>
         internal event Action<Exception> Crashed;
 
         /// <summary>A fresh main looper bound to the calling thread (the host does this when a device starts).</summary>
         internal static Looper PrepareMainLooper() => MainLooper = new Looper();
 
-        internal void Post(Action action, long delayMs = 0, object token = null)
+        internal void Post(Action action, long delayMs = 0)
         {
             lock (queue)
             {
-                var m = new Message { Action = action, Due = Now + Math.Max(0, delayMs), Seq = seq++, Token = token };
+                var m = new Message { Action = action, Due = Now + Math.Max(0, delayMs), Seq = seq++ };
                 int i = queue.FindIndex(q => q.Due > m.Due);
                 queue.Insert(i < 0 ? queue.Count : i, m);
             }
             arrived.Set();
         }
-
-        internal void Remove(Func<Action, object, bool> match)
-        {
-            lock (queue) queue.RemoveAll(m => match(m.Action, m.Token));
-        }
-
-        internal int Pending { get { lock (queue) return queue.Count; } }
 
         /// <summary>Makes the calling thread the UI thread with the looper's SynchronizationContext until disposed.</summary>
         internal IDisposable Enter()
@@ -155,6 +145,8 @@ namespace Android.OS
             while (Now < deadline)
             {
                 if (RunOne()) { quietUntil = Now + quietMs; continue; }
+                // A network call in flight is work to come: its continuation will be posted here.
+                if (HttpWatch.InFlight > 0) { quietUntil = Now + quietMs; arrived.WaitOne(20); continue; }
                 if (Now >= quietUntil) return;
                 long wait = Math.Min(Math.Min(quietUntil, deadline), NextDue) - Now;
                 if (wait > 0) arrived.WaitOne((int)Math.Min(wait, int.MaxValue));
@@ -173,6 +165,23 @@ namespace Android.OS
                 long wait = Math.Min(deadline, NextDue) - Now;
                 arrived.WaitOne((int)Math.Clamp(wait, 1, 50));
             }
+        }
+
+        /// <summary>Counts the HTTP requests in flight in this process, from HttpClient's diagnostic events.</summary>
+        sealed class HttpWatch : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        {
+            internal static int InFlight;
+            public void OnNext(DiagnosticListener listener)
+            {
+                if (listener.Name == "HttpHandlerDiagnosticListener") listener.Subscribe(this);
+            }
+            public void OnNext(KeyValuePair<string, object> e)
+            {
+                if (e.Key == "System.Net.Http.HttpRequestOut.Start") Interlocked.Increment(ref InFlight);
+                else if (e.Key == "System.Net.Http.HttpRequestOut.Stop") Interlocked.Decrement(ref InFlight);
+            }
+            public void OnCompleted() { }
+            public void OnError(Exception error) { }
         }
 
         sealed class LooperSyncContext : SynchronizationContext
@@ -197,9 +206,7 @@ namespace Android.OS
         public Handler(Looper looper) { Looper = looper ?? Looper.MainLooper; }
         public Looper Looper { get; }
 
-        public bool Post(Action action) { Looper.Post(action, 0, this); return true; }
-        public bool PostDelayed(Action action, long delayMillis) { Looper.Post(action, delayMillis, this); return true; }
-        public void RemoveCallbacks(Action action) => Looper.Remove((a, t) => t == this && a == action);
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) => Looper.Remove((a, t) => t == this);
+        public bool Post(Action action) { Looper.Post(action); return true; }
+        public bool PostDelayed(Action action, long delayMillis) { Looper.Post(action, delayMillis); return true; }
     }
 }

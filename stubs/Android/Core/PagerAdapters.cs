@@ -10,7 +10,7 @@ namespace AndroidX.Fragment.App
 {
     public abstract class FragmentStatePagerAdapter : PagerAdapter
     {
-        public const int BehaviorSetUserVisibleHint = 0, BehaviorResumeOnlyCurrentFragment = 1;
+        public const int BehaviorSetUserVisibleHint = 0;
         readonly FragmentManager manager;
         readonly List<Fragment> fragments = new List<Fragment>();
         FragmentTransaction transaction;

@@ -45,7 +45,6 @@ namespace Android.Content.Res
         public Java.Util.Locale Locale { get; set; }
         public float FontScale { get; set; } = 1f;
         public int DensityDpi { get; set; } = 440;
-        public void SetLocale(Java.Util.Locale locale) => Locale = locale;
     }
 
     public class Resources : Java.Lang.Object
@@ -86,21 +85,11 @@ namespace Android.Content.Res
 
         public string GetString(int id) => Unescape(Require(id));
         public string GetString(int id, params Java.Lang.Object[] formatArgs) => JavaFormat(GetString(id), formatArgs);
-        public string GetText(int id) => GetString(id);
         public string[] GetStringArray(int id) => Require(id).Split('\n').Select(s => Unescape(Resolve(s.Trim()))).ToArray();
-        public string GetQuantityString(int id, int quantity) => GetString(id);
 
         public int GetColor(int id) => ParseColor(Require(id));
         public int GetColor(int id, Theme theme) => GetColor(id);
-        public int GetInteger(int id) => int.Parse(Require(id), CultureInfo.InvariantCulture);
         public bool GetBoolean(int id) => bool.Parse(Require(id));
-        public float GetDimension(int id) => ParseDimension(Require(id), DisplayMetrics);
-        public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
-
-        public string GetResourceEntryName(int id) => AppPackage.NameOf(id)?.Name ?? throw new NotFoundException("#0x" + id.ToString("x"));
-        public string GetResourceTypeName(int id) => AppPackage.NameOf(id)?.Type ?? throw new NotFoundException("#0x" + id.ToString("x"));
-        public string GetResourceName(int id) => Context.Device.PackageName + ":" + GetResourceTypeName(id) + "/" + GetResourceEntryName(id);
 
         /// <summary>"pkg:type/name" or name + defType; framework ("android:") ids get stable numbers of their own.</summary>
         public int GetIdentifier(string name, string defType, string defPackage)
@@ -128,19 +117,6 @@ namespace Android.Content.Res
             if (v.Length == 3 || v.Length == 4) v = string.Concat(v.Select(c => new string(c, 2)));
             if (v.Length == 6) v = "ff" + v;
             return unchecked((int)uint.Parse(v, NumberStyles.HexNumber));
-        }
-
-        internal static float ParseDimension(string v, DisplayMetrics m)
-        {
-            var match = Regex.Match(v.Trim(), @"^(-?[\d.]+)\s*(dp|dip|sp|px|pt|mm|in)?$");
-            if (!match.Success) throw new NotFoundException("dimension " + v);
-            var n = float.Parse(match.Groups[1].Value, CultureInfo.InvariantCulture);
-            var unit = match.Groups[2].Value switch
-            {
-                "dp" or "dip" => ComplexUnitType.Dip, "sp" => ComplexUnitType.Sp, "pt" => ComplexUnitType.Pt,
-                "mm" => ComplexUnitType.Mm, "in" => ComplexUnitType.In, _ => ComplexUnitType.Px,
-            };
-            return TypedValue.ApplyDimension(unit, n, m);
         }
 
         /// <summary>java.util.Formatter's %s, %d, %f and %1$s forms.</summary>
@@ -216,7 +192,6 @@ namespace Android.Util
         public static int Warn(string tag, string msg) => WriteLine(LogPriority.Warn, tag, msg);
         public static int Error(string tag, string msg) => WriteLine(LogPriority.Error, tag, msg);
         public static int Error(string tag, string msg, Java.Lang.Throwable tr) => WriteLine(LogPriority.Error, tag, msg + "\n" + tr);
-        public static int Wtf(string tag, string msg) => WriteLine(LogPriority.Assert, tag, msg);
     }
 }
 
@@ -227,19 +202,11 @@ namespace Android.Content.PM
     public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
     [Flags] public enum PackageInfoFlags { Activities = 1, Receivers = 2, Services = 4, MetaData = 128 }
 
-    [Flags]
-    public enum ConfigChanges
-    {
-        Mcc = 1, Mnc = 2, Locale = 4, Touchscreen = 8, Keyboard = 16, KeyboardHidden = 32, Navigation = 64, Orientation = 128,
-        ScreenLayout = 256, UiMode = 512, ScreenSize = 1024, SmallestScreenSize = 2048, Density = 4096, LayoutDirection = 8192, FontScale = 1073741824,
-    }
-
     public class PackageInfo : Java.Lang.Object
     {
         public string PackageName { get; set; }
         public string VersionName { get; set; }
         public int VersionCode { get; set; }
-        public long LongVersionCode => VersionCode;
     }
 
     public class PackageManager : Java.Lang.Object

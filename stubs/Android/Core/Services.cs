@@ -19,7 +19,7 @@ namespace Android.App
 
     public sealed class AlarmManager : Java.Lang.Object
     {
-        public const long IntervalDay = 86400000L, IntervalHour = 3600000L, IntervalFifteenMinutes = 900000L;
+        public const long IntervalDay = 86400000L;
         internal AlarmManager() { }
 
         /// <summary>A set alarm: when it goes off (ms since the epoch, or since boot for ElapsedRealtime), how often, what it sends.</summary>
@@ -47,10 +47,6 @@ namespace Android.App
         }
 
         public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation) => Put(type, triggerAtMillis, 0, false, operation);
-        public void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation) => Put(type, triggerAtMillis, 0, true, operation);
-        public void SetExactAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation) => Put(type, triggerAtMillis, 0, true, operation);
-        public void SetAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation) => Put(type, triggerAtMillis, 0, false, operation);
-        public void SetRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Put(type, triggerAtMillis, intervalMillis, true, operation);
         public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Put(type, triggerAtMillis, intervalMillis, false, operation);
         public void Cancel(PendingIntent operation)
         {
@@ -68,8 +64,6 @@ namespace Android.App
         public string Name { get; }
         public NotificationImportance Importance { get; set; }
         public string Description { get; set; }
-        public void EnableVibration(bool vibration) { }
-        public void EnableLights(bool lights) { }
     }
 
     public class Notification : Java.Lang.Object
@@ -113,7 +107,6 @@ namespace Android.App
         }
         public void Notify(string tag, int id, Notification notification) => Notify(id, notification);
         public void Cancel(int id) { var n = Context.Device.Notifications; lock (n) n.RemoveAll(x => x.Id == id); }
-        public void CancelAll() { var n = Context.Device.Notifications; lock (n) n.Clear(); }
     }
 }
 
@@ -121,7 +114,7 @@ namespace AndroidX.Core.App
 {
     public static class NotificationCompat
     {
-        public const int PriorityMin = -2, PriorityLow = -1, PriorityDefault = 0, PriorityHigh = 1, PriorityMax = 2;
+        public const int PriorityDefault = 0;
 
         public class Builder : Java.Lang.Object
         {
@@ -134,10 +127,6 @@ namespace AndroidX.Core.App
             public Builder SetPriority(int pri) { n.Priority = pri; return this; }
             public Builder SetAutoCancel(bool autoCancel) { n.AutoCancel = autoCancel; return this; }
             public Builder SetContentIntent(PendingIntent intent) { n.ContentIntent = intent; return this; }
-            public Builder SetChannelId(string channelId) { n.ChannelId = channelId; return this; }
-            public Builder SetOngoing(bool ongoing) => this;
-            public Builder SetWhen(long when) => this;
-            public Builder SetShowWhen(bool show) => this;
             public Notification Build() => new Notification
             {
                 ChannelId = n.ChannelId, Title = n.Title, Text = n.Text, SmallIcon = n.SmallIcon, Color = n.Color,
@@ -149,7 +138,6 @@ namespace AndroidX.Core.App
     public static class ActivityCompat
     {
         public static void RequestPermissions(Activity activity, string[] permissions, int requestCode) => activity.RequestPermissions(permissions, requestCode);
-        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission) => false;
     }
 }
 
@@ -191,13 +179,6 @@ namespace AndroidX.LocalBroadcastManager.Content
             foreach (var r in matching) Looper.MainLooper.Post(() => r.OnReceive(context, intent));
             return matching.Count > 0;
         }
-
-        public void SendBroadcastSync(Intent intent)
-        {
-            List<BroadcastReceiver> matching;
-            lock (receivers) matching = receivers.Where(r => r.Filter.HasAction(intent.Action)).Select(r => r.Receiver).ToList();
-            foreach (var r in matching) r.OnReceive(context, intent);
-        }
     }
 }
 
@@ -211,7 +192,6 @@ namespace Android.Appwidget
         public const string ActionAppwidgetDisabled = "android.appwidget.action.APPWIDGET_DISABLED";
         public const string ExtraAppwidgetIds = "appWidgetIds";
         public const string ExtraAppwidgetId = "appWidgetId";
-        public const int InvalidAppwidgetId = 0;
 
         internal AppWidgetManager() { }
         public static AppWidgetManager GetInstance(Context context) => Context.Device.WidgetManager;
@@ -237,12 +217,6 @@ namespace Android.Appwidget
         }
 
         public void UpdateAppWidget(ComponentName provider, Android.Widget.RemoteViews views) => UpdateAppWidget(GetAppWidgetIds(provider), views);
-
-        public void PartiallyUpdateAppWidget(int appWidgetId, Android.Widget.RemoteViews views)
-        {
-            lock (Widgets) foreach (var w in Widgets.Where(w => w.Id == appWidgetId))
-                    if (w.Views.Views == null) w.Views.Views = views; else w.Views.Views.Merge(views);
-        }
     }
 
     public class AppWidgetProvider : BroadcastReceiver
@@ -286,21 +260,11 @@ namespace Android.Widget
         internal readonly Dictionary<int, string> Texts = new Dictionary<int, string>();
         internal readonly Dictionary<int, ViewStates> Visibility = new Dictionary<int, ViewStates>();
         internal readonly Dictionary<int, PendingIntent> Clicks = new Dictionary<int, PendingIntent>();
-        internal readonly Dictionary<int, int> Images = new Dictionary<int, int>();
 
         public void SetTextViewText(int viewId, string text) => Texts[viewId] = text;
         public void SetTextViewText(int viewId, Java.Lang.ICharSequence text) => Texts[viewId] = text?.ToString();
         public void SetViewVisibility(int viewId, ViewStates visibility) => Visibility[viewId] = visibility;
         public void SetOnClickPendingIntent(int viewId, PendingIntent pendingIntent) => Clicks[viewId] = pendingIntent;
-        public void SetImageViewResource(int viewId, int srcId) => Images[viewId] = srcId;
-
-        internal void Merge(RemoteViews o)
-        {
-            foreach (var kv in o.Texts) Texts[kv.Key] = kv.Value;
-            foreach (var kv in o.Visibility) Visibility[kv.Key] = kv.Value;
-            foreach (var kv in o.Clicks) Clicks[kv.Key] = kv.Value;
-            foreach (var kv in o.Images) Images[kv.Key] = kv.Value;
-        }
     }
 }
 
@@ -316,12 +280,8 @@ namespace Android.Media
         public MediaPlayer() { }
         public bool IsPlaying { get; private set; }
         public int Duration => 0;
-        public int CurrentPosition => 0;
-        public bool Looping { get; set; }
 
         public event EventHandler Completion;
-        public event EventHandler Prepared;
-        public event EventHandler<ErrorEventArgs> Error;
 
         public void SetDataSource(string path)
         {
@@ -346,15 +306,6 @@ namespace Android.Media
             prepared = true;
         }
 
-        public void PrepareAsync()
-        {
-            Looper.MainLooper.Post(() =>
-            {
-                try { Prepare(); Prepared?.Invoke(this, EventArgs.Empty); }
-                catch (Java.IO.IOException) { Error?.Invoke(this, new ErrorEventArgs(true)); }
-            });
-        }
-
         public void Start()
         {
             if (!prepared) throw new Java.Lang.IllegalStateException("start called in state " + (source == null ? "Idle" : "Initialized"));
@@ -363,17 +314,9 @@ namespace Android.Media
             Looper.MainLooper.Post(() => { IsPlaying = false; Completion?.Invoke(this, EventArgs.Empty); });
         }
 
-        public void Pause() => IsPlaying = false;
         public void Stop() => IsPlaying = false;
         public void Reset() { IsPlaying = false; prepared = false; source = null; }
         public void Release() => Reset();
-        public void SetVolume(float left, float right) { }
-
-        public class ErrorEventArgs : EventArgs
-        {
-            public ErrorEventArgs(bool handled) { Handled = handled; }
-            public bool Handled { get; set; }
-        }
     }
 }
 
@@ -384,7 +327,6 @@ namespace Android.Speech
         public const string ActionRecognizeSpeech = "android.speech.action.RECOGNIZE_SPEECH";
         public const string ExtraLanguageModel = "android.speech.extra.LANGUAGE_MODEL";
         public const string LanguageModelFreeForm = "free_form";
-        public const string LanguageModelWebSearch = "web_search";
         public const string ExtraPrompt = "android.speech.extra.PROMPT";
         public const string ExtraSpeechInputCompleteSilenceLengthMillis = "android.speech.extras.SPEECH_INPUT_COMPLETE_SILENCE_LENGTH_MILLIS";
         public const string ExtraSpeechInputPossiblyCompleteSilenceLengthMillis = "android.speech.extras.SPEECH_INPUT_POSSIBLY_COMPLETE_SILENCE_LENGTH_MILLIS";
@@ -394,6 +336,5 @@ namespace Android.Speech
         public const string ExtraLanguagePreference = "android.speech.extra.LANGUAGE_PREFERENCE";
         public const string ExtraOnlyReturnLanguagePreference = "android.speech.extra.ONLY_RETURN_LANGUAGE_PREFERENCE";
         public const string ExtraResults = "android.speech.extra.RESULTS";
-        public const string ExtraConfidenceScores = "android.speech.extra.CONFIDENCE_SCORES";
     }
 }

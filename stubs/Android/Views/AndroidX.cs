@@ -32,7 +32,7 @@ namespace AndroidX.ConstraintLayout.Widget
     public partial class ConstraintSet : Java.Lang.Object
     {
         public const int ParentId = 0, Left = 1, Right = 2, Top = 3, Bottom = 4, Baseline = 5, Start = 6, End = 7;
-        public const int MatchConstraint = 0, WrapContent = -2;
+        public const int WrapContent = -2;
         readonly System.Collections.Generic.List<(int, int, int, int)> connections = new System.Collections.Generic.List<(int, int, int, int)>();
         public void Clone(ConstraintLayout constraintLayout) { }
         public void Connect(int startID, int startSide, int endID, int endSide) => connections.Add((startID, startSide, endID, endSide));
@@ -113,10 +113,7 @@ namespace AndroidX.DrawerLayout.Widget
 
 namespace AndroidX.Core.View
 {
-    public static class MarginLayoutParamsCompat
-    {
-        public static int GetMarginStart(ViewGroup.MarginLayoutParams lp) => lp.MarginStart;
-    }
+    public static class MarginLayoutParamsCompat { }
 }
 
 namespace AndroidX.AppCompat.Widget

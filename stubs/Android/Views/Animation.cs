@@ -1,6 +1,6 @@
 // Stand-in for android.animation (Animator, ValueAnimator), android.view.animation, ViewPropertyAnimator and
-// androidx.transition: nothing is animated; an animation finishes at once, setting its end values and calling
-// its update and end listeners; transitions only tell their listeners they started and ended.
+// androidx.transition: nothing is animated; an animation finishes at once, setting its end values and raising
+// Update; transitions only tell their listeners they started and ended.
 using System;
 using System.Collections.Generic;
 using Android.Animation;
@@ -16,64 +16,38 @@ namespace Android.Animation
 
     public abstract partial class Animator : Java.Lang.Object
     {
-        public interface IAnimatorListener
-        {
-            void OnAnimationStart(Animator animation);
-            void OnAnimationEnd(Animator animation);
-            void OnAnimationCancel(Animator animation);
-            void OnAnimationRepeat(Animator animation);
-        }
-        public class AnimationEndEventArgs : EventArgs { public AnimationEndEventArgs(Animator a) { Animation = a; } public Animator Animation { get; } }
-
-        readonly List<IAnimatorListener> listeners = new List<IAnimatorListener>();
         protected Animator() { }
         protected Animator(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        public event EventHandler<AnimationEndEventArgs> AnimationEnd;
         public virtual long Duration { get; set; } = 300;
         public virtual long StartDelay { get; set; }
         public virtual Animator SetDuration(long duration) { Duration = duration; return this; }
         public virtual void SetInterpolator(ITimeInterpolator value) { }
-        public void AddListener(IAnimatorListener listener) => listeners.Add(listener);
-        public void RemoveListener(IAnimatorListener listener) => listeners.Remove(listener);
 
-        /// <summary>Runs at once: start listeners, the animation's end state, end listeners.</summary>
-        public virtual void Start()
-        {
-            foreach (var l in listeners.ToArray()) l.OnAnimationStart(this);
-            RunToEnd();
-            foreach (var l in listeners.ToArray()) l.OnAnimationEnd(this);
-            AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
-        }
+        /// <summary>Runs at once to the animation's end state.</summary>
+        public virtual void Start() => RunToEnd();
         internal virtual void RunToEnd() { }
-        public virtual void Cancel() { foreach (var l in listeners.ToArray()) l.OnAnimationCancel(this); }
+        public virtual void Cancel() { }
     }
 
     public partial class ValueAnimator : Animator
     {
-        public interface IAnimatorUpdateListener { void OnAnimationUpdate(ValueAnimator animation); }
         public class AnimatorUpdateEventArgs : EventArgs
         {
             public AnimatorUpdateEventArgs(ValueAnimator animation) { Animation = animation; }
             public ValueAnimator Animation { get; }
         }
 
-        float[] floats;
-        readonly List<IAnimatorUpdateListener> updateListeners = new List<IAnimatorUpdateListener>();
         public ValueAnimator() { }
         protected ValueAnimator(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        public static ValueAnimator OfFloat(params float[] values) => new ValueAnimator { floats = values };
+        public static ValueAnimator OfFloat(params float[] values) => new ValueAnimator();
         public event EventHandler<AnimatorUpdateEventArgs> Update;
-        public void AddUpdateListener(IAnimatorUpdateListener listener) => updateListeners.Add(listener);
-        public void RemoveUpdateListener(IAnimatorUpdateListener listener) => updateListeners.Remove(listener);
         public float AnimatedFraction { get; private set; }
-        public Java.Lang.Object AnimatedValue => floats?.Length > 0 ? floats[0] + (floats[floats.Length - 1] - floats[0]) * AnimatedFraction : null;
         public ITimeInterpolator Interpolator { get; set; }
         public override void SetInterpolator(ITimeInterpolator value) => Interpolator = value;
         public new ValueAnimator SetDuration(long duration) { Duration = duration; return this; }
         internal override void RunToEnd()
         {
             AnimatedFraction = 1f;
-            foreach (var l in updateListeners.ToArray()) l.OnAnimationUpdate(this);
             Update?.Invoke(this, new AnimatorUpdateEventArgs(this));
         }
     }
@@ -97,12 +71,10 @@ namespace Android.Views.Animations
 
 namespace Android.Views
 {
-    /// <summary>View.Animate(): each property jumps to its target; end actions and listeners run at Start or on the next loop.</summary>
+    /// <summary>View.Animate(): each property jumps to its target at once.</summary>
     public partial class ViewPropertyAnimator : Java.Lang.Object
     {
         readonly View view;
-        readonly List<Action> endActions = new List<Action>();
-        Animator.IAnimatorListener listener;
         bool scheduled;
         internal ViewPropertyAnimator(View view) { this.view = view; }
 
@@ -118,21 +90,8 @@ namespace Android.Views
         public ViewPropertyAnimator ScaleX(float value) => Set(v => v.ScaleX = value);
         public ViewPropertyAnimator ScaleY(float value) => Set(v => v.ScaleY = value);
         public ViewPropertyAnimator SetDuration(long duration) => this;
-        public ViewPropertyAnimator SetStartDelay(long delay) => this;
         public ViewPropertyAnimator SetInterpolator(ITimeInterpolator interpolator) => this;
-        public ViewPropertyAnimator SetListener(Animator.IAnimatorListener l) { listener = l; return this; }
-        public ViewPropertyAnimator WithEndAction(Action action) { endActions.Add(action); return this; }
-        public void Start()
-        {
-            if (!scheduled && endActions.Count == 0) return;
-            scheduled = false;
-            var l = listener;
-            l?.OnAnimationStart(null);
-            l?.OnAnimationEnd(null);
-            var actions = endActions.ToArray();
-            endActions.Clear();
-            foreach (var a in actions) a();
-        }
+        public void Start() => scheduled = false;
     }
 }
 
@@ -173,7 +132,6 @@ namespace AndroidX.Transitions
         public virtual Transition AddTarget(int targetId) { targetIds.Add(targetId); return this; }
         public virtual Transition AddTarget(View target) => this;
         public virtual Transition AddListener(ITransitionListener listener) { listeners.Add(listener); return this; }
-        public virtual Transition RemoveListener(ITransitionListener listener) { listeners.Remove(listener); return this; }
         internal void RunAtOnce()
         {
             foreach (var l in listeners.ToArray()) l.OnTransitionStart(this);

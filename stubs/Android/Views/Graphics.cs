@@ -14,11 +14,6 @@ namespace Android.Graphics
         public Color(int argb) { this.argb = argb; }
         public Color(int r, int g, int b) : this(255, r, g, b) { }
         public Color(int a, int r, int g, int b) { argb = (a & 0xff) << 24 | (r & 0xff) << 16 | (g & 0xff) << 8 | (b & 0xff); }
-        public byte A => (byte)(argb >> 24);
-        public byte R => (byte)(argb >> 16);
-        public byte G => (byte)(argb >> 8);
-        public byte B => (byte)argb;
-        public int ToArgb() => argb;
         public static implicit operator int(Color c) => c.argb;
         public static bool operator ==(Color a, Color b) => a.argb == b.argb;
         public static bool operator !=(Color a, Color b) => a.argb != b.argb;
@@ -85,13 +80,6 @@ namespace Android.Graphics
 
     public class Bitmap : Java.Lang.Object
     {
-        public sealed class Config : Java.Lang.Object
-        {
-            Config() { }
-            public static Config Argb8888 { get; } = new Config();
-        }
-        Bitmap(int width, int height) { Width = width; Height = height; }
-        public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(width, height);
         public int Width { get; }
         public int Height { get; }
     }
@@ -142,7 +130,6 @@ namespace Android.Graphics.Drawables
         public virtual void SetAlpha(int alpha) => Alpha = alpha;
         public virtual void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
-        public void SetBounds(int left, int top, int right, int bottom) => Bounds = new Rect(left, top, right, bottom);
     }
 
     public partial class ColorDrawable : Drawable

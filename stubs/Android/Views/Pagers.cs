@@ -31,7 +31,6 @@ namespace AndroidX.ViewPager.Widget
         public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
         public virtual ICharSequence GetPageTitleFormatted(int position) => null;
         public string GetPageTitle(int position) => GetPageTitleFormatted(position)?.ToString();
-        public virtual float GetPageWidth(int position) => 1f;
         public virtual void NotifyDataSetChanged() => Changed?.Invoke();
     }
 
@@ -73,7 +72,6 @@ namespace AndroidX.ViewPager.Widget
         public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
         public void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
         public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => listeners.Remove(listener);
-        public void ClearOnPageChangeListeners() => listeners.Clear();
         public void AddOnAdapterChangeListener(IOnAdapterChangeListener listener) => adapterListeners.Add(listener);
         public void RemoveOnAdapterChangeListener(IOnAdapterChangeListener listener) => adapterListeners.Remove(listener);
         public void SetPageTransformer(bool reverseDrawingOrder, IPageTransformer pageTransformer) { transformer = pageTransformer; Transform(); }
@@ -196,7 +194,7 @@ namespace AndroidX.ViewPager2.Widget
     public partial class ViewPager2 : ViewGroup
     {
         public const int ScrollStateIdle = 0, ScrollStateDragging = 1, ScrollStateSettling = 2;
-        public const int OrientationHorizontal = 0, OrientationVertical = 1, OffscreenPageLimitDefault = -1;
+        public const int OffscreenPageLimitDefault = -1;
 
         public abstract partial class OnPageChangeCallback : Java.Lang.Object
         {
@@ -240,7 +238,6 @@ namespace AndroidX.ViewPager2.Widget
         public int OffscreenPageLimit { get; set; } = OffscreenPageLimitDefault;
         public int Orientation { get; set; }
         public int ScrollState { get; private set; }
-        public bool IsFakeDragging => false;
         public IPageTransformer PageTransformer { get; private set; }
         public void SetPageTransformer(IPageTransformer transformer) => PageTransformer = transformer;
         public void RegisterOnPageChangeCallback(OnPageChangeCallback callback) { if (callback != null) callbacks.Add(callback); }

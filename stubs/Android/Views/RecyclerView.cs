@@ -16,7 +16,6 @@ namespace AndroidX.RecyclerView.Widget
         public const int NoPosition = -1;
         public const long NoId = -1;
         public const int Horizontal = 0, Vertical = 1;
-        public const int ScrollStateIdle = 0, ScrollStateDragging = 1, ScrollStateSettling = 2;
 
         Adapter adapter;
         LayoutManager layoutManager;
@@ -56,16 +55,11 @@ namespace AndroidX.RecyclerView.Widget
             layoutManager = layout;
             if (layout != null) layout.RecyclerView = this;
         }
-        public int ScrollState { get; private set; }
 
         public void AddItemDecoration(ItemDecoration decor) => decorations.Add(decor);
         public void AddItemDecoration(ItemDecoration decor, int index) => decorations.Insert(index < 0 ? decorations.Count : index, decor);
-        public void RemoveItemDecoration(ItemDecoration decor) => decorations.Remove(decor);
         public void AddOnItemTouchListener(IOnItemTouchListener listener) => touchListeners.Add(listener);
-        public void RemoveOnItemTouchListener(IOnItemTouchListener listener) => touchListeners.Remove(listener);
         public void AddOnScrollListener(OnScrollListener listener) => scrollListeners.Add(listener);
-        public void RemoveOnScrollListener(OnScrollListener listener) => scrollListeners.Remove(listener);
-        public void ClearOnScrollListeners() => scrollListeners.Clear();
 
         /// <summary>Every item is already there: scrolling only records the position and tells the scroll listeners.</summary>
         public virtual void ScrollToPosition(int position)
@@ -73,24 +67,9 @@ namespace AndroidX.RecyclerView.Widget
             if (layoutManager != null) layoutManager.FirstPosition = Math.Max(0, Math.Min(position, (adapter?.ItemCount ?? 1) - 1));
             foreach (var l in scrollListeners.ToArray()) l.OnScrolled(this, 0, 0);
         }
-        public virtual void SmoothScrollToPosition(int position)
-        {
-            foreach (var l in scrollListeners.ToArray()) l.OnScrollStateChanged(this, ScrollState = ScrollStateSettling);
-            ScrollToPosition(position);
-            foreach (var l in scrollListeners.ToArray()) l.OnScrollStateChanged(this, ScrollState = ScrollStateIdle);
-        }
 
-        public ViewHolder FindViewHolderForAdapterPosition(int position) => holders.FirstOrDefault(h => h.position == position);
-        public ViewHolder FindViewHolderForLayoutPosition(int position) => FindViewHolderForAdapterPosition(position);
         public ViewHolder GetChildViewHolder(View child) => holders.FirstOrDefault(h => h.ItemView == child);
-        public ViewHolder FindContainingViewHolder(View view)
-        {
-            for (var v = view; v != null; v = v.Parent as View)
-                if (v.Parent == this) return GetChildViewHolder(v);
-            return null;
-        }
         public int GetChildAdapterPosition(View child) => GetChildViewHolder(child)?.position ?? NoPosition;
-        public int GetChildLayoutPosition(View child) => GetChildAdapterPosition(child);
 
         /// <summary>For pagers: which item positions are children of this view; null means all.</summary>
         internal Func<int, bool> ShowsPosition;
@@ -105,7 +84,6 @@ namespace AndroidX.RecyclerView.Widget
                     adapter?.OnViewDetachedFromWindow(h);
                 }
                 adapter?.OnViewRecycled(h);
-                h.owner = null;
                 h.position = NoPosition;
             }
             holders.Clear();
@@ -120,7 +98,6 @@ namespace AndroidX.RecyclerView.Widget
             for (int i = 0; i < count; i++)
             {
                 var holder = adapter.CreateViewHolder(this, adapter.GetItemViewType(i));
-                holder.owner = this;
                 holder.position = i;
                 holders.Add(holder);
                 adapter.BindViewHolder(holder, i);
@@ -194,7 +171,6 @@ namespace AndroidX.RecyclerView.Widget
             public virtual void OnViewAttachedToWindow(Java.Lang.Object holder) { }
             public virtual void OnViewDetachedFromWindow(Java.Lang.Object holder) { }
             public virtual void OnViewRecycled(Java.Lang.Object holder) { }
-            public virtual bool OnFailedToRecycleView(Java.Lang.Object holder) => false;
 
             public ViewHolder CreateViewHolder(ViewGroup parent, int viewType)
             {
@@ -211,18 +187,12 @@ namespace AndroidX.RecyclerView.Widget
 
             public void RegisterAdapterDataObserver(AdapterDataObserver observer) { if (!observers.Contains(observer)) observers.Add(observer); }
             public void UnregisterAdapterDataObserver(AdapterDataObserver observer) => observers.Remove(observer);
-            public bool HasObservers => observers.Count > 0;
             void Each(Action<AdapterDataObserver> a) { foreach (var o in observers.ToArray()) a(o); }
             public void NotifyDataSetChanged() => Each(o => o.OnChanged());
             public void NotifyItemChanged(int position) => Each(o => o.OnItemRangeChanged(position, 1));
             public void NotifyItemChanged(int position, Java.Lang.Object payload) => Each(o => o.OnItemRangeChanged(position, 1, payload));
             public void NotifyItemRangeChanged(int positionStart, int itemCount) => Each(o => o.OnItemRangeChanged(positionStart, itemCount));
             public void NotifyItemRangeChanged(int positionStart, int itemCount, Java.Lang.Object payload) => Each(o => o.OnItemRangeChanged(positionStart, itemCount, payload));
-            public void NotifyItemInserted(int position) => Each(o => o.OnItemRangeInserted(position, 1));
-            public void NotifyItemRangeInserted(int positionStart, int itemCount) => Each(o => o.OnItemRangeInserted(positionStart, itemCount));
-            public void NotifyItemRemoved(int position) => Each(o => o.OnItemRangeRemoved(position, 1));
-            public void NotifyItemRangeRemoved(int positionStart, int itemCount) => Each(o => o.OnItemRangeRemoved(positionStart, itemCount));
-            public void NotifyItemMoved(int fromPosition, int toPosition) => Each(o => o.OnItemRangeMoved(fromPosition, toPosition, 1));
         }
 
         public abstract partial class AdapterDataObserver : Java.Lang.Object
@@ -239,20 +209,13 @@ namespace AndroidX.RecyclerView.Widget
 
         public abstract partial class ViewHolder : Java.Lang.Object
         {
-            internal RecyclerView owner;
             internal int position = NoPosition;
             protected ViewHolder(View itemView) { ItemView = itemView ?? throw new ArgumentException("itemView may not be null"); }
             protected ViewHolder(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
             public View ItemView { get; set; }
-            public int AdapterPosition => owner == null ? NoPosition : position;
-            public int BindingAdapterPosition => AdapterPosition;
-            public int AbsoluteAdapterPosition => AdapterPosition;
             public int LayoutPosition => position;
-            public int OldPosition => NoPosition;
             public int ItemViewType { get; internal set; }
             public long ItemId { get; internal set; } = NoId;
-            public bool IsRecyclable { get; private set; } = true;
-            public void SetIsRecyclable(bool recyclable) => IsRecyclable = recyclable;
         }
 
         public abstract partial class LayoutManager : Java.Lang.Object
@@ -264,8 +227,6 @@ namespace AndroidX.RecyclerView.Widget
             public int ChildCount => RecyclerView?.ChildCount ?? 0;
             public int ItemCount => RecyclerView?.GetAdapter()?.ItemCount ?? 0;
             public View GetChildAt(int index) => RecyclerView?.GetChildAt(index);
-            public View FindViewByPosition(int position) => RecyclerView?.FindViewHolderForAdapterPosition(position)?.ItemView;
-            public int GetPosition(View view) => RecyclerView?.GetChildAdapterPosition(view) ?? NoPosition;
             public virtual void ScrollToPosition(int position) => RecyclerView?.ScrollToPosition(position);
             public virtual LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
         }
@@ -276,7 +237,6 @@ namespace AndroidX.RecyclerView.Widget
             protected ItemDecoration(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
             public virtual void OnDraw(Canvas c, RecyclerView parent, State state) { }
             public virtual void OnDrawOver(Canvas c, RecyclerView parent, State state) { }
-            public virtual void GetItemOffsets(Rect outRect, View view, RecyclerView parent, State state) { }
         }
 
         public partial class State : Java.Lang.Object
@@ -295,7 +255,6 @@ namespace AndroidX.RecyclerView.Widget
         {
             protected OnScrollListener() { }
             protected OnScrollListener(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-            public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState) { }
             public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy) { }
         }
     }
@@ -311,6 +270,5 @@ namespace AndroidX.RecyclerView.Widget
         public bool ReverseLayout { get; set; }
         /// <summary>Nothing is measured, so every item counts as visible from the scrolled-to position on.</summary>
         public int FindFirstVisibleItemPosition() => ItemCount == 0 ? RecyclerView.NoPosition : FirstPosition;
-        public int FindLastVisibleItemPosition() => ItemCount - 1;
     }
 }

@@ -34,7 +34,6 @@ namespace Google.Android.Material.Tabs
             public TabLayout Parent { get; internal set; }
             public TabView View { get; internal set; }
             public int Position => position;
-            public bool IsSelected => Parent != null && Parent.selected == this;
             public string Text => text;
             public ICharSequence TextFormatted => text == null ? null : new Java.Lang.String(text);
             public Drawable Icon { get; private set; }
@@ -124,16 +123,6 @@ namespace Google.Android.Material.Tabs
             AddView(tab.View, position);
             if (setSelected) tab.Select();
         }
-        public void RemoveTab(Tab tab) => RemoveTabAt(tab.Position);
-        public void RemoveTabAt(int position)
-        {
-            var removed = tabs[position];
-            tabs.RemoveAt(position);
-            RemoveView(removed.View);
-            removed.position = -1;
-            Renumber();
-            if (removed == selected) SelectTab(tabs.Count == 0 ? null : tabs[System.Math.Max(0, position - 1)]);
-        }
         public void RemoveAllTabs()
         {
             foreach (var t in tabs) { RemoveView(t.View); t.position = -1; }
@@ -144,7 +133,6 @@ namespace Google.Android.Material.Tabs
 
         public void AddOnTabSelectedListener(IOnTabSelectedListener listener) { if (listener != null && !listeners.Contains(listener)) listeners.Add(listener); }
         public void RemoveOnTabSelectedListener(IOnTabSelectedListener listener) => listeners.Remove(listener);
-        public void ClearOnTabSelectedListeners() => listeners.Clear();
 
         public void SelectTab(Tab tab) => SelectTab(tab, true);
         public void SelectTab(Tab tab, bool updateIndicator)

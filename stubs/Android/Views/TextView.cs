@@ -67,8 +67,6 @@ namespace Android.Widget
         }
         public virtual void SetTextSize(ComplexUnitType unit, float size) => textSize = TypedValue.ApplyDimension(unit, size, Resources.DisplayMetrics);
         public Paint Paint { get; } = new Paint();
-        public int CurrentTextColor => (int)Paint.Color;
-        public void SetTextColor(Color color) => Paint.Color = color;
         public float LetterSpacing { get; set; }
         public IMovementMethod MovementMethod { get; set; }
         public virtual bool OnPreDraw() => true;

@@ -80,7 +80,6 @@ namespace Android.Views
         internal virtual void DispatchSetSelected(bool value) { }
         internal virtual void DispatchSetActivated(bool value) { }
         public bool Clickable { get; set; }
-        public bool LongClickable { get; set; }
         public bool Focusable { get; set; }
         public bool FocusableInTouchMode { get; set; }
         public float Alpha { get; set; } = 1f;
@@ -118,16 +117,11 @@ namespace Android.Views
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
         public virtual void Draw(Canvas canvas) => OnDraw(canvas);
         protected virtual void OnDraw(Canvas canvas) { }
-        public void Invalidate() { }
-        public void RequestLayout() { }
         public void SetWillNotDraw(bool willNotDraw) { }
 
-        public void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
-        public void SetBackgroundResource(int resid) => Background = resid == 0 ? null : Drawable.ForResource(resid);
         public void SetBackgroundDrawable(Drawable d) => Background = d;
 
         // Drawable state: only what custom views merge in themselves.
-        public int[] GetDrawableState() => OnCreateDrawableState(0);
         protected virtual int[] OnCreateDrawableState(int extraSpace) => new int[extraSpace];
         protected static int[] MergeDrawableStates(int[] baseState, int[] additionalState)
         {
@@ -147,21 +141,6 @@ namespace Android.Views
         public View FindViewById(int id) => FindViewTraversal(id);
         internal virtual View FindViewTraversal(int id) => id != NoId && Id == id ? this : null;
 
-        /// <summary>Visible, with every ancestor visible and showing it, up to a window's decor view.</summary>
-        public bool IsShown
-        {
-            get
-            {
-                View v = this;
-                while (true)
-                {
-                    if (v.Visibility != ViewStates.Visible) return false;
-                    if (!(v.Parent is ViewGroup p)) return v is WindowDecorView;
-                    if (!p.IsChildShown(v)) return false;
-                    v = p;
-                }
-            }
-        }
         public bool IsAttachedToWindow => RootView is WindowDecorView;
         internal Window AttachedWindow => (RootView as WindowDecorView)?.Window;
         public IBinder WindowToken => AttachedWindow?.Token;
@@ -184,8 +163,6 @@ namespace Android.Views
         }
 
         // Clicks
-        public interface IOnClickListener { void OnClick(View v); }
-        public interface IOnFocusChangeListener { void OnFocusChange(View v, bool hasFocus); }
         public class LongClickEventArgs : EventArgs
         {
             public LongClickEventArgs(bool handled) { Handled = handled; }
@@ -198,37 +175,19 @@ namespace Android.Views
         }
 
         EventHandler click;
-        IOnClickListener clickListener;
-        IOnFocusChangeListener focusListener;
         public event EventHandler Click { add { click += value; Clickable = true; } remove { click -= value; } }
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
-        public void SetOnClickListener(IOnClickListener l) { clickListener = l; if (l != null) Clickable = true; }
-        public void SetOnFocusChangeListener(IOnFocusChangeListener l) => focusListener = l;
-        public IOnFocusChangeListener OnFocusChangeListener { get => focusListener; set => focusListener = value; }
 
         public virtual bool PerformClick()
         {
-            if (click == null && clickListener == null) return false;
-            clickListener?.OnClick(this);
+            if (click == null) return false;
             click?.Invoke(this, EventArgs.Empty);
             return true;
         }
         public virtual bool OnTouchEvent(MotionEvent e) => false;
-        public virtual bool PerformLongClick()
-        {
-            bool handled = false;
-            if (LongClick != null)
-            {
-                var e = new LongClickEventArgs(true);
-                LongClick(this, e);
-                handled |= e.Handled;
-            }
-            return handled;
-        }
 
         // Focus: one focused view per view tree, held by its root.
-        public bool IsFocused => RootView.focused == this;
         public virtual bool HasFocus => RootView.focused is View f && (f == this || IsAncestorOf(f));
         bool IsAncestorOf(View v) { for (var p = v.Parent as View; p != null; p = p.Parent as View) if (p == this) return true; return false; }
         public View FindFocus() => RootView.focused is View f && (f == this || IsAncestorOf(f)) ? f : null;
@@ -243,16 +202,8 @@ namespace Android.Views
             OnFocusChanged(true);
             return true;
         }
-        public void ClearFocus()
-        {
-            var root = RootView;
-            if (root.focused != this) return;
-            root.focused = null;
-            OnFocusChanged(false);
-        }
         void OnFocusChanged(bool gainFocus)
         {
-            focusListener?.OnFocusChange(this, gainFocus);
             FocusChange?.Invoke(this, new FocusChangeEventArgs(gainFocus));
         }
         internal void DropFocusOnDetach(View oldRoot)
@@ -289,7 +240,6 @@ namespace Android.Views
 
         public int ChildCount => children.Count;
         public View GetChildAt(int index) => index >= 0 && index < children.Count ? children[index] : null;
-        public int IndexOfChild(View child) => children.IndexOf(child);
         /// <summary>Whether the user can see this child (pagers show only their current page).</summary>
         internal virtual bool IsChildShown(View child) => true;
 
@@ -366,7 +316,7 @@ namespace Android.Views
 
         public partial class LayoutParams : Java.Lang.Object
         {
-            public const int MatchParent = -1, FillParent = -1, WrapContent = -2;
+            public const int MatchParent = -1, WrapContent = -2;
             public LayoutParams(int width, int height) { Width = width; Height = height; }
             public LayoutParams(LayoutParams source) : this(source.Width, source.Height) { }
             public LayoutParams(Context c, IAttributeSet attrs) : this(Dimension(attrs, "layout_width"), Dimension(attrs, "layout_height")) { }
@@ -395,8 +345,6 @@ namespace Android.Views
             public int RightMargin { get; set; }
             public int BottomMargin { get; set; }
             public int MarginStart { get => LeftMargin; set => LeftMargin = value; }
-            public int MarginEnd { get => RightMargin; set => RightMargin = value; }
-            public void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
         }
     }
 
@@ -404,16 +352,14 @@ namespace Android.Views
     {
         public static ViewOutlineProvider Background { get; } = new ViewOutlineProvider();
         public static ViewOutlineProvider Bounds { get; } = new ViewOutlineProvider();
-        public static ViewOutlineProvider PaddedBounds { get; } = new ViewOutlineProvider();
     }
 
     /// <summary>A touch; nothing delivers touches here, the console taps through PerformClick.</summary>
     public class MotionEvent : Java.Lang.Object
     {
-        readonly float x, y;
-        internal MotionEvent(MotionEventActions action, float x, float y) { Action = action; this.x = x; this.y = y; }
+        readonly float y;
+        internal MotionEvent(MotionEventActions action, float x, float y) { Action = action; this.y = y; }
         public MotionEventActions Action { get; }
-        public float GetX() => x;
         public float GetY() => y;
     }
 

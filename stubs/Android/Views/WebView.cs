@@ -26,7 +26,6 @@ namespace Android.Webkit
         {
             PluginState() { }
             public static PluginState On { get; } = new PluginState();
-            public static PluginState OnDemand { get; } = new PluginState();
             public static PluginState Off { get; } = new PluginState();
         }
         public bool JavaScriptEnabled { get; set; }
@@ -36,7 +35,6 @@ namespace Android.Webkit
         public bool DomStorageEnabled { get; set; }
         public bool BuiltInZoomControls { get; set; }
         public bool AllowFileAccess { get; set; }
-        public bool MediaPlaybackRequiresUserGesture { get; set; } = true;
         internal RenderPriority Priority { get; private set; } = RenderPriority.Normal;
         internal PluginState Plugins { get; private set; } = PluginState.Off;
         public void SetRenderPriority(RenderPriority priority) => Priority = priority;
@@ -44,15 +42,6 @@ namespace Android.Webkit
     }
 
     sealed class PlainWebSettings : WebSettings { }
-
-    public partial class WebViewClient : Java.Lang.Object
-    {
-        public WebViewClient() { }
-        protected WebViewClient(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        public virtual bool ShouldOverrideUrlLoading(WebView view, string url) => false;
-        public virtual void OnPageStarted(WebView view, string url, Bitmap favicon) { }
-        public virtual void OnPageFinished(WebView view, string url) { }
-    }
 
     public partial class WebChromeClient : Java.Lang.Object
     {
@@ -68,9 +57,7 @@ namespace Android.Webkit
         protected WebView(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
         public WebSettings Settings { get; } = new PlainWebSettings();
-        public WebViewClient WebViewClient { get; private set; }
         public WebChromeClient WebChromeClient { get; private set; }
-        public void SetWebViewClient(WebViewClient client) => WebViewClient = client;
         public void SetWebChromeClient(WebChromeClient client) => WebChromeClient = client;
 
         /// <summary>The last page asked for: a URL, or HTML data with its base URL.</summary>
@@ -81,7 +68,6 @@ namespace Android.Webkit
         internal List<string> EvaluatedScripts { get; } = new List<string>();
 
         public void LoadUrl(string url) { Url = url; LoadedData = null; }
-        public void LoadData(string data, string mimeType, string encoding) { LoadedData = data; LoadedBaseUrl = null; Url = "about:blank"; }
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
         {
             LoadedData = data;

@@ -89,19 +89,13 @@ namespace Android.Widget
             public static ScaleType Center { get; } = new ScaleType("CENTER");
             public static ScaleType CenterCrop { get; } = new ScaleType("CENTER_CROP");
             public static ScaleType CenterInside { get; } = new ScaleType("CENTER_INSIDE");
-            public static ScaleType FitCenter { get; } = new ScaleType("FIT_CENTER");
-            public static ScaleType FitXy { get; } = new ScaleType("FIT_XY");
-            public static ScaleType Matrix { get; } = new ScaleType("MATRIX");
         }
 
-        ScaleType scaleType = ScaleType.FitCenter;
         public Drawable Drawable { get; private set; }
         public ColorFilter ColorFilter { get; private set; }
-        public ScaleType GetScaleType() => scaleType;
-        public void SetScaleType(ScaleType scaleType) => this.scaleType = scaleType;
+        public void SetScaleType(ScaleType scaleType) { }
         public virtual void SetImageResource(int resId) => Drawable = resId == 0 ? null : Drawable.ForResource(resId);
         public virtual void SetImageDrawable(Drawable drawable) => Drawable = drawable;
-        public virtual void SetImageBitmap(Bitmap bm) => Drawable = bm == null ? null : new BitmapDrawable(Resources, bm);
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
         public void SetColorFilter(ColorFilter cf) => ColorFilter = cf;
         /// <summary>An image from the app's resources shows as [name], one loaded from the web as [last part of its URL].</summary>
@@ -174,7 +168,6 @@ namespace Android.Widget
         public RatingBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected RatingBar(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
         public event EventHandler<RatingBarChangeEventArgs> RatingBarChange;
-        public int NumStars { get; set; } = 5;
         public float Rating
         {
             get => rating;
@@ -202,7 +195,6 @@ namespace Android.Widget
                 if (GetChildAt(i) is RadioButton r) r.Checked = r.Id == id;
             CheckedChange?.Invoke(this, new CheckedChangeEventArgs(id));
         }
-        public void ClearCheck() => Check(NoId);
     }
 
     public partial class NumberPicker : LinearLayout
@@ -258,7 +250,6 @@ namespace Android.Widget
             public int Minute { get; }
         }
         NumberPicker hour, minute, amPm;
-        bool is24;
         public TimePicker(Context context) : base(context) => Build();
         public TimePicker(Context context, IAttributeSet attrs) : base(context, attrs) => Build();
         public TimePicker(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) => Build();
@@ -286,7 +277,6 @@ namespace Android.Widget
         }
 
         public event EventHandler<TimeChangedEventArgs> TimeChanged;
-        public bool Is24HourView { get => is24; set => is24 = value; }
         public int Hour { get => hour.Value; set { if (hour.Value == value) return; hour.Value = value; Changed(); } }
         public int Minute { get => minute.Value; set { if (minute.Value == value) return; minute.Value = value; Changed(); } }
         void Changed()
@@ -344,9 +334,7 @@ namespace Android.Widget
         public event EventHandler<NothingSelectedEventArgs> NothingSelected;
         internal abstract IAdapter RawAdapter { get; }
         public int SelectedItemPosition { get; internal set; } = InvalidPosition;
-        public Java.Lang.Object SelectedItem => SelectedItemPosition >= 0 ? RawAdapter?.GetItem(SelectedItemPosition) : null;
         public int Count => RawAdapter?.Count ?? 0;
-        public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
         internal void RaiseItemSelected(int position)
         {
             if (position < 0) NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));

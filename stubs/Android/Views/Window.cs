@@ -17,12 +17,6 @@ namespace Android.Views
         TranslucentNavigation = 0x8000000, DrawsSystemBarBackgrounds = unchecked((int)0x80000000)
     }
     public enum WindowFeatures { OptionsPanel = 0, NoTitle = 1, Progress = 2, ActionBar = 8, ActionBarOverlay = 9, ContentTransitions = 12 }
-    [Flags]
-    public enum SoftInput
-    {
-        StateUnspecified = 0, StateUnchanged = 1, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, StateAlwaysVisible = 5,
-        AdjustUnspecified = 0, AdjustResize = 0x10, AdjustPan = 0x20, AdjustNothing = 0x30
-    }
 
     /// <summary>The root of a window's view tree; views under it are attached and can be shown.</summary>
     internal sealed class WindowDecorView : FrameLayout
@@ -50,8 +44,6 @@ namespace Android.Views
         public Context Context { get; }
         internal IBinder Token { get; }
         public View DecorView => decor;
-        /// <summary>The frame (android.R.id.content) that SetContentView fills.</summary>
-        internal FrameLayout ContentParent => content;
         public View CurrentFocus => decor.FindFocus();
         public T FindViewById<T>(int id) where T : View => decor.FindViewById<T>(id);
         public View FindViewById(int id) => decor.FindViewById(id);
@@ -67,11 +59,9 @@ namespace Android.Views
             content.RemoveAllViews();
             content.AddView(view, @params);
         }
-        public void AddContentView(View view, ViewGroup.LayoutParams @params) => content.AddView(view, @params);
 
         // Recorded only.
         internal WindowManagerFlags Flags { get; private set; }
-        internal SoftInput SoftInputMode { get; private set; }
         internal WindowFeatures Features { get; private set; }
         internal Drawable BackgroundDrawable { get; private set; }
         internal float DimAmount { get; private set; }
@@ -81,11 +71,9 @@ namespace Android.Views
         public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
         public void SetStatusBarColor(Color color) => StatusBarColor = (int)color;
-        public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
         public bool RequestFeature(WindowFeatures featureId) { Features = featureId; return true; }
         public void SetLayout(int width, int height) => LayoutSize = (width, height);
         public void SetBackgroundDrawable(Drawable drawable) => BackgroundDrawable = drawable;
-        public void SetBackgroundDrawableResource(int resId) => BackgroundDrawable = Drawable.ForResource(resId);
         public void SetDimAmount(float amount) => DimAmount = amount;
     }
 }

@@ -56,8 +56,6 @@ namespace MvvmCross.Logging
 {
     public static class MvxLogHost
     {
-        public static ILoggerFactory Factory { get; internal set; }
         public static ILogger Default { get; internal set; }
-        public static ILogger GetLog<T>() => Factory?.CreateLogger<T>();
     }
 }

@@ -21,27 +21,6 @@ namespace MvvmCross.Converters
         object Convert(object value, Type targetType, object parameter, CultureInfo culture);
         object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture);
     }
-
-    public abstract class MvxValueConverter<TFrom, TTo> : IMvxValueConverter
-    {
-        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            if (value is not TFrom && value != null) return MvxBindingConstant.UnsetValue;
-            return Convert((TFrom)value, targetType, parameter, culture);
-        }
-
-        protected virtual TTo Convert(TFrom value, Type targetType, object parameter, CultureInfo culture) =>
-            throw new NotSupportedException("Convert is not supported");
-
-        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
-        {
-            if (value is not TTo && value != null) return MvxBindingConstant.UnsetValue;
-            return ConvertBack((TTo)value, targetType, parameter, culture);
-        }
-
-        protected virtual TFrom ConvertBack(TTo value, Type targetType, object parameter, CultureInfo culture) =>
-            throw new NotSupportedException("ConvertBack is not supported");
-    }
 }
 
 namespace MvvmCross.Binding.Combiners

@@ -24,7 +24,6 @@ namespace MvvmCross.Core
         {
             Mvx.IoCProvider = null;
             MvxMainThreadDispatcher.Instance = null;
-            MvxLogHost.Factory = null;
             MvxLogHost.Default = null;
         }
 
@@ -53,7 +52,6 @@ namespace MvvmCross.Core
             if (factory != null)
             {
                 ioc.RegisterSingleton(factory);
-                MvxLogHost.Factory = factory;
                 MvxLogHost.Default = factory.CreateLogger("Default");
             }
             if (provider != null) ioc.RegisterSingleton(provider);

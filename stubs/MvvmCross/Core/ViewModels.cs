@@ -33,8 +33,6 @@ namespace MvvmCross.ViewModels
         public Task RaisePropertyChanged([CallerMemberName] string whichProperty = "") =>
             RaisePropertyChanged(new PropertyChangedEventArgs(whichProperty));
 
-        public Task RaiseAllPropertiesChanged() => RaisePropertyChanged(new PropertyChangedEventArgs(string.Empty));
-
         public virtual Task RaisePropertyChanged(PropertyChangedEventArgs changedArgs)
         {
             if (ShouldAlwaysRaiseInpcOnUserInterfaceThread) InvokeOnMainThread(() => PropertyChanged?.Invoke(this, changedArgs));
@@ -156,9 +154,6 @@ namespace MvvmCross.ViewModels
 
         protected void RegisterAppStart<TViewModel>() where TViewModel : IMvxViewModel =>
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IMvxAppStart, MvxAppStart<TViewModel>>();
-
-        protected void RegisterCustomAppStart<TMvxAppStart>() where TMvxAppStart : class, IMvxAppStart =>
-            Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IMvxAppStart, TMvxAppStart>();
     }
 
     public interface IMvxAppStart
@@ -221,8 +216,6 @@ namespace MvvmCross.ViewModels
         protected override void OnPropertyChanged(PropertyChangedEventArgs e) => MvxMainThreadDispatcher.Run(() => base.OnPropertyChanged(e));
 
         public void AddRange(IEnumerable<T> items) => Batch(() => { foreach (var i in items.ToList()) Add(i); });
-
-        public void ReplaceWith(IEnumerable<T> items) => Batch(() => { Items.Clear(); foreach (var i in items.ToList()) Items.Add(i); });
 
         void Batch(Action change)
         {

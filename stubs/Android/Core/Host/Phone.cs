@@ -275,11 +275,6 @@ namespace Android.Host
             Looper.MainLooper.Post(() => Teardown(a, true));
         }
 
-        internal void FinishAll()
-        {
-            foreach (var a in task.ToList()) Finish(a);
-        }
-
         /// <summary>Removes a finished activity: pause, result to its caller, resume the one below, stop, destroy.</summary>
         void Teardown(Activity a, bool resumeNext)
         {
