@@ -33,9 +33,11 @@ namespace Android.Host
   speak TEXT        answer the speech recognizer (no TEXT: cancel)
   alarms | alarm N  list the set alarms | let alarm N go off now
   notifications | notification N    list | tap notification N
+  push KEY=VALUE ...  a push message arrives with that data (e.g. title=Hi word-id=105)
   widget add | widget | widget ID    place a widget | show it | tap its view ID
   broadcast ACTION  send a broadcast (e.g. android.intent.action.BOOT_COMPLETED)
   launch            tap the app's icon
+  kill              the system ends the app's process (the next launch, tap or alarm starts it anew)
   am start NAME     start an activity of the app by class name
   install PACKAGE   the device now has that app
   intents | log     what the app sent to other apps | the log
@@ -191,6 +193,17 @@ namespace Android.Host
                     if (!DateTime.TryParseExact(parts[2], "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, 0, out var date)) return "day ID YYYY-MM-DD";
                     var day = click.GetParameters()[0].ParameterType.GetMethod("From").Invoke(null, new object[] { date.Year, date.Month - 1, date.Day });
                     return (bool)click.Invoke(cal, new[] { day }) ? null : parts[2] + " cannot be picked";
+                case "kill":
+                    foreach (var a in Activities.Reverse().ToList()) a.Finish();
+                    Settle();
+                    Application = null;
+                    return "the app's process has ended";
+                case "push":
+                    var manager = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType("Plugin.FirebasePushNotification.FirebasePushNotificationManager")).FirstOrDefault(t => t != null);
+                    if (manager == null || Application == null) return "no push service (launch the app first)";
+                    var data = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(kv => kv.Split('=', 2)).Where(kv => kv.Length == 2).ToDictionary(kv => kv[0], kv => kv[1]);
+                    manager.GetMethod("DeliverPush").Invoke(null, new object[] { (IDictionary<string, string>)data });
+                    return null;
                 case "back": Back(); return null;
                 case "home": if (TopActivity is { } shown && shown.LifeState == Activity.State.Resumed) { shown.PerformPause(); shown.PerformStop(); } return null;
                 case "item": return dialog == null ? "no dialog" : dialog.Pick(n);

@@ -365,12 +365,14 @@ namespace Android.Host
                 if (alarm.IntervalMillis > 0) alarm.TriggerAtMillis += alarm.IntervalMillis;
                 else Alarms.Remove(alarm);
             }
+            Boot();
             using (Looper.MainLooper.Enter()) alarm.Operation.Send();
         }
 
         /// <summary>Taps a posted notification: sends its content intent; auto-cancel removes it.</summary>
         public void TapNotification(Notification n)
         {
+            Boot();
             lock (Notifications) if (n.AutoCancel) Notifications.Remove(n);
             using (Looper.MainLooper.Enter()) n.ContentIntent?.Send();
         }
@@ -401,6 +403,7 @@ namespace Android.Host
         {
             var views = Widgets.FirstOrDefault(w => w.Id == widgetId).Views;
             if (views == null || !views.Clicks.TryGetValue(viewId, out var pi)) return false;
+            Boot();
             using (Looper.MainLooper.Enter()) pi.Send();
             return true;
         }
