@@ -28,10 +28,7 @@ namespace WordOfTheDay.Tests
             var first = Server.Snapshot().Words.Min(w => w.Date.Date);
             Assert.True(phone.RunUntil(() => MainScreen(phone).FirstWordDate == first, 20000));
             phone.Settle();
-            var url = AppPackage.Value("string", "NewApiURL");
-            var again = new Phone(typeof(Droid.Core.Mvvm.WordOfTheDayMvvmApplication).Assembly, phone.DataDir);
-            AppPackage.SetValue("string", "NewApiURL", url);
-            AppPackage.SetValue("string", "CdnURL", url);
+            var again = NewPhone(phone.DataDir);
             again.Boot();
             Settings.FavoriteWordIds = favourites.ToList();
             again.Launch();

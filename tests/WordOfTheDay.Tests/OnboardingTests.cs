@@ -87,10 +87,7 @@ namespace WordOfTheDay.Tests
             phone.Execute("tap close");
             AssertMain(phone);
 
-            var url = AppPackage.Value("string", "NewApiURL");
-            var relaunch = new Phone(typeof(Droid.Core.Mvvm.WordOfTheDayMvvmApplication).Assembly, phone.DataDir);
-            AppPackage.SetValue("string", "NewApiURL", url);
-            AppPackage.SetValue("string", "CdnURL", url);
+            var relaunch = NewPhone(phone.DataDir);
             relaunch.Boot();
             relaunch.Launch();
             AssertMain(relaunch);

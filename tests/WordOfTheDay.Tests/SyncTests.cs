@@ -41,14 +41,8 @@ namespace WordOfTheDay.Tests
         /// onboarding done as it leaves it; waits for today's word.</summary>
         static Phone Start(Phone old = null, Action<Phone> beforeLaunch = null)
         {
-            var url = AppPackage.Value("string", "NewApiURL");
             old?.Execute("back");
-            var phone = old == null ? NewPhone() : new Phone(typeof(Droid.Core.Mvvm.WordOfTheDayMvvmApplication).Assembly, old.DataDir);
-            if (old != null)
-            {
-                AppPackage.SetValue("string", "NewApiURL", url);
-                AppPackage.SetValue("string", "CdnURL", url);
-            }
+            var phone = NewPhone(old?.DataDir);
             phone.Boot();
             Settings.NeedsToShowOnBoarding = false;
             Settings.NewFeatureScreenPresented = true;

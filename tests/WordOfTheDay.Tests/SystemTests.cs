@@ -29,13 +29,7 @@ namespace WordOfTheDay.Tests
         }
 
         /// <summary>The same device after a restart: same data folder, no process, no alarms.</summary>
-        static Phone Reboot(Phone old)
-        {
-            var urls = new[] { "NewApiURL", "CdnURL" }.Select(n => (n, AppPackage.Value("string", n))).ToList();
-            var phone = new Phone(typeof(Droid.Core.Mvvm.WordOfTheDayMvvmApplication).Assembly, old.DataDir);
-            foreach (var (n, v) in urls) AppPackage.SetValue("string", n, v);
-            return phone;
-        }
+        static Phone Reboot(Phone old) => NewPhone(old.DataDir);
 
         static AlarmManager.Alarm AlarmFor(Phone phone, string receiver) =>
             phone.Alarms.SingleOrDefault(a => a.Operation.ToString().Contains(receiver));

@@ -20,12 +20,15 @@ namespace WordOfTheDay.Tests
 
         public static WordStore Server { get { _ = server.Value; return WordsServer.Store; } }
 
-        /// <summary>A new device with an empty data folder (a fresh install) whose app talks to the test server.</summary>
-        public static Phone NewPhone()
+        /// <summary>
+        /// A new device whose app talks to the test server: on an empty data folder (a fresh install), or on the
+        /// given one (the same device started again, as after its process ended).
+        /// </summary>
+        public static Phone NewPhone(string dataDir = null)
         {
             var url = server.Value;
             var phone = new Phone(typeof(Droid.Core.Mvvm.WordOfTheDayMvvmApplication).Assembly,
-                Path.Combine(Path.GetTempPath(), "wotd-tests", Guid.NewGuid().ToString("N")));
+                dataDir ?? Path.Combine(Path.GetTempPath(), "wotd-tests", Guid.NewGuid().ToString("N")));
             AppPackage.SetValue("string", "NewApiURL", url);
             AppPackage.SetValue("string", "CdnURL", url);
             return phone;

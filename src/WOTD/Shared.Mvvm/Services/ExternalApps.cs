@@ -1,22 +1,15 @@
 using Android.Content;
 using Xamarin.Essentials;
-using AndroidUri = Android.Net.Uri;
 
 namespace WOTD.Shared.Mvvm.Services
 {
     /// <summary>
-    /// Hands a web page or a mail over to the apps that handle them, from the current activity.
+    /// Hands a web page (through Xamarin.Essentials' Browser, as the word page does) or a mail over to the
+    /// apps that handle them.
     /// </summary>
     internal static class ExternalApps
     {
-        public static void OpenUrl(string url)
-        {
-            var intent = new Intent();
-            intent.SetAction(Intent.ActionView);
-            intent.AddCategory(Intent.CategoryBrowsable);
-            intent.SetData(AndroidUri.Parse(url));
-            Platform.CurrentActivity?.StartActivity(intent);
-        }
+        public static void OpenUrl(string url) => Browser.OpenAsync(url);
 
         public static void SendMail(string to, string subject, string body, string chooserTitle)
         {
