@@ -87,13 +87,14 @@ namespace WordOfTheDay.Tests
         public void DownloadAllSkipsAnUnchangedHashElseDeletesInsertsAndUpdatesAndRaisesDataUpdated()
         {
             var phone = Start();
+            // The start's own syncs end first; the edits go through the app's pooled connection, so they queue
+            // behind any write of the app's instead of meeting a locked database.
+            Assert.True(phone.RunUntil(() => Settings.DatabaseHash == Server.Hash, 10000));
             phone.Settle(1000);
             var repo = Repo(phone);
-            using (var db = new SQLiteConnection(PathUtil.GetDbPath(null, ApplicationOptions.Current.AppVersion)))
-            {
-                db.Insert(new Word { Id = 999, Date = DateTime.Today.AddDays(-3), Name = "stray", ClearName = "stray" });
-                db.Execute("UPDATE Word SET Description = ? WHERE Id = ?", "stale", 102);
-            }
+            var db = new SQLiteAsyncConnection(PathUtil.GetDbPath(null, ApplicationOptions.Current.AppVersion));
+            Await(phone, () => db.InsertAsync(new Word { Id = 999, Date = DateTime.Today.AddDays(-3), Name = "stray", ClearName = "stray" }));
+            Await(phone, () => db.ExecuteAsync("UPDATE Word SET Description = ? WHERE Id = ?", "stale", 102));
             int updates = 0;
             EventHandler count = (s, e) => updates++;
             WordsList.Instance.DataUpdated += count;
