@@ -1207,65 +1207,7 @@ namespace WordOfTheDay.Droid {
 			
 			public const int sound_title = 2131886362;
 			
-			public const int VendorAppId = 2131886363;
-			
 			public const int wotd_all_words = 2131886364;
-			
-			public const int Continue = 2131886365;
-			
-			public const int GetStarted = 2131886366;
-			
-			public const int LoveIt = 2131886367;
-			
-			public const int NeedsWork = 2131886368;
-			
-			public const int No = 2131886369;
-			
-			public const int NotNow = 2131886370;
-			
-			public const int OfferEndsIn = 2131886371;
-			
-			public const int OnBoardingLangMessage = 2131886372;
-			
-			public const int OnboardingLangTitle = 2131886373;
-			
-			public const int OnboardingMessage = 2131886374;
-			
-			public const int OnBoardingNotificationsMessage = 2131886375;
-			
-			public const int OnBoardingNotificationsTitle = 2131886376;
-			
-			public const int OnBoardingVoiceMessage = 2131886377;
-			
-			public const int OnBoardingVoiceTitle = 2131886378;
-			
-			public const int PremiumMembership = 2131886379;
-			
-			public const int PrivacyPolicy = 2131886380;
-			
-			public const int RateAppMessage1 = 2131886381;
-			
-			public const int RateAppMessage2 = 2131886382;
-			
-			public const int RateAppTitle1 = 2131886383;
-			
-			public const int RateAppTitle2 = 2131886384;
-			
-			public const int RestorePurchases = 2131886385;
-			
-			public const int Stars = 2131886386;
-			
-			public const int Subscribe = 2131886387;
-			
-			public const int TermsOfService = 2131886388;
-			
-			public const int Vocabulary = 2131886389;
-			
-			public const int VocabularyMessage = 2131886390;
-			
-			public const int WriteReview = 2131886391;
-			
-			public const int Yes = 2131886392;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
