@@ -1,4 +1,3 @@
-using System;
 using MvvmCross;
 using MvvmCross.ViewModels;
 using WOTD.Shared.Mvvm.Repositories;
@@ -17,8 +16,8 @@ using XamarinAdaptySDK;
 namespace WOTD.Shared.Mvvm
 {
     /// <summary>
-    /// Registers the services the platform setup leaves to the shared code (never replacing one it
-    /// registered first) and starts at the host screen. A view's weak event manager is its own.
+    /// Registers the services the platform setup leaves to the shared code and starts at the host
+    /// screen. A view's weak event manager is its own.
     /// </summary>
     public class App : MvxApplication
     {
@@ -26,22 +25,16 @@ namespace WOTD.Shared.Mvvm
         {
             base.Initialize();
             var ioc = Mvx.IoCProvider;
-            Add<ISettingsService>(() => ioc.LazyConstructAndRegisterSingleton<ISettingsService, SettingsService>());
-            Add<IStartupTracker>(() => ioc.LazyConstructAndRegisterSingleton<IStartupTracker, StartupTracker>());
-            Add<IWeakEventManager>(() => ioc.RegisterType<IWeakEventManager, WeakEventManager>());
-            Add<IAdvertService>(() => ioc.LazyConstructAndRegisterSingleton<IAdvertService, AdvertService>());
-            Add<IAnalyticsService>(() => ioc.LazyConstructAndRegisterSingleton<IAnalyticsService, AnalyticsService>());
-            Add<IProductsRepository>(() => ioc.LazyConstructAndRegisterSingleton<IProductsRepository, ProductsRepository>());
-            Add<IExceptionHandlerService>(() => ioc.LazyConstructAndRegisterSingleton<IExceptionHandlerService, ExceptionHandlerService>());
-            Add<ICrossAdapty>(() => ioc.LazyConstructAndRegisterSingleton<ICrossAdapty>(() => CrossAdapty.Current));
+            ioc.LazyConstructAndRegisterSingleton<ISettingsService, SettingsService>();
+            ioc.LazyConstructAndRegisterSingleton<IStartupTracker, StartupTracker>();
+            ioc.RegisterType<IWeakEventManager, WeakEventManager>();
+            ioc.LazyConstructAndRegisterSingleton<IAdvertService, AdvertService>();
+            ioc.LazyConstructAndRegisterSingleton<IAnalyticsService, AnalyticsService>();
+            ioc.LazyConstructAndRegisterSingleton<IProductsRepository, ProductsRepository>();
+            ioc.LazyConstructAndRegisterSingleton<IExceptionHandlerService, ExceptionHandlerService>();
+            ioc.LazyConstructAndRegisterSingleton<ICrossAdapty>(() => CrossAdapty.Current);
 
             RegisterAppStart<HostViewModel>();
-        }
-
-        private static void Add<TInterface>(Action register) where TInterface : class
-        {
-            if (!Mvx.IoCProvider.CanResolve<TInterface>())
-                register();
         }
     }
 }

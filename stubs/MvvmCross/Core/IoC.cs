@@ -29,8 +29,6 @@ namespace MvvmCross.IoC
 
     public interface IMvxIoCProvider
     {
-        bool CanResolve<T>() where T : class;
-        bool CanResolve(Type type);
         T Resolve<T>() where T : class;
         object Resolve(Type type);
         bool TryResolve<T>(out T resolved) where T : class;
@@ -58,13 +56,6 @@ namespace MvvmCross.IoC
 
         public MvxIoCContainer(IMvxIocOptions options, IMvxIoCProvider parentProvider = null) { parent = parentProvider; }
         public MvxIoCContainer() : this(null, null) { }
-
-        public bool CanResolve<T>() where T : class => CanResolve(typeof(T));
-        public bool CanResolve(Type type)
-        {
-            lock (sync) if (resolvers.ContainsKey(type)) return true;
-            return parent?.CanResolve(type) ?? false;
-        }
 
         public T Resolve<T>() where T : class => (T)Resolve(typeof(T));
         public object Resolve(Type type)
