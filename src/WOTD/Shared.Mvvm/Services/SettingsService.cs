@@ -41,10 +41,8 @@ namespace WOTD.Shared.Mvvm.Services
             get
             {
                 var stored = WotdSettings.SoundLanguage;
-                var voices = Enum.GetValues(typeof(Voice)).Cast<Voice>();
-                return voices.Any(v => v.ToDescription() == stored)
-                    ? voices.First(v => v.ToDescription() == stored)
-                    : _appConfig?.DefaultVoice ?? default;
+                return Enum.GetValues(typeof(Voice)).Cast<Voice?>().FirstOrDefault(v => v.Value.ToDescription() == stored)
+                    ?? _appConfig?.DefaultVoice ?? default(Voice);
             }
             set
             {
