@@ -43,12 +43,6 @@ namespace WordOfTheDay.Tests
             for (int i = 0; i < times; i++) phone.Execute("swipe homeViewPager " + way);
         }
 
-        static T Await<T>(Phone phone, Task<T> task)
-        {
-            Assert.True(phone.RunUntil(() => task.IsCompleted, 15000));
-            return task.Result;
-        }
-
         [Fact]
         public void WordPageShowsTheDaysWordAndFetchesADayMissingLocally()
         {
@@ -229,13 +223,12 @@ namespace WordOfTheDay.Tests
             AdvertRepository.SharedRepository.InitCompleted += done;
             try
             {
-                var phone = NewPhone();
-                phone.Boot();
-                Settings.NeedsToShowOnBoarding = false;
-                Settings.LaunchesCount = 2;
-                Settings.NewFeatureScreenPresented = true;
-                phone.Launch();
-                Assert.True(phone.RunUntil(() => loaded && Text(phone, "text_word") != null, 20000), phone.Screen());
+                var phone = LaunchMain(beforeLaunch: _ =>
+                {
+                    Settings.LaunchesCount = 2;
+                    Settings.NewFeatureScreenPresented = true;
+                });
+                Assert.True(phone.RunUntil(() => loaded, 20000), phone.Screen());
                 // Pages made from here on pick from these adverts.
                 Swipe(phone, "right", 3);
                 return phone;
@@ -311,15 +304,15 @@ namespace WordOfTheDay.Tests
         {
             var phone = NewPhone();
             phone.Boot();
-            var repo = Await(phone, WordRepository.Create(ApplicationOptions.Current));
+            var repo = Await(phone, () => WordRepository.Create(ApplicationOptions.Current));
             var tomorrow = Word(1);
-            Assert.Equal(tomorrow.Id, Await(phone, repo.GetAsync(Today.AddDays(1), true)).Id);
-            Assert.Equal(tomorrow.Id, Await(phone, repo.GetAsync(Today.AddDays(1))).Id);
-            Await(phone, repo.GetAsync(Today, true));
-            Assert.Null(Await(phone, repo.GetByDateAsync(Today.AddDays(1))));
-            Assert.Equal(Word(0).Id, Await(phone, repo.GetByDateAsync(Today)).Id);
+            Assert.Equal(tomorrow.Id, Await(phone, () => repo.GetAsync(Today.AddDays(1), true)).Id);
+            Assert.Equal(tomorrow.Id, Await(phone, () => repo.GetAsync(Today.AddDays(1))).Id);
+            Await(phone, () => repo.GetAsync(Today, true));
+            Assert.Null(Await(phone, () => repo.GetByDateAsync(Today.AddDays(1))));
+            Assert.Equal(Word(0).Id, Await(phone, () => repo.GetByDateAsync(Today)).Id);
 
-            Assert.Equal(0, Await(phone, repo.UpdateLikesCount(tomorrow.Id, 0, -1)));
+            Assert.Equal(0, Await(phone, () => repo.UpdateLikesCount(tomorrow.Id, 0, -1)));
             Assert.Equal(0, Server.Find(tomorrow.Id).LikesCount);
         }
     }

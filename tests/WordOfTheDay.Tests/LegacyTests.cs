@@ -152,18 +152,6 @@ namespace WordOfTheDay.Tests
         }
 
         [Fact]
-        public void OnboardingVocabularyStepShowsTheInitConfigWords()
-        {
-            var phone = NewPhone();
-            phone.Execute("launch");
-            phone.Execute("tap next");
-            phone.Execute("tap action");
-            var known = Server.InitConfig["OnBoardingKnownWords"].AsArray().Select(w => "-: " + (string)w + "\n").ToList();
-            Assert.NotEmpty(known);
-            Assert.True(phone.RunUntil(() => known.All(phone.Screen().Contains)), phone.Screen());
-        }
-
-        [Fact]
         public void SpecialEventsFetchReadsTheServerNamesAndSkipsAKnownHash()
         {
             var phone = NewPhone();

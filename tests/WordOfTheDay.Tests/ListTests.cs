@@ -28,11 +28,7 @@ namespace WordOfTheDay.Tests
             var first = Server.Snapshot().Words.Min(w => w.Date.Date);
             Assert.True(phone.RunUntil(() => MainScreen(phone).FirstWordDate == first, 20000));
             phone.Settle();
-            var again = NewPhone(phone.DataDir);
-            again.Boot();
-            Settings.FavoriteWordIds = favourites.ToList();
-            again.Launch();
-            Assert.True(again.RunUntil(() => Text(again, "text_word") != null, 20000), again.Screen());
+            var again = LaunchMain(phone.DataDir, _ => Settings.FavoriteWordIds = favourites.ToList());
             again.Execute("tab mainToolbarBottom 1");
             return again;
         }

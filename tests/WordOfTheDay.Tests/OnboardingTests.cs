@@ -19,19 +19,6 @@ namespace WordOfTheDay.Tests
 {
     public class OnboardingTests
     {
-        /// <summary>A fresh install launched to the welcome screen, then Get started.</summary>
-        static Phone StartSetup(Action beforeSetup = null)
-        {
-            var phone = NewPhone();
-            phone.Boot();
-            phone.Launch();
-            Assert.True(phone.RunUntil(() => Text(phone, "next") == "Get started", 20000), phone.Screen());
-            beforeSetup?.Invoke();
-            phone.Execute("tap next");
-            Assert.True(phone.RunUntil(() => Text(phone, "yes") != null, 10000), phone.Screen());
-            return phone;
-        }
-
         static OnBoardingSetupViewModel Setup(Phone phone) => ((AppCompatActivity)phone.TopActivity).SupportFragmentManager
             .Fragments.OfType<OnBoardingSetupView>().Single().ViewModel;
 

@@ -25,14 +25,6 @@ namespace WordOfTheDay.Tests
 
         static int DialogItems(Phone phone) => phone.Screen().Split('\n').Count(l => l.TrimStart().StartsWith("item "));
 
-        static bool Logged(Phone phone, string text) { lock (phone.Log) return phone.Log.Any(l => l.Contains(text)); }
-
-        static DateTime NextDaily(int hour, int minute)
-        {
-            var at = DateTime.Today.AddHours(hour).AddMinutes(minute);
-            return at < DateTime.Now ? at.AddDays(1) : at;
-        }
-
         [Fact]
         public void SettingsShowVersionTimeVoiceAndAnUnpaidPremiumRow()
         {
@@ -62,12 +54,7 @@ namespace WordOfTheDay.Tests
         [Fact]
         public void APaidProfileShowsOnThePremiumRowAndRestoreClosesThePurchaseScreen()
         {
-            var phone = NewPhone();
-            phone.Boot();
-            CrossAdapty.SetPaidForTest("premium.month");
-            Settings.NeedsToShowOnBoarding = false;
-            phone.Launch();
-            Assert.True(phone.RunUntil(() => Text(phone, "text_word") != null, 20000));
+            var phone = LaunchMain(beforeLaunch: _ => CrossAdapty.SetPaidForTest("premium.month"));
             OpenSettings(phone);
 
             Assert.NotNull(phone.Find("premiumImageCheck"));
@@ -76,7 +63,7 @@ namespace WordOfTheDay.Tests
             phone.Execute("tap premium");
             phone.Execute("tap action2");
 
-            Assert.True(Logged(phone, "restore: active access"));
+            Assert.True(LogCount(phone, "restore: active access") > 0);
             Assert.Null(phone.Find("title"));
         }
 
@@ -216,9 +203,9 @@ namespace WordOfTheDay.Tests
             Assert.Equal("1 week for $1.99", Text(phone, "priceDescription"));
 
             phone.Execute("tap action");
-            Assert.True(Logged(phone, "purchase premium.week: cancelled"));
+            Assert.True(LogCount(phone, "purchase premium.week: cancelled") > 0);
             phone.Execute("tap action2");
-            Assert.True(Logged(phone, "restore: no active access"));
+            Assert.True(LogCount(phone, "restore: no active access") > 0);
             Assert.Equal("Go Premium", Text(phone, "title"));
 
             phone.Execute("tap close");
@@ -245,15 +232,14 @@ namespace WordOfTheDay.Tests
         [Fact]
         public void OnboardingEndsOnThePurchasePageThenOffersTheTrialBothUnpaid()
         {
-            var phone = NewPhone();
-            phone.Launch();
-            foreach (var step in new[] { "tap next", "tap yes", "tap action", "tap action", "tap action", "tap action" })
+            var phone = StartSetup();
+            foreach (var step in new[] { "tap yes", "tap action", "tap action", "tap action", "tap action" })
                 phone.Execute(step);
             Assert.Equal("Go Premium", Text(phone, "title"));
             Assert.NotNull(phone.Find("productView3"));
             Assert.Equal("12 months for $19.99", Text(phone, "priceDescription"));
             phone.Execute("tap action");
-            Assert.True(Logged(phone, "purchase premium.year: cancelled"));
+            Assert.True(LogCount(phone, "purchase premium.year: cancelled") > 0);
             Assert.Equal("Go Premium", Text(phone, "title"));
 
             phone.Execute("tap close");
@@ -261,8 +247,8 @@ namespace WordOfTheDay.Tests
             Assert.Equal("Free for 7 days, then $19.99 for 12 months", Text(phone, "priceDescription"));
             phone.Execute("tap action");
             phone.Execute("tap action2");
-            Assert.Equal(2, phone.Log.Count(l => l.Contains("purchase premium.year: cancelled")));
-            Assert.True(Logged(phone, "restore: no active access"));
+            Assert.Equal(2, LogCount(phone, "purchase premium.year: cancelled"));
+            Assert.True(LogCount(phone, "restore: no active access") > 0);
             Assert.NotNull(phone.Find("title1"));
 
             phone.Execute("tap close");

@@ -22,34 +22,20 @@ namespace WordOfTheDay.Tests
 {
     public class SyncTests
     {
-        /// <summary>Runs the app's async code on the UI thread until it ends.</summary>
-        static T Await<T>(Phone phone, Func<Task<T>> work)
-        {
-            Task<T> task = null;
-            phone.Run(() => task = work());
-            Assert.True(phone.RunUntil(() => task.IsCompleted, 10000));
-            return task.Result;
-        }
-
         static WordRepository Repo(Phone phone) => Await(phone, () => WordRepository.Create(ApplicationOptions.Current));
 
         static Word Local(Phone phone, DateTime date) => Await(phone, () => Repo(phone).GetByDateAsync(date));
-
-        static int Count(Phone phone, string text) { lock (phone.Log) return phone.Log.Count(l => l.Contains(text)); }
 
         /// <summary>Starts the app on this device's data (a new process, as after the old one was killed), the
         /// onboarding done as it leaves it; waits for today's word.</summary>
         static Phone Start(Phone old = null, Action<Phone> beforeLaunch = null)
         {
             old?.Execute("back");
-            var phone = NewPhone(old?.DataDir);
-            phone.Boot();
-            Settings.NeedsToShowOnBoarding = false;
-            Settings.NewFeatureScreenPresented = true;
-            beforeLaunch?.Invoke(phone);
-            phone.Launch();
-            Assert.True(phone.RunUntil(() => Text(phone, "text_word") != null, 20000), phone.Screen());
-            return phone;
+            return LaunchMain(old?.DataDir, phone =>
+            {
+                Settings.NewFeatureScreenPresented = true;
+                beforeLaunch?.Invoke(phone);
+            });
         }
 
         static ApiWord NewWord(int id, int days) => new ApiWord
@@ -89,7 +75,8 @@ namespace WordOfTheDay.Tests
             var phone = Start();
             // The start's own syncs end first; the edits go through the app's pooled connection, so they queue
             // behind any write of the app's instead of meeting a locked database.
-            Assert.True(phone.RunUntil(() => Settings.DatabaseHash == Server.Hash, 10000));
+            var hash = Server.Hash;
+            Assert.True(phone.RunUntil(() => Settings.DatabaseHash == hash, 10000));
             phone.Settle(1000);
             var repo = Repo(phone);
             var db = new SQLiteAsyncConnection(PathUtil.GetDbPath(null, ApplicationOptions.Current.AppVersion));
@@ -202,26 +189,26 @@ namespace WordOfTheDay.Tests
             var phone = Start();
             phone = Start(phone);
             Assert.Equal(2, Settings.LaunchesCount);
-            Assert.Equal(0, Count(phone, shown));
+            Assert.Equal(0, LogCount(phone, shown));
             Assert.Null(AdvertRepository.SharedRepository.FindAdvert(new List<AdvertType> { AdvertType.AdMob, AdvertType.Facebook }));
 
             Server.Config["InterstitialCooldown"] = 0;
             try
             {
                 phone = Start(phone);
-                Assert.True(phone.RunUntil(() => Count(phone, "advert_view") == 1, 10000), string.Join("\n", phone.Log));
-                Assert.Equal(1, Count(phone, shown + "unit-interstitial-1") + Count(phone, shown + "placement-native-1"));
-                Assert.Equal(1, Count(phone, "event advert_view Bundle[{event_name=advert_view, event_value=ListFragmentAfterHost}]"));
-                Assert.True(phone.RunUntil(() => Count(phone, "interstitial closed") + Count(phone, "interstitial dismissed") == 1, 5000));
+                Assert.True(phone.RunUntil(() => LogCount(phone, "advert_view") == 1, 10000), string.Join("\n", phone.Log));
+                Assert.Equal(1, LogCount(phone, shown + "unit-interstitial-1") + LogCount(phone, shown + "placement-native-1"));
+                Assert.Equal(1, LogCount(phone, "event advert_view Bundle[{event_name=advert_view, event_value=ListFragmentAfterHost}]"));
+                Assert.True(phone.RunUntil(() => LogCount(phone, "interstitial closed") + LogCount(phone, "interstitial dismissed") == 1, 5000));
                 Assert.Equal(1, Settings.IntersCounter);
 
                 phone.Execute("home");
                 phone.Execute("launch");
-                Assert.True(phone.RunUntil(() => Count(phone, "advert_view") == 2, 10000));
+                Assert.True(phone.RunUntil(() => LogCount(phone, "advert_view") == 2, 10000));
                 phone.Execute("home");
                 phone.Execute("launch");
                 phone.Settle(1000);
-                Assert.Equal(2, Count(phone, shown));
+                Assert.Equal(2, LogCount(phone, shown));
             }
             finally
             {
@@ -229,11 +216,11 @@ namespace WordOfTheDay.Tests
             }
 
             phone = Start(phone);
-            Assert.True(phone.RunUntil(() => Count(phone, "advert_view") == 1, 10000));
+            Assert.True(phone.RunUntil(() => LogCount(phone, "advert_view") == 1, 10000));
             phone.Execute("home");
             phone.Execute("launch");
             phone.Settle(1000);
-            Assert.Equal(1, Count(phone, shown));
+            Assert.Equal(1, LogCount(phone, shown));
 
             var pool = AdvertRepository.SharedRepository;
             Assert.Equal("https://example.org/apps/rhyme-pad", pool.FindAdvert(new List<AdvertType> { AdvertType.AppPromo }).DestinationUrl);
@@ -266,12 +253,12 @@ namespace WordOfTheDay.Tests
         public void AnalyticsEventsReachTheVendorsWithTheirNamesAndValues()
         {
             var phone = Start();
-            Assert.True(phone.RunUntil(() => Count(phone, "I/FirebaseAnalytics: event word_view Bundle[{event_name=word_view, event_value=tovel}]") > 0, 5000));
+            Assert.True(phone.RunUntil(() => LogCount(phone, "I/FirebaseAnalytics: event word_view Bundle[{event_name=word_view, event_value=tovel}]") > 0, 5000));
             phone.Execute("tab mainToolbarBottom 2");
             phone.Execute("tap calendar_today_screen_today");
-            Assert.Equal(1, Count(phone, "I/FirebaseAnalytics: event calendar_today_click Bundle[{event_name=calendar_today_click, event_value=}]"));
-            Assert.Equal(1, Count(phone, "I/Amplitude: registered SplashView"));
-            Assert.Equal(1, Count(phone, "I/AppsFlyer: "));
+            Assert.Equal(1, LogCount(phone, "I/FirebaseAnalytics: event calendar_today_click Bundle[{event_name=calendar_today_click, event_value=}]"));
+            Assert.Equal(1, LogCount(phone, "I/Amplitude: registered SplashView"));
+            Assert.Equal(1, LogCount(phone, "I/AppsFlyer: "));
         }
     }
 }

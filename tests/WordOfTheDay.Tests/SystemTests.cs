@@ -19,26 +19,11 @@ namespace WordOfTheDay.Tests
     {
         static WordsApi.Word Today => Server.FindByDate(DateTime.Today);
 
-        /// <summary>A device whose app process runs (started by a system event) but whose app has shown nothing yet.</summary>
-        static Phone ColdPhone()
-        {
-            var phone = NewPhone();
-            phone.Boot();
-            Wotd.Shared.Settings.NeedsToShowOnBoarding = false;
-            return phone;
-        }
-
         /// <summary>The same device after a restart: same data folder, no process, no alarms.</summary>
         static Phone Reboot(Phone old) => NewPhone(old.DataDir);
 
         static AlarmManager.Alarm AlarmFor(Phone phone, string receiver) =>
             phone.Alarms.SingleOrDefault(a => a.Operation.ToString().Contains(receiver));
-
-        static DateTime Next(int hour, int minute)
-        {
-            var at = DateTime.Today.AddHours(hour).AddMinutes(minute);
-            return at < DateTime.Now ? at.AddDays(1) : at;
-        }
 
         // J51: the next occurrence (past times roll to tomorrow), out-of-range hour 12 and minute 0, one alarm however often called.
         [Theory]
@@ -59,7 +44,7 @@ namespace WordOfTheDay.Tests
 
             var alarm = AlarmFor(phone, "NotificationAlarmReceiver");
             Assert.NotNull(alarm);
-            Assert.Equal(Next(expectedHour, expectedMinute), alarm.When);
+            Assert.Equal(NextDaily(expectedHour, expectedMinute), alarm.When);
             Assert.Equal(AlarmType.Rtc, alarm.Type);
             Assert.Equal(AlarmManager.IntervalDay, alarm.IntervalMillis);
         }
@@ -77,7 +62,7 @@ namespace WordOfTheDay.Tests
             phone.Execute("broadcast android.intent.action.BOOT_COMPLETED");
             Assert.True(phone.RunUntil(() => AlarmFor(phone, "NotificationAlarmReceiver") != null, 10000), phone.Execute("alarms"));
             var alarm = AlarmFor(phone, "NotificationAlarmReceiver");
-            Assert.Equal(Next(7, 30), alarm.When);
+            Assert.Equal(NextDaily(7, 30), alarm.When);
             Assert.Null(phone.TopActivity);
 
             phone.FireAlarm(alarm);

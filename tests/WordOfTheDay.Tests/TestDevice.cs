@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Android.Host;
 using Android.Runtime;
 using Android.Widget;
@@ -34,14 +35,37 @@ namespace WordOfTheDay.Tests
             return phone;
         }
 
-        /// <summary>Launches the app with onboarding already done and waits for today's word on the Home tab.</summary>
-        public static Phone LaunchMain()
+        /// <summary>A device whose app process runs (started by a system event), onboarding done, whose app has shown
+        /// nothing yet: on a fresh install, or on the given data folder.</summary>
+        public static Phone ColdPhone(string dataDir = null)
+        {
+            var phone = NewPhone(dataDir);
+            phone.Boot();
+            Wotd.Shared.Settings.NeedsToShowOnBoarding = false;
+            return phone;
+        }
+
+        /// <summary>Launches the app with onboarding already done (beforeLaunch sets the device up first) and waits
+        /// for today's word on the Home tab.</summary>
+        public static Phone LaunchMain(string dataDir = null, Action<Phone> beforeLaunch = null)
+        {
+            var phone = ColdPhone(dataDir);
+            beforeLaunch?.Invoke(phone);
+            phone.Launch();
+            Assert.True(phone.RunUntil(() => Text(phone, "text_word") != null, 20000), phone.Screen());
+            return phone;
+        }
+
+        /// <summary>A fresh install launched to the welcome screen, then Get started.</summary>
+        public static Phone StartSetup(Action beforeSetup = null)
         {
             var phone = NewPhone();
             phone.Boot();
-            Wotd.Shared.Settings.NeedsToShowOnBoarding = false;
             phone.Launch();
-            Assert.True(phone.RunUntil(() => Text(phone, "text_word") != null, 20000), phone.Screen());
+            Assert.True(phone.RunUntil(() => Text(phone, "next") == "Get started", 20000), phone.Screen());
+            beforeSetup?.Invoke();
+            phone.Execute("tap next");
+            Assert.True(phone.RunUntil(() => Text(phone, "yes") != null, 10000), phone.Screen());
             return phone;
         }
 
@@ -49,5 +73,23 @@ namespace WordOfTheDay.Tests
             ((AndroidX.Fragment.App.FragmentActivity)phone.TopActivity).SupportFragmentManager.Fragments.OfType<Droid.Core.Mvvm.Views.MainScreenView>().Single();
 
         public static string Text(Phone phone, string id) => (phone.Find(id) as TextView)?.Text;
+
+        /// <summary>Runs the app's async code on the UI thread until it ends.</summary>
+        public static T Await<T>(Phone phone, Func<Task<T>> work)
+        {
+            Task<T> task = null;
+            phone.Run(() => task = work());
+            Assert.True(phone.RunUntil(() => task.IsCompleted, 10000));
+            return task.Result;
+        }
+
+        public static int LogCount(Phone phone, string text) { lock (phone.Log) return phone.Log.Count(l => l.Contains(text)); }
+
+        /// <summary>The next time the clock shows hour:minute: today, else tomorrow.</summary>
+        public static DateTime NextDaily(int hour, int minute)
+        {
+            var at = DateTime.Today.AddHours(hour).AddMinutes(minute);
+            return at < DateTime.Now ? at.AddDays(1) : at;
+        }
     }
 }
