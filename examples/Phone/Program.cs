@@ -11,7 +11,6 @@ namespace Phone
         public static int Main(string[] args)
         {
             var dataDir = args.Length > 0 ? args[0] : Path.Combine(Directory.GetCurrentDirectory(), "data");
-            Directory.CreateDirectory(dataDir);
             var phone = new Android.Host.Phone(typeof(WordOfTheDay.Droid.Core.Mvvm.WordOfTheDayMvvmApplication).Assembly, dataDir);
             phone.Launch();
             phone.RunConsole(Console.In, Console.Out);
