@@ -13,14 +13,11 @@ namespace Android.Gms.Ads
     public class AdRequest
     {
         public const int ErrorCodeInvalidRequest = 1;
-        AdRequest(IList<string> testDevices) { TestDevices = testDevices; }
-        public IList<string> TestDevices { get; }
 
         public class Builder
         {
-            readonly List<string> testDevices = new List<string>();
-            public Builder AddTestDevice(string deviceId) { testDevices.Add(deviceId); return this; }
-            public AdRequest Build() => new AdRequest(testDevices.ToArray());
+            public Builder AddTestDevice(string deviceId) => this;
+            public AdRequest Build() => new AdRequest();
         }
     }
 

@@ -9,8 +9,6 @@ namespace XamarinAdaptySDK
 {
     public interface ICrossAdapty
     {
-        Task ActivateAsync(string apiKey);
-
         /// <summary>The store's products for the given vendor product ids (ids only: no store catalogue stands behind them).</summary>
         Task<IReadOnlyList<AdaptyProduct>> GetProductsAsync(IEnumerable<string> vendorProductIds);
 
@@ -26,7 +24,6 @@ namespace XamarinAdaptySDK
     public class AdaptyProduct
     {
         public string VendorProductId { get; set; }
-        public decimal? Price { get; set; }
     }
 
     public class AdaptyAccessLevel
@@ -74,12 +71,6 @@ namespace XamarinAdaptySDK
         {
             readonly string profileId = Guid.NewGuid().ToString();
             internal volatile string PaidProductId;
-
-            public Task ActivateAsync(string apiKey)
-            {
-                Device.Log("Adapty", "activated");
-                return Task.CompletedTask;
-            }
 
             public Task<IReadOnlyList<AdaptyProduct>> GetProductsAsync(IEnumerable<string> vendorProductIds) =>
                 Task.FromResult<IReadOnlyList<AdaptyProduct>>((vendorProductIds ?? Enumerable.Empty<string>())

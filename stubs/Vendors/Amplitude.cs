@@ -10,11 +10,8 @@ namespace Uniforms.Amplitude
     {
         public static Amplitude Instance { get; } = new Amplitude();
 
-        public string ApiKey { get; private set; }
-
         public void Initialize(string apiKey, string userId)
         {
-            ApiKey = apiKey;
             Device.Log("Amplitude", "initialized" + (userId == null ? "" : ", user " + userId));
         }
 

@@ -81,20 +81,11 @@ namespace FFImageLoading.Cross
 
     public class MvxSvgCachedImageView : MvxCachedImageView
     {
-        Dictionary<string, string> replaceStringMap;
         public MvxSvgCachedImageView(Context context) : base(context) { }
         public MvxSvgCachedImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected MvxSvgCachedImageView(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
-        /// <summary>Text substitutions applied to the SVG source; setting it re-renders the current image.</summary>
-        public Dictionary<string, string> ReplaceStringMap
-        {
-            get => replaceStringMap;
-            set
-            {
-                replaceStringMap = value;
-                if (ImagePath != null) ImagePath = ImagePath;
-            }
-        }
+        /// <summary>Text substitutions for the SVG source; the stand-in draws nothing, so they change nothing it shows.</summary>
+        public Dictionary<string, string> ReplaceStringMap { get; set; }
     }
 }

@@ -18,9 +18,6 @@ namespace Xamarin.Facebook.Ads
 
     public class AdError : Java.Lang.Object
     {
-        public AdError(int errorCode, string errorMessage) { ErrorCode = errorCode; ErrorMessage = errorMessage; }
-        public int ErrorCode { get; }
-        public string ErrorMessage { get; }
     }
 
     public interface IInterstitialAdListener
@@ -51,7 +48,7 @@ namespace Xamarin.Facebook.Ads
             if (string.IsNullOrEmpty(placementId))
             {
                 Device.Log("FacebookAds", "interstitial failed to load: no placement id");
-                listener?.OnError(this, new AdError(1002, "Ad was re-loaded too frequently or the placement id is invalid"));
+                listener?.OnError(this, new AdError());
                 return;
             }
             loaded = true;

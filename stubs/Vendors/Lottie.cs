@@ -14,14 +14,11 @@ namespace Com.Airbnb.Lottie
         public LottieAnimationView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected LottieAnimationView(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
-        public string AnimationJson { get; private set; }
-        public string CacheKey { get; private set; }
         public float Progress { get; set; }
 
         public void SetAnimation(Stream stream, string cacheKey)
         {
-            using (var reader = new StreamReader(stream)) AnimationJson = reader.ReadToEnd();
-            CacheKey = cacheKey;
+            stream.Dispose();
             Progress = 0f;
         }
 

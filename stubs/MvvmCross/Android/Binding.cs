@@ -20,20 +20,7 @@ using MvvmCross.Platforms.Android.Binding.Views;
 
 namespace MvvmCross.Platforms.Android.Binding.BindingContext
 {
-    public interface IMvxLayoutInflaterHolder
-    {
-        LayoutInflater LayoutInflater { get; }
-    }
-
-    public class MvxSimpleLayoutInflaterHolder : IMvxLayoutInflaterHolder
-    {
-        readonly Func<LayoutInflater> get;
-
-        public MvxSimpleLayoutInflaterHolder(LayoutInflater inflater) { get = () => inflater; }
-        public MvxSimpleLayoutInflaterHolder(Func<LayoutInflater> inflater) { get = inflater; }
-
-        public LayoutInflater LayoutInflater => get();
-    }
+    public interface IMvxLayoutInflaterHolder { }
 
     public interface IMvxAndroidBindingContext : IMvxBindingContext
     {
@@ -42,16 +29,14 @@ namespace MvvmCross.Platforms.Android.Binding.BindingContext
 
     public class MvxAndroidBindingContext : MvxBindingContext, IMvxAndroidBindingContext
     {
-        public MvxAndroidBindingContext(Context droidContext) : this(droidContext, new MvxSimpleLayoutInflaterHolder(() => LayoutInflater.From(droidContext))) { }
+        public MvxAndroidBindingContext(Context droidContext) : this(droidContext, null) { }
 
         public MvxAndroidBindingContext(Context droidContext, IMvxLayoutInflaterHolder layoutInflaterHolder, object source = null) : base(source)
         {
             MvxAndroidBindingBuilder.Register();
-            Context = droidContext;
             LayoutInflaterHolder = layoutInflaterHolder;
         }
 
-        protected Context Context { get; }
         public IMvxLayoutInflaterHolder LayoutInflaterHolder { get; set; }
     }
 }
@@ -153,10 +138,7 @@ namespace MvvmCross.Platforms.Android.Binding
 
         public override void SetValue(object value)
         {
-            var values = (value as IEnumerable)?.Cast<object>().Select(o => o?.ToString()).ToArray();
-            var t = Target.GetType();
-            if (t.GetMethod("SetDisplayedValues", new[] { typeof(string[]) }) is { } set) set.Invoke(Target, new object[] { values });
-            else t.GetProperty("DisplayedValues").SetValue(Target, values);
+            ((NumberPicker)Target).DisplayedValues = (value as IEnumerable)?.Cast<object>().Select(o => o?.ToString()).ToArray();
         }
     }
 }

@@ -43,7 +43,6 @@ namespace MvvmCross.Platforms.Android.Presenters.Attributes
 
     public class MvxViewPagerFragmentPresentationAttribute : MvxFragmentPresentationAttribute
     {
-        public string Title { get; set; }
         public int ViewPagerResourceId { get; set; }
     }
 
@@ -57,16 +56,14 @@ namespace MvvmCross.Platforms.Android.Views.ViewPager
 {
     public class MvxViewPagerFragmentInfo
     {
-        public MvxViewPagerFragmentInfo(string title, string tag, Type fragmentType, MvxViewModelRequest request)
+        public MvxViewPagerFragmentInfo(string tag, Type fragmentType, MvxViewModelRequest request)
         {
-            Title = title;
             Tag = tag;
             FragmentType = fragmentType;
             Request = request;
             ViewModel = (request as MvxViewModelInstanceRequest)?.ViewModelInstance;
         }
 
-        public string Title { get; set; }
         public string Tag { get; }
         public Type FragmentType { get; }
         public MvxViewModelRequest Request { get; }
@@ -96,9 +93,6 @@ namespace MvvmCross.Platforms.Android.Views.ViewPager
         }
 
         protected override string PageTag(int position) => FragmentsInfo[position].Tag;
-
-        public override Java.Lang.ICharSequence GetPageTitleFormatted(int position) =>
-            new Java.Lang.String(FragmentsInfo[position].Title ?? string.Empty);
     }
 }
 
@@ -242,7 +236,7 @@ namespace MvvmCross.Platforms.Android.Presenters
         {
             var (pager, manager) = FindViewPager(attribute);
             if (pager == null) throw new InvalidOperationException("ViewPager not found");
-            var info = new MvxViewPagerFragmentInfo(attribute.Title, attribute.Tag ?? view.FullName, view, request);
+            var info = new MvxViewPagerFragmentInfo(attribute.Tag ?? view.FullName, view, request);
             if (pager.Adapter is MvxCachingFragmentStatePagerAdapter adapter)
             {
                 adapter.FragmentsInfo.Add(info);
@@ -255,17 +249,8 @@ namespace MvvmCross.Platforms.Android.Presenters
             return Task.FromResult(true);
         }
 
-        protected virtual async Task<bool> ShowTabLayout(Type view, MvxTabLayoutPresentationAttribute attribute, MvxViewModelRequest request)
-        {
-            if (!await ShowViewPagerFragment(view, attribute, request)) return false;
-            var (pager, _) = FindViewPager(attribute);
-            var tabs = attribute.FragmentHostViewType != null
-                ? GetFragmentByViewType(attribute.FragmentHostViewType).View.FindViewById<TabLayout>(attribute.TabLayoutResourceId)
-                : CurrentActivity.FindViewById<TabLayout>(attribute.TabLayoutResourceId);
-            if (tabs == null) throw new InvalidOperationException("TabLayout not found");
-            tabs.SetupWithViewPager(pager);
-            return true;
-        }
+        protected virtual Task<bool> ShowTabLayout(Type view, MvxTabLayoutPresentationAttribute attribute, MvxViewModelRequest request) =>
+            ShowViewPagerFragment(view, attribute, request);
 
         protected virtual Task<bool> CloseActivity(IMvxViewModel viewModel, MvxActivityPresentationAttribute attribute)
         {

@@ -15,7 +15,6 @@ namespace MvvmCross.DroidX.RecyclerView
     public interface IMvxRecyclerViewHolder : IMvxBindingContextOwner
     {
         object DataContext { get; set; }
-        void OnAttachedToWindow();
         void OnDetachedFromWindow();
         void OnViewRecycled();
     }
@@ -33,24 +32,19 @@ namespace MvvmCross.DroidX.RecyclerView
             set => BindingContext.DataContext = value;
         }
 
-        public virtual void OnAttachedToWindow() { }
         public virtual void OnDetachedFromWindow() { }
         /// <summary>A recycled holder lets go of its item: its bindings detach from it.</summary>
         public virtual void OnViewRecycled() { if (BindingContext != null) DataContext = null; }
     }
 
     /// <summary>Shows ItemsSource; follows INotifyCollectionChanged; binding a holder means setting its DataContext to the item.</summary>
-    public class MvxRecyclerAdapter : AndroidX.RecyclerView.Widget.RecyclerView.Adapter
+    public abstract class MvxRecyclerAdapter : AndroidX.RecyclerView.Widget.RecyclerView.Adapter
     {
         IEnumerable itemsSource;
 
         public MvxRecyclerAdapter(IMvxAndroidBindingContext bindingContext) { BindingContext = bindingContext; }
-        protected MvxRecyclerAdapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         protected IMvxAndroidBindingContext BindingContext { get; }
-
-        /// <summary>Layout of the default holder, when a subclass does not create its own.</summary>
-        public int ItemTemplateId { get; set; }
 
         public virtual IEnumerable ItemsSource
         {
@@ -74,23 +68,9 @@ namespace MvvmCross.DroidX.RecyclerView
             itemsSource is IList list ? (viewPosition >= 0 && viewPosition < list.Count ? list[viewPosition] : null)
                 : itemsSource?.Cast<object>().ElementAtOrDefault(viewPosition);
 
-        public override int GetItemViewType(int position) => 0;
-
-        public override AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
-        {
-            var context = new MvxAndroidBindingContext(parent.Context, BindingContext.LayoutInflaterHolder);
-            return new MvxRecyclerViewHolder(LayoutInflater.From(parent.Context).Inflate(ItemTemplateId, parent, false), context);
-        }
-
         public override void OnBindViewHolder(AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder holder, int position)
         {
             if (holder is IMvxRecyclerViewHolder h) h.DataContext = GetItem(position);
-        }
-
-        public override void OnViewAttachedToWindow(Java.Lang.Object holder)
-        {
-            base.OnViewAttachedToWindow(holder);
-            (holder as IMvxRecyclerViewHolder)?.OnAttachedToWindow();
         }
 
         public override void OnViewDetachedFromWindow(Java.Lang.Object holder)

@@ -19,14 +19,6 @@ using MvvmCross.Presenters.Hints;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
 
-namespace MvvmCross.Platforms.Android
-{
-    public interface IMvxAndroidCurrentTopActivity
-    {
-        Activity Activity { get; }
-    }
-}
-
 namespace MvvmCross.Platforms.Android.Core
 {
     public abstract class MvxAndroidSetup : MvxSetup
@@ -44,11 +36,7 @@ namespace MvvmCross.Platforms.Android.Core
 
         protected override IMvxViewPresenter CreatePresenter(IMvxIoCProvider iocProvider)
         {
-            iocProvider.RegisterSingleton<IMvxAndroidCurrentTopActivity>(MvxAndroidLifetimeMonitor.Instance);
-            MvxAndroidBindingBuilder.Register();
-            var presenter = CreateViewPresenter();
-            iocProvider.RegisterSingleton(presenter);
-            return presenter;
+            return CreateViewPresenter();
         }
 
         protected override IMvxViewDispatcher CreateViewDispatcher(IMvxViewPresenter presenter) =>
@@ -145,7 +133,7 @@ namespace MvvmCross.Platforms.Android.Views
     }
 
     /// <summary>Tracks the top activity from the lifecycle calls of the MvvmCross activities.</summary>
-    public class MvxAndroidLifetimeMonitor : Platforms.Android.IMvxAndroidCurrentTopActivity
+    public class MvxAndroidLifetimeMonitor
     {
         public static MvxAndroidLifetimeMonitor Instance { get; } = new MvxAndroidLifetimeMonitor();
 
@@ -193,18 +181,7 @@ namespace MvvmCross.Platforms.Android.Views
 
         public MvxAndroidViewDispatcher(IMvxAndroidViewPresenter presenter) { this.presenter = presenter; }
 
-        Task<bool> OnMainThread(Func<Task<bool>> action)
-        {
-            var dispatcher = MvxMainThreadDispatcher.Instance;
-            if (dispatcher == null || dispatcher.IsOnMainThread) return action();
-            var result = new TaskCompletionSource<bool>();
-            _ = dispatcher.ExecuteOnMainThreadAsync(async () =>
-            {
-                try { result.SetResult(await action()); }
-                catch (Exception e) { result.SetException(e); }
-            });
-            return result.Task;
-        }
+        static Task<bool> OnMainThread(Func<Task<bool>> action) => MvxMainThreadDispatcher.RunAsync(action);
 
         public Task<bool> ShowViewModel(MvxViewModelRequest request) => OnMainThread(() => presenter.Show(request));
         public Task<bool> ChangePresentation(MvxPresentationHint hint) => OnMainThread(() => presenter.ChangePresentation(hint));

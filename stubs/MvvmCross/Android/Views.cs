@@ -32,10 +32,10 @@ namespace MvvmCross.Platforms.Android.Views
 
     public abstract class MvxActivity : AppCompatActivity, IMvxAndroidView
     {
-        protected MvxActivity() { BindingContext = new MvxAndroidBindingContext(this, new MvxSimpleLayoutInflaterHolder(() => LayoutInflater)); }
+        protected MvxActivity() { BindingContext = new MvxAndroidBindingContext(this); }
         protected MvxActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
-            BindingContext = new MvxAndroidBindingContext(this, new MvxSimpleLayoutInflaterHolder(() => LayoutInflater));
+            BindingContext = new MvxAndroidBindingContext(this);
         }
 
         public IMvxBindingContext BindingContext { get; set; }
@@ -52,11 +52,8 @@ namespace MvvmCross.Platforms.Android.Views
             set
             {
                 DataContext = value;
-                OnViewModelSet();
             }
         }
-
-        protected virtual void OnViewModelSet() { }
 
         /// <summary>The view model type this activity shows (from MvxActivity&lt;TViewModel&gt;), if any.</summary>
         protected virtual Type ViewModelType => null;
@@ -138,11 +135,9 @@ namespace MvvmCross.Platforms.Android.Views
         protected virtual async Task RunAppStartAsync(Bundle bundle)
         {
             if (!Mvx.IoCProvider.TryResolve(out IMvxAppStart startup)) return;
-            if (!startup.IsStarted) await startup.StartAsync(GetAppStartHint(bundle));
+            if (!startup.IsStarted) await startup.StartAsync();
             else Finish();
         }
-
-        protected virtual object GetAppStartHint(object hint = null) => hint;
     }
 }
 
@@ -150,7 +145,6 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
 {
     public interface IMvxFragmentView : IMvxView, IMvxBindingContextOwner
     {
-        string UniqueImmutableCacheTag { get; }
     }
 
     public static class MvxFragmentExtensions
@@ -160,8 +154,7 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
         {
             if (fragment.BindingContext != null) return;
             var f = (Fragment)fragment;
-            fragment.BindingContext = new MvxAndroidBindingContext(f.Activity ?? f.Context,
-                new MvxSimpleLayoutInflaterHolder(() => f.Activity.LayoutInflater), fragment.DataContext);
+            fragment.BindingContext = new MvxAndroidBindingContext(f.Activity ?? f.Context, null, fragment.DataContext);
         }
     }
 
@@ -196,13 +189,8 @@ namespace MvvmCross.Platforms.Android.Views.Fragments
             set
             {
                 DataContext = value;
-                OnViewModelSet();
             }
         }
-
-        public virtual string UniqueImmutableCacheTag => Tag;
-
-        protected virtual void OnViewModelSet() { }
 
         public override void OnCreate(Bundle savedInstanceState)
         {

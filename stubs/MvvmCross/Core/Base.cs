@@ -6,23 +6,14 @@ using Microsoft.Extensions.Logging;
 
 namespace MvvmCross.Base
 {
-    public interface IMvxMainThreadAsyncDispatcher
-    {
-        bool IsOnMainThread { get; }
-        Task ExecuteOnMainThreadAsync(Func<Task> action, bool maskExceptions = true);
-    }
-
-    /// <summary>By default the UI thread is the thread that ran the setup and its SynchronizationContext takes posted work; platforms override.</summary>
-    public class MvxMainThreadDispatcher : IMvxMainThreadAsyncDispatcher
+    /// <summary>Runs work on the UI thread; the platform's setup says which thread that is and how work is posted to it.</summary>
+    public abstract class MvxMainThreadDispatcher
     {
         public static MvxMainThreadDispatcher Instance { get; internal set; }
 
-        readonly int threadId = Environment.CurrentManagedThreadId;
-        readonly SynchronizationContext context = SynchronizationContext.Current;
+        public abstract bool IsOnMainThread { get; }
 
-        public virtual bool IsOnMainThread => context == null || Environment.CurrentManagedThreadId == threadId;
-
-        protected virtual void Post(Action action) => context.Post(_ => action(), null);
+        protected abstract void Post(Action action);
 
         /// <summary>Runs the action now when on the UI thread (or before any setup), else posts it there.</summary>
         public static void Run(Action action)
@@ -31,23 +22,17 @@ namespace MvvmCross.Base
             else Instance.Post(action);
         }
 
-        public async Task ExecuteOnMainThreadAsync(Func<Task> action, bool maskExceptions = true)
+        /// <summary>Runs the function now when on the UI thread (or before any setup), else posts it there; the task ends with its result.</summary>
+        public static Task<T> RunAsync<T>(Func<Task<T>> action)
         {
-            try
+            if (Instance == null || Instance.IsOnMainThread) return action();
+            var result = new TaskCompletionSource<T>();
+            Instance.Post(async () =>
             {
-                if (IsOnMainThread) { await action(); return; }
-                var done = new TaskCompletionSource<Task>();
-                Post(() =>
-                {
-                    try { done.SetResult(action()); }
-                    catch (Exception e) { done.SetException(e); }
-                });
-                await await done.Task;
-            }
-            catch (Exception e) when (maskExceptions)
-            {
-                MvvmCross.Logging.MvxLogHost.Default?.LogError(e, "Exception on the main thread");
-            }
+                try { result.SetResult(await action()); }
+                catch (Exception e) { result.SetException(e); }
+            });
+            return result.Task;
         }
     }
 }

@@ -66,10 +66,6 @@ namespace MvvmCross.Binding
                     case UnaryExpression u when u.NodeType is ExpressionType.Convert or ExpressionType.ConvertChecked or ExpressionType.TypeAs:
                         e = u.Operand;
                         continue;
-                    case UnaryExpression u when u.NodeType == ExpressionType.ArrayLength:
-                        steps.Insert(0, new MvxPathStep { Name = "Length" });
-                        e = u.Operand;
-                        continue;
                     case MemberExpression m:
                         steps.Insert(0, new MvxPathStep { Name = m.Member.Name });
                         e = m.Expression;
@@ -78,14 +74,6 @@ namespace MvvmCross.Binding
                         steps.Insert(0, new MvxPathStep { Name = (string)c.Method.Invoke(null, new object[] { null }) });
                         e = c.Arguments[0];
                         continue;
-                    case MethodCallExpression c when !c.Method.IsStatic && c.Arguments.Count == 1 && c.Method.Name == "get_Item":
-                        steps.Insert(0, new MvxPathStep { Index = Evaluate(c.Arguments[0]) });
-                        e = c.Object;
-                        continue;
-                    case BinaryExpression b when b.NodeType == ExpressionType.ArrayIndex:
-                        steps.Insert(0, new MvxPathStep { Index = Evaluate(b.Right) });
-                        e = b.Left;
-                        continue;
                     case ParameterExpression:
                         return steps;
                     default:
@@ -93,8 +81,6 @@ namespace MvvmCross.Binding
                 }
             }
         }
-
-        static object Evaluate(Expression e) => e is ConstantExpression c ? c.Value : Expression.Lambda(e).Compile().DynamicInvoke();
 
         public static PropertyInfo FindProperty(Type type, string name)
         {

@@ -13,7 +13,6 @@ namespace MvvmCross.Binding.BindingContext
     public interface IMvxBindingContext : IDisposable
     {
         object DataContext { get; set; }
-        event EventHandler DataContextChanged;
         void DelayBind(Action action);
         void RegisterBinding(object target, IMvxUpdateableBinding binding);
         void ClearAllBindings();
@@ -33,8 +32,6 @@ namespace MvvmCross.Binding.BindingContext
 
         public MvxBindingContext() { }
         public MvxBindingContext(object dataContext) { this.dataContext = dataContext; }
-
-        public event EventHandler DataContextChanged;
 
         public object DataContext
         {
@@ -56,7 +53,6 @@ namespace MvvmCross.Binding.BindingContext
                 foreach (var a in actions) a();
             }
             foreach (var b in bindings.ToList()) b.Binding.DataContext = dataContext;
-            DataContextChanged?.Invoke(this, EventArgs.Empty);
         }
 
         public virtual void DelayBind(Action action) => delayed.Add(action);
@@ -159,22 +155,12 @@ namespace MvvmCross.Binding.BindingContext
             return this;
         }
 
-        public MvxFluentBindingDescription<TTarget, TSource> ByCombining(IMvxValueCombiner combiner, params string[] properties)
-        {
-            d.Combiner = combiner;
-            d.CombinedSources = properties.Select(MvxPath.Parse).ToList();
-            return this;
-        }
-
         public MvxFluentBindingDescription<TTarget, TSource> WithConversion(IMvxValueConverter converter, object converterParameter = null)
         {
             d.Converter = converter;
             d.ConverterParameter = converterParameter;
             return this;
         }
-
-        public MvxFluentBindingDescription<TTarget, TSource> WithConversion<TValueConverter>(object converterParameter = null)
-            where TValueConverter : IMvxValueConverter, new() => WithConversion(new TValueConverter(), converterParameter);
 
         public MvxFluentBindingDescription<TTarget, TSource> WithFallback(object fallback)
         {
@@ -197,8 +183,6 @@ namespace MvvmCross.Binding.BindingContext
         }
 
         public MvxFluentBindingDescription<TTarget, TSource> OneTime() => Mode(MvxBindingMode.OneTime);
-        public MvxFluentBindingDescription<TTarget, TSource> OneWay() => Mode(MvxBindingMode.OneWay);
         public MvxFluentBindingDescription<TTarget, TSource> TwoWay() => Mode(MvxBindingMode.TwoWay);
-        public MvxFluentBindingDescription<TTarget, TSource> OneWayToSource() => Mode(MvxBindingMode.OneWayToSource);
     }
 }

@@ -14,24 +14,9 @@ namespace MvvmCross.Commands
         bool CanExecute();
     }
 
-    public interface IMvxCommand<T> : IMvxCommand
-    {
-        void Execute(T parameter);
-        bool CanExecute(T parameter);
-    }
-
     public interface IMvxAsyncCommand : IMvxCommand
     {
         Task ExecuteAsync(object parameter = null);
-        void Cancel();
-        bool IsRunning { get; }
-    }
-
-    public interface IMvxAsyncCommand<T> : IMvxCommand<T>
-    {
-        Task ExecuteAsync(T parameter);
-        void Cancel();
-        bool IsRunning { get; }
     }
 
     public abstract class MvxCommandBase
@@ -60,7 +45,7 @@ namespace MvvmCross.Commands
         public void Execute() => Execute(null);
     }
 
-    public class MvxCommand<T> : MvxCommandBase, IMvxCommand<T>
+    public class MvxCommand<T> : MvxCommandBase, ICommand
     {
         readonly Action<T> execute;
         readonly Func<T, bool> canExecute;
@@ -72,49 +57,37 @@ namespace MvvmCross.Commands
         }
 
         public bool CanExecute(object parameter) => canExecute?.Invoke(Cast<T>(parameter)) ?? true;
-        public bool CanExecute(T parameter) => CanExecute((object)parameter);
-        public bool CanExecute() => CanExecute(null);
         public void Execute(object parameter) { if (CanExecute(parameter)) execute(Cast<T>(parameter)); }
-        public void Execute(T parameter) => Execute((object)parameter);
-        public void Execute() => Execute(null);
     }
 
     /// <summary>Runs a Task; unless concurrent runs are allowed, CanExecute is false while it runs.</summary>
     public abstract class MvxAsyncCommandBase : MvxCommandBase
     {
-        readonly bool allowConcurrentExecutions;
         int running;
-        CancellationTokenSource cts;
-
-        protected MvxAsyncCommandBase(bool allowConcurrentExecutions) { this.allowConcurrentExecutions = allowConcurrentExecutions; }
 
         public bool IsRunning => running > 0;
 
         protected abstract bool CanExecuteImpl(object parameter);
-        protected abstract Task ExecuteImpl(object parameter, CancellationToken token);
+        protected abstract Task ExecuteImpl(object parameter);
 
-        public bool CanExecute(object parameter) => (allowConcurrentExecutions || !IsRunning) && CanExecuteImpl(parameter);
+        public bool CanExecute(object parameter) => !IsRunning && CanExecuteImpl(parameter);
         public bool CanExecute() => CanExecute(null);
 
         public async void Execute(object parameter) => await Run(parameter);
         public void Execute() => Execute(null);
 
-        public void Cancel() => cts?.Cancel();
-
         protected async Task Run(object parameter)
         {
             if (!CanExecute(parameter)) return;
-            cts ??= new CancellationTokenSource();
             Interlocked.Increment(ref running);
             RaiseCanExecuteChanged();
             try
             {
-                await ExecuteImpl(parameter, cts.Token);
+                await ExecuteImpl(parameter);
             }
-            catch (OperationCanceledException) { }
             finally
             {
-                if (Interlocked.Decrement(ref running) == 0) { cts.Dispose(); cts = null; }
+                Interlocked.Decrement(ref running);
                 RaiseCanExecuteChanged();
             }
         }
@@ -122,43 +95,32 @@ namespace MvvmCross.Commands
 
     public class MvxAsyncCommand : MvxAsyncCommandBase, IMvxAsyncCommand
     {
-        readonly Func<CancellationToken, Task> execute;
+        readonly Func<Task> execute;
         readonly Func<bool> canExecute;
 
-        public MvxAsyncCommand(Func<Task> execute, Func<bool> canExecute = null, bool allowConcurrentExecutions = false)
-            : this(_ => execute(), canExecute, allowConcurrentExecutions) { }
-
-        public MvxAsyncCommand(Func<CancellationToken, Task> execute, Func<bool> canExecute = null, bool allowConcurrentExecutions = false)
-            : base(allowConcurrentExecutions)
+        public MvxAsyncCommand(Func<Task> execute, Func<bool> canExecute = null)
         {
             this.execute = execute;
             this.canExecute = canExecute;
         }
 
         protected override bool CanExecuteImpl(object parameter) => canExecute?.Invoke() ?? true;
-        protected override Task ExecuteImpl(object parameter, CancellationToken token) => execute(token);
+        protected override Task ExecuteImpl(object parameter) => execute();
         public Task ExecuteAsync(object parameter = null) => Run(parameter);
     }
 
-    public class MvxAsyncCommand<T> : MvxAsyncCommandBase, IMvxAsyncCommand<T>
+    public class MvxAsyncCommand<T> : MvxAsyncCommandBase, ICommand
     {
-        readonly Func<T, CancellationToken, Task> execute;
+        readonly Func<T, Task> execute;
         readonly Func<T, bool> canExecute;
 
-        public MvxAsyncCommand(Func<T, Task> execute, Func<T, bool> canExecute = null, bool allowConcurrentExecutions = false)
-            : this((p, _) => execute(p), canExecute, allowConcurrentExecutions) { }
-
-        public MvxAsyncCommand(Func<T, CancellationToken, Task> execute, Func<T, bool> canExecute = null, bool allowConcurrentExecutions = false)
-            : base(allowConcurrentExecutions)
+        public MvxAsyncCommand(Func<T, Task> execute, Func<T, bool> canExecute = null)
         {
             this.execute = execute;
             this.canExecute = canExecute;
         }
 
         protected override bool CanExecuteImpl(object parameter) => canExecute?.Invoke(Cast<T>(parameter)) ?? true;
-        protected override Task ExecuteImpl(object parameter, CancellationToken token) => execute(Cast<T>(parameter), token);
-        public bool CanExecute(T parameter) => CanExecute((object)parameter);
-        public void Execute(T parameter) => Execute((object)parameter);
-        public Task ExecuteAsync(T parameter) => Run(parameter);
+        protected override Task ExecuteImpl(object parameter) => execute(Cast<T>(parameter));
     }
 }

@@ -36,26 +36,20 @@ namespace MvvmCross.IoC
         T IoCConstruct<T>() where T : class;
         object IoCConstruct(Type type);
         void RegisterSingleton<TInterface>(TInterface theObject) where TInterface : class;
-        void RegisterSingleton<TInterface>(Func<TInterface> theConstructor) where TInterface : class;
         void RegisterSingleton(Type type, object theObject);
         void RegisterSingleton(Type type, Func<object> theConstructor);
         void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom;
-        void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class;
-        void RegisterType(Type t, Func<object> constructor);
         void RegisterType(Type tFrom, Type tTo);
         void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface;
         void LazyConstructAndRegisterSingleton<TInterface>(Func<TInterface> constructor) where TInterface : class;
-        void ConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface;
     }
 
     public class MvxIoCContainer : IMvxIoCProvider
     {
         readonly object sync = new object();
         readonly Dictionary<Type, Func<object>> resolvers = new Dictionary<Type, Func<object>>();
-        readonly IMvxIoCProvider parent;
 
-        public MvxIoCContainer(IMvxIocOptions options, IMvxIoCProvider parentProvider = null) { parent = parentProvider; }
-        public MvxIoCContainer() : this(null, null) { }
+        public MvxIoCContainer(IMvxIocOptions options, IMvxIoCProvider parentProvider = null) { }
 
         public T Resolve<T>() where T : class => (T)Resolve(typeof(T));
         public object Resolve(Type type)
@@ -80,7 +74,6 @@ namespace MvvmCross.IoC
                 resolved = resolver();
                 return true;
             }
-            if (parent != null) return parent.TryResolve(type, out resolved);
             resolved = null;
             return false;
         }
@@ -124,18 +117,13 @@ namespace MvvmCross.IoC
         }
 
         public void RegisterSingleton<TInterface>(TInterface theObject) where TInterface : class => RegisterSingleton(typeof(TInterface), theObject);
-        public void RegisterSingleton<TInterface>(Func<TInterface> theConstructor) where TInterface : class => RegisterSingleton(typeof(TInterface), () => theConstructor());
         public void RegisterSingleton(Type type, object theObject) => Set(type, () => theObject);
         public void RegisterSingleton(Type type, Func<object> theConstructor) => Set(type, Lazy(theConstructor));
         public void RegisterType<TFrom, TTo>() where TFrom : class where TTo : class, TFrom => RegisterType(typeof(TFrom), typeof(TTo));
-        public void RegisterType<TInterface>(Func<TInterface> constructor) where TInterface : class => Set(typeof(TInterface), () => constructor());
-        public void RegisterType(Type t, Func<object> constructor) => Set(t, constructor);
         public void RegisterType(Type tFrom, Type tTo) => Set(tFrom, () => IoCConstruct(tTo));
         public void LazyConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface =>
             RegisterSingleton(typeof(TInterface), () => IoCConstruct(typeof(TType)));
         public void LazyConstructAndRegisterSingleton<TInterface>(Func<TInterface> constructor) where TInterface : class =>
             RegisterSingleton(typeof(TInterface), () => constructor());
-        public void ConstructAndRegisterSingleton<TInterface, TType>() where TInterface : class where TType : class, TInterface =>
-            RegisterSingleton(typeof(TInterface), IoCConstruct(typeof(TType)));
     }
 }

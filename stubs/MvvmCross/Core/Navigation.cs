@@ -15,10 +15,7 @@ namespace MvvmCross.Navigation
     public interface IMvxNavigationService
     {
         Task<bool> Navigate<TViewModel>() where TViewModel : IMvxViewModel;
-        Task<bool> Navigate<TViewModel, TParameter>(TParameter param) where TViewModel : IMvxViewModel<TParameter>;
-        Task<bool> Navigate(IMvxViewModel viewModel);
         Task<bool> Navigate(Type viewModelType);
-        Task<bool> Navigate<TParameter>(Type viewModelType, TParameter param);
         Task<bool> Close(IMvxViewModel viewModel);
         Task<bool> ChangePresentation(MvxPresentationHint hint);
     }
@@ -37,15 +34,7 @@ namespace MvvmCross.Navigation
 
         public Task<bool> Navigate<TViewModel>() where TViewModel : IMvxViewModel => Navigate(typeof(TViewModel));
 
-        public Task<bool> Navigate<TViewModel, TParameter>(TParameter param) where TViewModel : IMvxViewModel<TParameter> =>
-            Navigate(typeof(TViewModel), param);
-
         public Task<bool> Navigate(Type viewModelType) => Show(ViewModelLoader.LoadViewModel(new MvxViewModelRequest(viewModelType)));
-
-        public Task<bool> Navigate<TParameter>(Type viewModelType, TParameter param) =>
-            Show(ViewModelLoader.LoadViewModel(new MvxViewModelRequest(viewModelType), param));
-
-        public Task<bool> Navigate(IMvxViewModel viewModel) => Show(ViewModelLoader.ReloadViewModel(viewModel));
 
         async Task<bool> Show(IMvxViewModel viewModel)
         {

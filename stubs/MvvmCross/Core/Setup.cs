@@ -30,7 +30,7 @@ namespace MvvmCross.Core
         protected virtual ILoggerProvider CreateLogProvider() => null;
         protected virtual ILoggerFactory CreateLogFactory() => null;
         protected virtual IMvxIoCProvider CreateIocProvider() => new MvxIoCContainer(new MvxIocOptions());
-        protected virtual MvxMainThreadDispatcher CreateMainThreadDispatcher() => new MvxMainThreadDispatcher();
+        protected abstract MvxMainThreadDispatcher CreateMainThreadDispatcher();
         protected virtual void InitializeFirstChance(IMvxIoCProvider iocProvider) { }
         protected virtual void InitializeLastChance(IMvxIoCProvider iocProvider) { }
         public virtual IEnumerable<Assembly> GetViewAssemblies() => new[] { GetType().Assembly };
@@ -45,26 +45,16 @@ namespace MvvmCross.Core
             IsInitialized = true;
             var ioc = CreateIocProvider();
             Mvx.IoCProvider = ioc;
-            ioc.RegisterSingleton(ioc);
 
             var factory = CreateLogFactory();
             var provider = CreateLogProvider();
-            if (factory != null)
-            {
-                ioc.RegisterSingleton(factory);
-                MvxLogHost.Default = factory.CreateLogger("Default");
-            }
-            if (provider != null) ioc.RegisterSingleton(provider);
+            if (factory != null) MvxLogHost.Default = factory.CreateLogger("Default");
 
             MvxMainThreadDispatcher.Instance = CreateMainThreadDispatcher();
-            ioc.RegisterSingleton<IMvxMainThreadAsyncDispatcher>(MvxMainThreadDispatcher.Instance);
             InitializeFirstChance(ioc);
 
             ViewAssemblies = GetViewAssemblies().ToList();
-            var presenter = CreatePresenter(ioc);
-            ioc.RegisterSingleton(presenter);
-            var dispatcher = CreateViewDispatcher(presenter);
-            ioc.RegisterSingleton(dispatcher);
+            var dispatcher = CreateViewDispatcher(CreatePresenter(ioc));
             var loader = new MvxViewModelLoader(null);
             ioc.RegisterSingleton<IMvxViewModelLoader>(loader);
             ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService(loader, dispatcher, ioc));

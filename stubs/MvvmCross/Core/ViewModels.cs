@@ -20,23 +20,14 @@ namespace MvvmCross.ViewModels
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public bool ShouldAlwaysRaiseInpcOnUserInterfaceThread { get; set; } = true;
-
         protected void InvokeOnMainThread(Action action) => MvxMainThreadDispatcher.Run(action);
-
-        public Task RaisePropertyChanged<T>(Expression<Func<T>> property)
-        {
-            var body = property.Body is UnaryExpression u ? u.Operand : property.Body;
-            return RaisePropertyChanged(((MemberExpression)body).Member.Name);
-        }
 
         public Task RaisePropertyChanged([CallerMemberName] string whichProperty = "") =>
             RaisePropertyChanged(new PropertyChangedEventArgs(whichProperty));
 
         public virtual Task RaisePropertyChanged(PropertyChangedEventArgs changedArgs)
         {
-            if (ShouldAlwaysRaiseInpcOnUserInterfaceThread) InvokeOnMainThread(() => PropertyChanged?.Invoke(this, changedArgs));
-            else PropertyChanged?.Invoke(this, changedArgs);
+            InvokeOnMainThread(() => PropertyChanged?.Invoke(this, changedArgs));
             return Task.CompletedTask;
         }
 
@@ -62,11 +53,6 @@ namespace MvvmCross.ViewModels
         Task InitializeTask { get; set; }
     }
 
-    public interface IMvxViewModel<in TParameter> : IMvxViewModel
-    {
-        void Prepare(TParameter parameter);
-    }
-
     public abstract class MvxViewModel : MvxNotifyPropertyChanged, IMvxViewModel
     {
         public virtual void ViewCreated() { }
@@ -80,17 +66,11 @@ namespace MvvmCross.ViewModels
         public Task InitializeTask { get; set; }
     }
 
-    public abstract class MvxViewModel<TParameter> : MvxViewModel, IMvxViewModel<TParameter>
-    {
-        public abstract void Prepare(TParameter parameter);
-    }
-
     public class MvxViewModelRequest
     {
         public MvxViewModelRequest() { }
         public MvxViewModelRequest(Type viewModelType) { ViewModelType = viewModelType; }
         public Type ViewModelType { get; set; }
-        public IDictionary<string, string> PresentationValues { get; set; }
     }
 
     public class MvxViewModelInstanceRequest : MvxViewModelRequest
@@ -104,8 +84,6 @@ namespace MvvmCross.ViewModels
     public interface IMvxViewModelLoader
     {
         IMvxViewModel LoadViewModel(MvxViewModelRequest request);
-        IMvxViewModel LoadViewModel<TParameter>(MvxViewModelRequest request, TParameter param);
-        IMvxViewModel ReloadViewModel(IMvxViewModel viewModel);
     }
 
     /// <summary>Builds a view model through IoC constructor injection, then runs Prepare and starts Initialize.</summary>
@@ -114,13 +92,7 @@ namespace MvvmCross.ViewModels
         public MvxViewModelLoader(IMvxViewModelLocatorCollection locatorCollection) { }
 
         public IMvxViewModel LoadViewModel(MvxViewModelRequest request) =>
-            request is MvxViewModelInstanceRequest i ? ReloadViewModel(i.ViewModelInstance) : Start(Create(request), null);
-
-        public IMvxViewModel LoadViewModel<TParameter>(MvxViewModelRequest request, TParameter param) =>
-            request is MvxViewModelInstanceRequest i ? Start(i.ViewModelInstance, vm => ((IMvxViewModel<TParameter>)vm).Prepare(param))
-                : Start(Create(request), vm => ((IMvxViewModel<TParameter>)vm).Prepare(param));
-
-        public IMvxViewModel ReloadViewModel(IMvxViewModel viewModel) => Start(viewModel, null);
+            Start(Create(request), null);
 
         static IMvxViewModel Create(MvxViewModelRequest request) => (IMvxViewModel)Mvx.IoCProvider.IoCConstruct(request.ViewModelType);
 
@@ -142,15 +114,11 @@ namespace MvvmCross.ViewModels
     public interface IMvxApplication
     {
         void Initialize();
-        Task Startup();
-        void Reset();
     }
 
     public class MvxApplication : IMvxApplication
     {
         public virtual void Initialize() { }
-        public virtual Task Startup() => Task.CompletedTask;
-        public virtual void Reset() { }
 
         protected void RegisterAppStart<TViewModel>() where TViewModel : IMvxViewModel =>
             Mvx.IoCProvider.LazyConstructAndRegisterSingleton<IMvxAppStart, MvxAppStart<TViewModel>>();
@@ -160,7 +128,6 @@ namespace MvvmCross.ViewModels
     {
         Task StartAsync(object hint = null);
         bool IsStarted { get; }
-        void ResetStart();
     }
 
     public abstract class MvxAppStart : IMvxAppStart
@@ -180,17 +147,10 @@ namespace MvvmCross.ViewModels
         public async Task StartAsync(object hint = null)
         {
             if (Interlocked.Exchange(ref started, 1) == 1) return;
-            await Application.Startup();
             await NavigateToFirstViewModel(hint);
         }
 
         protected abstract Task NavigateToFirstViewModel(object hint = null);
-
-        public virtual void ResetStart()
-        {
-            Application.Reset();
-            started = 0;
-        }
     }
 
     public class MvxAppStart<TViewModel> : MvxAppStart where TViewModel : IMvxViewModel
@@ -200,31 +160,4 @@ namespace MvvmCross.ViewModels
         protected override Task NavigateToFirstViewModel(object hint = null) => NavigationService.Navigate(typeof(TViewModel));
     }
 
-    /// <summary>An ObservableCollection that raises its events on the UI thread and adds range operations.</summary>
-    public class MvxObservableCollection<T> : ObservableCollection<T>
-    {
-        bool suppress;
-
-        public MvxObservableCollection() { }
-        public MvxObservableCollection(IEnumerable<T> items) : base(items) { }
-
-        protected override void OnCollectionChanged(NotifyCollectionChangedEventArgs e)
-        {
-            if (!suppress) MvxMainThreadDispatcher.Run(() => base.OnCollectionChanged(e));
-        }
-
-        protected override void OnPropertyChanged(PropertyChangedEventArgs e) => MvxMainThreadDispatcher.Run(() => base.OnPropertyChanged(e));
-
-        public void AddRange(IEnumerable<T> items) => Batch(() => { foreach (var i in items.ToList()) Add(i); });
-
-        void Batch(Action change)
-        {
-            suppress = true;
-            try { change(); }
-            finally { suppress = false; }
-            OnPropertyChanged(new PropertyChangedEventArgs("Count"));
-            OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-        }
-    }
 }
