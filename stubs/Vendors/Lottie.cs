@@ -1,4 +1,4 @@
-// Stand-in for Com.Airbnb.Lottie: holds the animation JSON; playing finishes at once (no real animation).
+// Stand-in for Com.Airbnb.Lottie: keeps no animation (nothing is drawn); playing finishes at once.
 using System;
 using System.IO;
 using Android.Content;
@@ -25,5 +25,8 @@ namespace Com.Airbnb.Lottie
         public void SetProgress(float progress) => Progress = Math.Clamp(progress, 0f, 1f);
 
         public void PlayAnimation() => Progress = 1f;
+
+        /// <summary>The device console prints the animation's progress.</summary>
+        protected override string ScreenState => $"(progress {Progress:0.##})";
     }
 }

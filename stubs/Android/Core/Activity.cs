@@ -45,21 +45,18 @@ namespace Android.App
         internal Activity ResultTo;
         internal Fragment ResultFragment;
         internal int RequestCode = -1;
-        internal Result ResultCode = Result.Canceled;
-        internal Intent ResultData;
         Window window;
 
         public Activity() { }
         protected Activity(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
-        internal ActivityAttribute Info => GetType().GetCustomAttribute<ActivityAttribute>() ?? new ActivityAttribute();
+        /// <summary>An activity class's [Activity] attribute, or the defaults when it has none.</summary>
+        internal static ActivityAttribute Info(Type type) => type.GetCustomAttribute<ActivityAttribute>() ?? new ActivityAttribute();
 
         public Intent Intent { get; set; }
         public Application Application => Device.Application;
-        public override Context ApplicationContext => Device.Application;
         public string Title { get; set; }
         public bool IsFinishing { get; internal set; }
-        public bool IsDestroyed => LifeState == State.Destroyed;
         public Activity Parent => null;
         public Window Window => window ??= new Window(this);
         public virtual View CurrentFocus => Window.CurrentFocus;
@@ -81,23 +78,14 @@ namespace Android.App
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
         protected virtual void OnNewIntent(Intent intent) { }
-        protected virtual void OnSaveInstanceState(Bundle outState) { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
         public virtual void OnBackPressed() => Finish();
         public virtual void OnLowMemory() { }
 
-        public override void StartActivity(Intent intent) => Device.StartActivity(this, intent, -1, null);
-        public virtual void StartActivityForResult(Intent intent, int requestCode) => Device.StartActivity(this, intent, requestCode, null);
-        public void SetResult(Result resultCode) { ResultCode = resultCode; ResultData = null; }
-        public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public virtual void Finish() => Device.Finish(this);
         public void OverridePendingTransition(int enterAnim, int exitAnim) { }
-        public void RunOnUiThread(Action action)
-        {
-            if (Looper.MainLooper.IsCurrentThread) action();
-            else Looper.MainLooper.Post(action);
-        }
+        public void RunOnUiThread(Action action) => Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(action);
         public void RequestPermissions(string[] permissions, int requestCode) =>
             Looper.MainLooper.Post(() => OnRequestPermissionsResult(requestCode, permissions, Array.ConvertAll(permissions, p => Permission.Granted)));
 
@@ -156,8 +144,6 @@ namespace AndroidX.Fragment.App
         {
             if (!Fragments.PopBackStackImmediate()) Finish();
         }
-
-        public virtual void OnAttachFragment(Fragment fragment) { }
     }
 }
 

@@ -47,9 +47,6 @@ namespace Android.Content
 
         public virtual void StartActivity(Intent intent) => Device.StartActivity(this, intent, -1, null);
         public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
-        public virtual void SendBroadcast(Intent intent) => Device.SendBroadcast(intent);
-        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { Device.RegisterReceiver(this, receiver, filter); return null; }
-        public virtual void UnregisterReceiver(BroadcastReceiver receiver) => Device.UnregisterReceiver(receiver);
     }
 
     public partial class ContextWrapper : Context

@@ -88,18 +88,16 @@ namespace Android.Database.Sqlite
     public sealed class SQLiteDatabase : Java.Lang.Object
     {
         readonly SQLite.SQLiteConnection connection;
-        internal SQLiteDatabase(string path, bool readOnly)
+        internal SQLiteDatabase(string path)
         {
             Path = path;
-            connection = new SQLite.SQLiteConnection(path, readOnly ? SQLite.SQLiteOpenFlags.ReadOnly : SQLite.SQLiteOpenFlags.ReadWrite | SQLite.SQLiteOpenFlags.Create, false);
-            IsReadOnly = readOnly;
+            connection = new SQLite.SQLiteConnection(path, SQLite.SQLiteOpenFlags.ReadWrite | SQLite.SQLiteOpenFlags.Create, false);
         }
 
         public interface ICursorFactory { }
 
         public string Path { get; }
         public bool IsOpen { get; private set; } = true;
-        public bool IsReadOnly { get; }
         public int Version
         {
             get => connection.ExecuteScalar<int>("PRAGMA user_version");
@@ -113,10 +111,10 @@ namespace Android.Database.Sqlite
             if (!string.IsNullOrEmpty(groupBy)) sql += " GROUP BY " + groupBy;
             if (!string.IsNullOrEmpty(having)) sql += " HAVING " + having;
             if (!string.IsNullOrEmpty(orderBy)) sql += " ORDER BY " + orderBy;
-            return Run(sql, selectionArgs, true);
+            return Run(sql, selectionArgs);
         }
 
-        ICursor Run(string sql, string[] args, bool query)
+        ICursor Run(string sql, string[] args)
         {
             if (!IsOpen) throw new Java.Lang.IllegalStateException("attempt to re-open an already-closed object: " + Path);
             var db = connection.Handle;
@@ -139,7 +137,7 @@ namespace Android.Database.Sqlite
                         _ => raw.sqlite3_column_text(stmt, i).utf8_to_string(),
                     })).ToArray());
                 if (rc != raw.SQLITE_DONE) throw new SQLiteException(raw.sqlite3_errmsg(db).utf8_to_string());
-                return query ? new RowsCursor(names, rows) : null;
+                return new RowsCursor(names, rows);
             }
             finally { raw.sqlite3_finalize(stmt); }
         }
@@ -172,7 +170,7 @@ namespace Android.Database.Sqlite
         SQLiteDatabase Open()
         {
             if (database?.IsOpen == true) return database;
-            var db = new SQLiteDatabase(context.GetDatabasePath(DatabaseName).AbsolutePath, false);
+            var db = new SQLiteDatabase(context.GetDatabasePath(DatabaseName).AbsolutePath);
             OnConfigure(db);
             int current = db.Version;
             if (current != version)

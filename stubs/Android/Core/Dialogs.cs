@@ -28,12 +28,7 @@ namespace Android.App
         internal bool IsCancelable => cancelable;
         public LayoutInflater LayoutInflater => LayoutInflater.From(Context);
 
-        public virtual void SetContentView(int layoutResID) => SetContentView(LayoutInflater.From(Context).Inflate(layoutResID, null, false));
         public virtual void SetContentView(View view) => Window.SetContentView(view);
-        public virtual void SetContentView(View view, ViewGroup.LayoutParams @params) => Window.SetContentView(view, @params);
-        public T FindViewById<T>(int id) where T : View => Window.FindViewById<T>(id);
-        public View FindViewById(int id) => Window.FindViewById(id);
-        public virtual void SetTitle(string title) => Title = title;
         public virtual void SetTitle(int titleId) => Title = Context.GetString(titleId);
         public void SetCancelable(bool flag) => cancelable = flag;
 
@@ -76,11 +71,7 @@ namespace Android.App
             Owner?.OnDismiss(this);
         }
 
-        public virtual void Cancel()
-        {
-            Owner?.OnCancel(this);
-            Dismiss();
-        }
+        public virtual void Cancel() => Dismiss();
 
         /// <summary>What the console prints above the dialog's views, and the answers it offers.</summary>
         internal virtual IEnumerable<string> ScreenLines => Title == null ? Enumerable.Empty<string>() : new[] { "[dialog] " + Title };
@@ -92,16 +83,14 @@ namespace Android.App
     public class AlertDialog : Dialog
     {
         public const int ButtonPositive = -1, ButtonNegative = -2, ButtonNeutral = -3;
-        internal string Message;
         internal string[] Items;
-        internal int Checked = -2;
+        internal int Checked;
         internal EventHandler<DialogClickEventArgs> ItemHandler;
         internal readonly SortedDictionary<int, (string Text, EventHandler<DialogClickEventArgs> Handler)> Buttons = new SortedDictionary<int, (string, EventHandler<DialogClickEventArgs>)>();
 
         protected AlertDialog(Context context) : base(context) { }
         protected AlertDialog(Context context, int themeResId) : base(context, themeResId) { }
 
-        public void SetMessage(string message) => Message = message;
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler) => Buttons[whichButton] = (text, handler);
 
         internal override IEnumerable<string> ScreenLines
@@ -109,7 +98,6 @@ namespace Android.App
             get
             {
                 foreach (var l in base.ScreenLines) yield return l;
-                if (Message != null) yield return "  " + Message;
                 for (int i = 0; i < (Items?.Length ?? 0); i++)
                     yield return $"  item {i}: {Items[i]}" + (Checked == i ? " (checked)" : "");
                 foreach (var b in Buttons.Reverse())
@@ -120,9 +108,8 @@ namespace Android.App
         internal override string Pick(int index)
         {
             if (Items == null || index < 0 || index >= Items.Length) return "no item " + index;
-            if (Checked != -2) Checked = index;
+            Checked = index;
             ItemHandler?.Invoke(this, new DialogClickEventArgs(index));
-            if (Checked == -2) Dismiss();
             return null;
         }
 
@@ -146,32 +133,18 @@ namespace Android.App
             readonly List<Action<AlertDialog>> steps = new List<Action<AlertDialog>>();
             public Builder(Context context) : this(context, 0) { }
             public Builder(Context context, int themeResId) { this.context = context; theme = themeResId; }
-            public Context Context => context;
 
             Builder Step(Action<AlertDialog> step) { steps.Add(step); return this; }
-            public Builder SetTitle(string title) => Step(d => d.SetTitle(title));
             public Builder SetTitle(int titleId) => Step(d => d.SetTitle(titleId));
-            public Builder SetMessage(string message) => Step(d => d.Message = message);
-            public Builder SetMessage(int messageId) => Step(d => d.Message = context.GetString(messageId));
-            public Builder SetCancelable(bool cancelable) => Step(d => d.SetCancelable(cancelable));
             public Builder SetSingleChoiceItems(string[] items, int checkedItem, EventHandler<DialogClickEventArgs> handler) =>
                 Step(d => { d.Items = items; d.Checked = checkedItem; d.ItemHandler = handler; });
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(ButtonPositive, text, handler));
-            public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(context.GetString(textId), handler);
             public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Step(d => d.SetButton(ButtonNegative, text, handler));
-            public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(context.GetString(textId), handler);
 
             public AlertDialog Create()
             {
                 var d = new AlertDialog(context, theme);
                 foreach (var s in steps) s(d);
-                return d;
-            }
-
-            public AlertDialog Show()
-            {
-                var d = Create();
-                d.Show();
                 return d;
             }
         }
@@ -227,27 +200,18 @@ namespace AndroidX.Fragment.App
         protected DialogFragment(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
         public Android.App.Dialog Dialog { get; private set; }
-        public bool ShowsDialog { get; set; } = true;
-        public int Theme { get; private set; }
         public bool Cancelable
         {
             get => cancelable;
             set { cancelable = value; Dialog?.SetCancelable(value); }
         }
 
-        public void SetStyle(int style, int theme) => Theme = theme;
-        public virtual Android.App.Dialog OnCreateDialog(Bundle savedInstanceState) => new Android.App.Dialog(RequireContext(), Theme);
+        public virtual Android.App.Dialog OnCreateDialog(Bundle savedInstanceState) => new Android.App.Dialog(RequireContext());
 
         public void Show(FragmentManager manager, string tag)
         {
             dismissed = false;
             manager.BeginTransaction().Add(this, tag).Commit();
-        }
-        public int Show(FragmentTransaction transaction, string tag)
-        {
-            dismissed = false;
-            transaction.Add(this, tag);
-            return transaction.Commit();
         }
 
         public virtual void Dismiss() => DismissInternal();
@@ -260,17 +224,13 @@ namespace AndroidX.Fragment.App
             if (Manager != null) Manager.BeginTransaction().Remove(this).CommitAllowingStateLoss();
         }
 
-        public virtual void OnCancel(IDialogInterface dialog) { }
         public virtual void OnDismiss(IDialogInterface dialog) => DismissInternal();
 
         internal override void PerformCreateView(Android.Views.ViewGroup container)
         {
-            if (ShowsDialog)
-            {
-                Dialog = OnCreateDialog(null);
-                Dialog.Owner = this;
-                Dialog.SetCancelable(cancelable);
-            }
+            Dialog = OnCreateDialog(null);
+            Dialog.Owner = this;
+            Dialog.SetCancelable(cancelable);
             base.PerformCreateView(container);
             if (Dialog != null && View != null && View.Parent == null) Dialog.SetContentView(View);
         }

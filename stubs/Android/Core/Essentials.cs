@@ -27,17 +27,12 @@ namespace Xamarin.Essentials
         }
     }
 
-    public enum BrowserLaunchMode { SystemPreferred = 0, External = 1 }
-
     public static class Browser
     {
         /// <summary>Opens the URI in the device's browser (a VIEW intent to another app).</summary>
-        public static Task<bool> OpenAsync(string uri) => OpenAsync(new Uri(uri), BrowserLaunchMode.SystemPreferred);
-        public static Task<bool> OpenAsync(string uri, BrowserLaunchMode launchMode) => OpenAsync(new Uri(uri), launchMode);
-        public static Task<bool> OpenAsync(Uri uri) => OpenAsync(uri, BrowserLaunchMode.SystemPreferred);
-        public static Task<bool> OpenAsync(Uri uri, BrowserLaunchMode launchMode)
+        public static Task<bool> OpenAsync(string uri)
         {
-            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri.AbsoluteUri)).AddFlags(ActivityFlags.NewTask);
+            var intent = new Intent(Intent.ActionView, Android.Net.Uri.Parse(new Uri(uri).AbsoluteUri)).AddFlags(ActivityFlags.NewTask);
             MainThread.BeginInvokeOnMainThread(() => Application.Context.StartActivity(intent));
             return Task.FromResult(true);
         }

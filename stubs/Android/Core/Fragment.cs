@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Content;
-using Android.Content.PM;
 using Android.Content.Res;
 using Android.OS;
 using Android.Runtime;
@@ -18,7 +17,6 @@ namespace AndroidX.Fragment.App
         internal int State;
         internal FragmentManager Manager;
         internal int ContainerId;
-        internal bool Hidden;
         /// <summary>The view that holds this fragment's view when it is a pager's page.</summary>
         internal ViewGroup PageContainer;
         FragmentManager child;
@@ -40,8 +38,6 @@ namespace AndroidX.Fragment.App
         public Resources Resources => RequireContext().Resources;
         public LayoutInflater LayoutInflater => LayoutInflater.From(RequireContext());
         public bool IsAdded => Manager != null && Manager.IsAdded(this);
-        public bool IsRemoving { get; internal set; }
-        public bool IsStateSaved => false;
         public bool UserVisibleHint { get; set; } = true;
         public Java.Lang.Object EnterTransition { get; set; }
 
@@ -53,7 +49,6 @@ namespace AndroidX.Fragment.App
 
         public virtual void OnAttach(Context context) => OnAttach(context as Android.App.Activity);
         public virtual void OnAttach(Android.App.Activity activity) { }
-        public virtual void OnAttachFragment(Fragment childFragment) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) =>
             contentLayoutId != 0 ? inflater.Inflate(contentLayoutId, container, false) : null;
@@ -69,21 +64,15 @@ namespace AndroidX.Fragment.App
         public virtual void OnDetach() { }
         public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnLowMemory() { }
-        public virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults) { }
 
         public void StartActivity(Intent intent) => Android.Content.Context.Device.StartActivity(RequireActivity(), intent, -1, null);
         public void StartActivityForResult(Intent intent, int requestCode) => Android.Content.Context.Device.StartActivity(RequireActivity(), intent, requestCode, this);
-        public void RequestPermissions(string[] permissions, int requestCode) =>
-            Looper.MainLooper.Post(() => OnRequestPermissionsResult(requestCode, permissions, Array.ConvertAll(permissions, p => Permission.Granted)));
 
         // Lifecycle steps, driven by the FragmentManager; the child manager follows.
         internal virtual void PerformCreate()
         {
             OnAttach(Manager.Activity);
-            if (Manager.Parent != null) Manager.Parent.OnAttachFragment(this);
-            else Manager.Activity.OnAttachFragment(this);
             State = FragmentManager.Created;
             OnCreate(null);
             child?.DispatchState(FragmentManager.Created);
@@ -96,7 +85,6 @@ namespace AndroidX.Fragment.App
             if (View != null)
             {
                 if (container != null && View.Parent == null) container.AddView(View);
-                if (Hidden) View.Visibility = ViewStates.Gone;
                 OnViewCreated(View, null);
             }
             OnActivityCreated(null);
@@ -126,14 +114,6 @@ namespace AndroidX.Fragment.App
             State = FragmentManager.None;
         }
 
-        internal void SetHidden(bool hidden)
-        {
-            if (Hidden == hidden) return;
-            Hidden = hidden;
-            if (View != null) View.Visibility = hidden ? ViewStates.Gone : ViewStates.Visible;
-            OnHiddenChanged(hidden);
-        }
-
         internal IEnumerable<Fragment> Descendants => child == null ? Enumerable.Empty<Fragment>() : child.Fragments.SelectMany(f => new[] { f }.Concat(f.Descendants));
 
         public override string ToString() => GetType().Name + (Tag != null ? " tag=" + Tag : "");
@@ -142,7 +122,6 @@ namespace AndroidX.Fragment.App
     public class FragmentManager : Java.Lang.Object
     {
         internal const int None = 0, Created = 1, ViewCreated = 2, Started = 3, Resumed = 4;
-        public const int PopBackStackInclusive = 1;
 
         readonly FragmentActivity activity;
         internal readonly Fragment Parent;
@@ -160,9 +139,6 @@ namespace AndroidX.Fragment.App
 
         public IList<Fragment> Fragments => added.ToList();
         public int BackStackEntryCount => backStack.Count;
-        public bool IsDestroyed => hostState == None && (activity?.IsDestroyed ?? Parent?.State == None);
-        public bool IsStateSaved => false;
-        public event EventHandler BackStackChanged;
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentByTag(string tag) =>
@@ -195,11 +171,8 @@ namespace AndroidX.Fragment.App
             executing = true;
             try { t.Execute(); }
             finally { executing = was; }
-            if (t.AddedToBackStack) { backStack.Add(t); BackStackDidChange(); }
+            if (t.AddedToBackStack) backStack.Add(t);
         }
-
-        public void PopBackStack() => Looper.MainLooper.Post(() => PopBackStackImmediate());
-        public void PopBackStack(string name, int flags) => Looper.MainLooper.Post(() => PopBackStackImmediate(name, flags));
 
         public bool PopBackStackImmediate()
         {
@@ -208,30 +181,7 @@ namespace AndroidX.Fragment.App
             var t = backStack[backStack.Count - 1];
             backStack.RemoveAt(backStack.Count - 1);
             t.Reverse();
-            BackStackDidChange();
             return true;
-        }
-
-        public bool PopBackStackImmediate(string name, int flags)
-        {
-            ExecutePendingTransactions();
-            int index = name == null ? backStack.Count - 1 : backStack.FindLastIndex(t => t.Name == name);
-            if (index < 0) return false;
-            if ((flags & PopBackStackInclusive) == 0) index++;
-            if (index >= backStack.Count) return false;
-            while (backStack.Count > index)
-            {
-                var t = backStack[backStack.Count - 1];
-                backStack.RemoveAt(backStack.Count - 1);
-                t.Reverse();
-            }
-            BackStackDidChange();
-            return true;
-        }
-
-        void BackStackDidChange()
-        {
-            BackStackChanged?.Invoke(this, EventArgs.Empty);
         }
 
         // Operations (the transaction calls these, forwards and in reverse).
@@ -242,7 +192,6 @@ namespace AndroidX.Fragment.App
             f.Manager = this;
             if (containerId != 0) f.ContainerId = containerId;
             if (tag != null) f.Tag = tag;
-            f.IsRemoving = false;
             retained.Remove(f);
             added.Add(f);
             MoveTo(f, hostState);
@@ -251,7 +200,6 @@ namespace AndroidX.Fragment.App
         internal void RemoveFragment(Fragment f, bool keep)
         {
             if (!added.Remove(f)) return;
-            f.IsRemoving = true;
             if (keep) { retained.Add(f); MoveTo(f, Math.Min(hostState, Created)); }
             else { MoveTo(f, None); f.Manager = null; }
         }
@@ -307,7 +255,7 @@ namespace AndroidX.Fragment.App
 
     public class FragmentTransaction : Java.Lang.Object, FragmentManager.IBackStackEntry
     {
-        enum Cmd { Add, Replace, Remove, Show, Hide }
+        enum Cmd { Add, Replace, Remove }
         sealed class Op { public Cmd Cmd; public Fragment Fragment; public int ContainerId; public string Tag; public List<Fragment> Removed = new List<Fragment>(); }
 
         static int nextId;
@@ -320,7 +268,6 @@ namespace AndroidX.Fragment.App
         internal bool AddedToBackStack;
         public string Name { get; private set; }
         public int Id { get; private set; } = -1;
-        public bool IsEmpty => ops.Count == 0;
 
         FragmentTransaction Do(Cmd cmd, Fragment f, int containerId = 0, string tag = null)
         {
@@ -335,12 +282,8 @@ namespace AndroidX.Fragment.App
         public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Do(Cmd.Replace, fragment, containerViewId);
         public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) => Do(Cmd.Replace, fragment, containerViewId, tag);
         public FragmentTransaction Remove(Fragment fragment) => Do(Cmd.Remove, fragment);
-        public FragmentTransaction Show(Fragment fragment) => Do(Cmd.Show, fragment);
-        public FragmentTransaction Hide(Fragment fragment) => Do(Cmd.Hide, fragment);
         public FragmentTransaction AddToBackStack(string name) { AddedToBackStack = true; Name = name; return this; }
         public FragmentTransaction SetReorderingAllowed(bool reorderingAllowed) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
 
         void CheckOnce()
         {
@@ -378,8 +321,6 @@ namespace AndroidX.Fragment.App
                         if (!manager.IsAdded(op.Fragment)) manager.AddFragment(op.Fragment, op.ContainerId, op.Tag);
                         break;
                     case Cmd.Remove: manager.RemoveFragment(op.Fragment, AddedToBackStack); break;
-                    case Cmd.Show: op.Fragment.SetHidden(false); break;
-                    case Cmd.Hide: op.Fragment.SetHidden(true); break;
                 }
             }
         }
@@ -397,8 +338,6 @@ namespace AndroidX.Fragment.App
                         foreach (var f in op.Removed) manager.AddFragment(f, f.ContainerId, f.Tag);
                         break;
                     case Cmd.Remove: manager.AddFragment(op.Fragment, op.Fragment.ContainerId, op.Fragment.Tag); break;
-                    case Cmd.Show: op.Fragment.SetHidden(true); break;
-                    case Cmd.Hide: op.Fragment.SetHidden(false); break;
                 }
             }
         }

@@ -114,11 +114,8 @@ namespace Android.Content
 
     public class IntentFilter : Java.Lang.Object
     {
-        readonly List<string> actions = new List<string>();
         public IntentFilter() { }
-        public IntentFilter(string action) { AddAction(action); }
-        public void AddAction(string action) => actions.Add(action);
-        public bool HasAction(string action) => actions.Contains(action);
+        public void AddAction(string action) { }
     }
 
     public sealed class ComponentName : Java.Lang.Object

@@ -32,7 +32,7 @@ namespace Android.OS
     {
         readonly Dictionary<string, object> map = new Dictionary<string, object>();
         public Bundle() { }
-        public Bundle(Bundle other) { if (other != null) foreach (var kv in other.map) map[kv.Key] = kv.Value; }
+        public Bundle(Bundle other) { if (other != null) PutAll(other); }
 
         internal void Set(string key, object value) => map[key] = value;
         T Read<T>(string key, T def) => map.TryGetValue(key, out var v) && v is T t ? t : def;
@@ -47,7 +47,7 @@ namespace Android.OS
         public string GetString(string key, string defaultValue) => Read(key, defaultValue);
         public int GetInt(string key) => Read(key, 0);
         public int GetInt(string key, int defaultValue) => Read(key, defaultValue);
-        public long GetLong(string key) => map.TryGetValue(key, out var v) && v is int i ? i : Read(key, 0L);
+        public long GetLong(string key) => GetLong(key, 0L);
         public long GetLong(string key, long defaultValue) => map.TryGetValue(key, out var v) && v is int i ? i : Read(key, defaultValue);
         public bool GetBoolean(string key) => Read(key, false);
         public bool GetBoolean(string key, bool defaultValue) => Read(key, defaultValue);
@@ -207,6 +207,5 @@ namespace Android.OS
         public Looper Looper { get; }
 
         public bool Post(Action action) { Looper.Post(action); return true; }
-        public bool PostDelayed(Action action, long delayMillis) { Looper.Post(action, delayMillis); return true; }
     }
 }

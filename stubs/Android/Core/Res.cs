@@ -12,28 +12,8 @@ using Android.Util;
 
 namespace Android
 {
-    public static class Manifest
-    {
-        public static class Permission
-        {
-            public const string Internet = "android.permission.INTERNET";
-            public const string RecordAudio = "android.permission.RECORD_AUDIO";
-            public const string ReceiveBootCompleted = "android.permission.RECEIVE_BOOT_COMPLETED";
-            public const string WriteExternalStorage = "android.permission.WRITE_EXTERNAL_STORAGE";
-            public const string ReadExternalStorage = "android.permission.READ_EXTERNAL_STORAGE";
-        }
-    }
-
-    /// <summary>The framework's own resources (android.R).</summary>
-    public static class Resource
-    {
-        public static class Id
-        {
-            public const int Content = 16908290;
-            public const int Text1 = 16908308;
-            public const int Button1 = 16908313, Button2 = 16908314, Button3 = 16908315;
-        }
-    }
+    /// <summary>The app imports this class (using static) but uses none of its constants; the class has to exist.</summary>
+    public static class Manifest { }
 }
 
 namespace Android.Content.Res
@@ -105,7 +85,6 @@ namespace Android.Content.Res
 
         internal static int FrameworkId(string type, string name)
         {
-            if (type == "id" && typeof(Android.Resource.Id).GetField(char.ToUpperInvariant(name[0]) + name.Substring(1)) is { } f) return (int)f.GetValue(null);
             uint h = 2166136261;
             foreach (var c in type + "/" + name) h = (h ^ c) * 16777619;
             return 0x01030000 | (int)(h & 0xFFFF);

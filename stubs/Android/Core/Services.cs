@@ -8,7 +8,6 @@ using System.Net.Http;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.Host;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -28,7 +27,6 @@ namespace Android.App
             public AlarmType Type { get; internal set; }
             public long TriggerAtMillis { get; internal set; }
             public long IntervalMillis { get; internal set; }
-            public bool Exact { get; internal set; }
             public PendingIntent Operation { get; internal set; }
             public DateTime When => Type >= AlarmType.ElapsedRealtimeWakeup
                 ? DateTime.Now.AddMilliseconds(TriggerAtMillis - Environment.TickCount64)
@@ -36,18 +34,18 @@ namespace Android.App
             public override string ToString() => $"{When:yyyy-MM-dd HH:mm:ss}" + (IntervalMillis > 0 ? $" every {TimeSpan.FromMilliseconds(IntervalMillis)}" : "") + " -> " + Operation;
         }
 
-        void Put(AlarmType type, long at, long interval, bool exact, PendingIntent operation)
+        void Put(AlarmType type, long at, long interval, PendingIntent operation)
         {
             var alarms = Context.Device.Alarms;
             lock (alarms)
             {
                 alarms.RemoveAll(a => a.Operation == operation);
-                alarms.Add(new Alarm { Type = type, TriggerAtMillis = at, IntervalMillis = interval, Exact = exact, Operation = operation });
+                alarms.Add(new Alarm { Type = type, TriggerAtMillis = at, IntervalMillis = interval, Operation = operation });
             }
         }
 
-        public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation) => Put(type, triggerAtMillis, 0, false, operation);
-        public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Put(type, triggerAtMillis, intervalMillis, false, operation);
+        public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation) => Put(type, triggerAtMillis, 0, operation);
+        public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation) => Put(type, triggerAtMillis, intervalMillis, operation);
         public void Cancel(PendingIntent operation)
         {
             var alarms = Context.Device.Alarms;
@@ -154,31 +152,15 @@ namespace AndroidX.Core.Content
 
 namespace AndroidX.LocalBroadcastManager.Content
 {
-    /// <summary>In-process broadcasts: delivered on the UI thread to the receivers registered for the action.</summary>
+    /// <summary>In-process broadcasts: the app registers receivers, but nothing sends one, so none is kept.</summary>
     public class LocalBroadcastManager : Java.Lang.Object
     {
         static LocalBroadcastManager instance;
-        static Phone owner;
-        readonly List<(BroadcastReceiver Receiver, IntentFilter Filter)> receivers = new List<(BroadcastReceiver, IntentFilter)>();
-        Context context;
 
-        public static LocalBroadcastManager GetInstance(Context context)
-        {
-            if (instance == null || owner != Phone.Current) { instance = new LocalBroadcastManager(); owner = Phone.Current; }
-            instance.context = context.ApplicationContext;
-            return instance;
-        }
+        public static LocalBroadcastManager GetInstance(Context context) => instance ??= new LocalBroadcastManager();
 
-        public void RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { lock (receivers) receivers.Add((receiver, filter)); }
-        public void UnregisterReceiver(BroadcastReceiver receiver) { lock (receivers) receivers.RemoveAll(r => r.Receiver == receiver); }
-
-        public bool SendBroadcast(Intent intent)
-        {
-            List<BroadcastReceiver> matching;
-            lock (receivers) matching = receivers.Where(r => r.Filter.HasAction(intent.Action)).Select(r => r.Receiver).ToList();
-            foreach (var r in matching) Looper.MainLooper.Post(() => r.OnReceive(context, intent));
-            return matching.Count > 0;
-        }
+        public void RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { }
+        public void UnregisterReceiver(BroadcastReceiver receiver) { }
     }
 }
 
@@ -187,11 +169,7 @@ namespace Android.Appwidget
     public class AppWidgetManager : Java.Lang.Object
     {
         public const string ActionAppwidgetUpdate = "android.appwidget.action.APPWIDGET_UPDATE";
-        public const string ActionAppwidgetDeleted = "android.appwidget.action.APPWIDGET_DELETED";
-        public const string ActionAppwidgetEnabled = "android.appwidget.action.APPWIDGET_ENABLED";
-        public const string ActionAppwidgetDisabled = "android.appwidget.action.APPWIDGET_DISABLED";
         public const string ExtraAppwidgetIds = "appWidgetIds";
-        public const string ExtraAppwidgetId = "appWidgetId";
 
         internal AppWidgetManager() { }
         public static AppWidgetManager GetInstance(Context context) => Context.Device.WidgetManager;
@@ -224,28 +202,15 @@ namespace Android.Appwidget
         public AppWidgetProvider() { }
         protected AppWidgetProvider(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
-        /// <summary>Dispatches the widget broadcasts to OnUpdate / OnDeleted / OnEnabled / OnDisabled.</summary>
+        /// <summary>Dispatches the widget update broadcast to OnUpdate.</summary>
         public override void OnReceive(Context context, Intent intent)
         {
-            switch (intent.Action)
-            {
-                case AppWidgetManager.ActionAppwidgetUpdate:
-                    var ids = intent.Extras?.GetIntArray(AppWidgetManager.ExtraAppwidgetIds);
-                    if (ids != null && ids.Length > 0) OnUpdate(context, AppWidgetManager.GetInstance(context), ids);
-                    break;
-                case AppWidgetManager.ActionAppwidgetDeleted:
-                    var id = intent.GetIntExtra(AppWidgetManager.ExtraAppwidgetId, 0);
-                    if (id != 0) OnDeleted(context, new[] { id });
-                    break;
-                case AppWidgetManager.ActionAppwidgetEnabled: OnEnabled(context); break;
-                case AppWidgetManager.ActionAppwidgetDisabled: OnDisabled(context); break;
-            }
+            if (intent.Action != AppWidgetManager.ActionAppwidgetUpdate) return;
+            var ids = intent.Extras?.GetIntArray(AppWidgetManager.ExtraAppwidgetIds);
+            if (ids != null && ids.Length > 0) OnUpdate(context, AppWidgetManager.GetInstance(context), ids);
         }
 
         public virtual void OnUpdate(Context context, AppWidgetManager appWidgetManager, int[] appWidgetIds) { }
-        public virtual void OnDeleted(Context context, int[] appWidgetIds) { }
-        public virtual void OnEnabled(Context context) { }
-        public virtual void OnDisabled(Context context) { }
     }
 }
 

@@ -28,14 +28,13 @@ namespace AndroidX.ConstraintLayout.Widget
         }
     }
 
-    /// <summary>Constraints are only positions, which nothing measures: Connect records them, ApplyTo checks the ids.</summary>
+    /// <summary>Constraints are only positions, which nothing measures: Connect drops them, ApplyTo checks the ids.</summary>
     public partial class ConstraintSet : Java.Lang.Object
     {
         public const int ParentId = 0, Left = 1, Right = 2, Top = 3, Bottom = 4, Baseline = 5, Start = 6, End = 7;
         public const int WrapContent = -2;
-        readonly System.Collections.Generic.List<(int, int, int, int)> connections = new System.Collections.Generic.List<(int, int, int, int)>();
         public void Clone(ConstraintLayout constraintLayout) { }
-        public void Connect(int startID, int startSide, int endID, int endSide) => connections.Add((startID, startSide, endID, endSide));
+        public void Connect(int startID, int startSide, int endID, int endSide) { }
         public void ApplyTo(ConstraintLayout constraintLayout)
         {
             for (int i = 0; i < constraintLayout.ChildCount; i++)
@@ -124,9 +123,8 @@ namespace AndroidX.AppCompat.Widget
         public AppCompatTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public AppCompatTextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected AppCompatTextView(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        /// <summary>Auto-sizing needs layout, which never happens: the presets are only kept.</summary>
-        public int[] AutoSizeTextAvailableSizes { get; private set; } = new int[0];
-        public void SetAutoSizeTextTypeUniformWithPresetSizes(int[] presetSizes, int unit) => AutoSizeTextAvailableSizes = presetSizes ?? new int[0];
+        /// <summary>Auto-sizing needs layout, which never happens: the presets are dropped.</summary>
+        public void SetAutoSizeTextTypeUniformWithPresetSizes(int[] presetSizes, int unit) { }
     }
     public partial class AppCompatButton : Button
     {
@@ -145,14 +143,12 @@ namespace AndroidX.AppCompat.Widget
 
 namespace AndroidX.Emoji.Text
 {
-    /// <summary>Emoji need no font download here: Init only records the config.</summary>
+    /// <summary>Emoji need no font download here: Init only makes the instance.</summary>
     public partial class EmojiCompat : Java.Lang.Object
     {
         static EmojiCompat instance;
-        EmojiCompat(Config config) { Configuration = config; }
-        internal Config Configuration { get; }
-        public static EmojiCompat Init(Config config) => instance ??= new EmojiCompat(config);
-        public static EmojiCompat Get() => instance ?? throw new Java.Lang.IllegalStateException("EmojiCompat is not initialized.");
+        EmojiCompat() { }
+        public static EmojiCompat Init(Config config) => instance ??= new EmojiCompat();
         public abstract partial class Config : Java.Lang.Object
         {
             protected Config() { }

@@ -63,26 +63,20 @@ namespace Android.Graphics
         public float StrokeWidth { get; set; }
         public Color Color { get; set; } = Color.Black;
         public int Alpha { get; set; } = 255;
-        public ColorFilter ColorFilter { get; set; }
-        public ColorFilter SetColorFilter(ColorFilter filter) => ColorFilter = filter;
+        public ColorFilter SetColorFilter(ColorFilter filter) => filter;
         public void SetStyle(Style style) { }
     }
 
     public class Canvas : Java.Lang.Object
     {
-        int saves;
-        public int Save() => ++saves;
-        public void Restore() { if (saves > 0) saves--; }
+        public int Save() => 1;
+        public void Restore() { }
         public void Translate(float dx, float dy) { }
         public void DrawLine(float startX, float startY, float stopX, float stopY, Paint paint) { }
         public void DrawCircle(float cx, float cy, float radius, Paint paint) { }
     }
 
-    public class Bitmap : Java.Lang.Object
-    {
-        public int Width { get; }
-        public int Height { get; }
-    }
+    public class Bitmap : Java.Lang.Object { }
 
     public class PorterDuff : Java.Lang.Object
     {
@@ -101,9 +95,7 @@ namespace Android.Graphics
 
     public class PorterDuffColorFilter : ColorFilter
     {
-        public PorterDuffColorFilter(Color color, PorterDuff.Mode mode) { Color = color; Mode = mode; }
-        internal Color Color { get; }
-        internal PorterDuff.Mode Mode { get; }
+        public PorterDuffColorFilter(Color color, PorterDuff.Mode mode) { }
     }
 
 }
@@ -122,14 +114,11 @@ namespace Android.Graphics.Drawables
 
         public virtual int IntrinsicWidth => -1;
         public virtual int IntrinsicHeight => -1;
-        public virtual int Alpha { get; set; } = 255;
-        public virtual ColorFilter ColorFilter { get; set; }
         public Rect Bounds { get; set; } = new Rect();
         public virtual int Opacity => -3;
         public virtual void Draw(Canvas canvas) { }
-        public virtual void SetAlpha(int alpha) => Alpha = alpha;
-        public virtual void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
-        public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
+        public virtual void SetAlpha(int alpha) { }
+        public virtual void SetColorFilter(ColorFilter colorFilter) { }
     }
 
     public partial class ColorDrawable : Drawable
@@ -142,23 +131,17 @@ namespace Android.Graphics.Drawables
     public partial class GradientDrawable : Drawable
     {
         public GradientDrawable() { }
-        public float CornerRadius { get; private set; }
-        internal int? SolidColor { get; private set; }
-        public void SetCornerRadius(float radius) => CornerRadius = radius;
-        public void SetColor(int argb) => SolidColor = argb;
+        public void SetCornerRadius(float radius) { }
+        public void SetColor(int argb) { }
     }
 
     public partial class LayerDrawable : Drawable
     {
-        public LayerDrawable(Drawable[] layers) { Layers = layers ?? new Drawable[0]; }
-        internal Drawable[] Layers { get; }
+        public LayerDrawable(Drawable[] layers) { }
     }
 
     public partial class BitmapDrawable : Drawable
     {
-        public BitmapDrawable(Resources res, Bitmap bitmap) { Bitmap = bitmap; }
-        public Bitmap Bitmap { get; }
-        public override int IntrinsicWidth => Bitmap?.Width ?? -1;
-        public override int IntrinsicHeight => Bitmap?.Height ?? -1;
+        public BitmapDrawable(Resources res, Bitmap bitmap) { }
     }
 }

@@ -51,7 +51,7 @@ namespace Android.Views
                 InflateChildren(el, root, file);
                 return root;
             }
-            var attrs = new XmlAttributeSet(el, file);
+            var attrs = new XmlAttributeSet(el);
             var view = CreateView(el, attrs, file);
             ViewGroup.LayoutParams lp = null;
             if (root != null)
@@ -82,18 +82,17 @@ namespace Android.Views
                     Include(el, group, file);
                     continue;
                 }
-                var attrs = new XmlAttributeSet(el, file);
+                var attrs = new XmlAttributeSet(el);
                 var view = CreateView(el, attrs, file);
                 var lp = group.GenerateLayoutParams(attrs);
                 InflateChildren(el, view, file);
                 group.AddView(view, lp);
             }
-            parent.FinishInflate();
         }
 
         void Include(XElement inc, ViewGroup parent, string file)
         {
-            var incAttrs = new XmlAttributeSet(inc, file);
+            var incAttrs = new XmlAttributeSet(inc);
             var layout = ResolveReference(incAttrs.GetAttributeValue(null, "layout"));
             var path = AppPackage.LayoutPath(layout);
             if (path == null || !File.Exists(path)) throw new InflateException($"{file} line #{Line(inc)}: <include> names no layout file: {incAttrs.GetAttributeValue(null, "layout")}");
@@ -104,7 +103,7 @@ namespace Android.Views
                 InflateChildren(el, parent, incFile);
                 return;
             }
-            var attrs = new XmlAttributeSet(el, incFile);
+            var attrs = new XmlAttributeSet(el);
             var view = CreateView(el, attrs, incFile);
             var lp = parent.GenerateLayoutParams(incAttrs.GetAttributeValue(AndroidNs, "layout_width") != null ? incAttrs : attrs);
             InflateChildren(el, view, incFile);
@@ -194,32 +193,12 @@ namespace Android.Views
     internal sealed class XmlAttributeSet : Java.Lang.Object, IAttributeSet
     {
         readonly List<XAttribute> attributes;
-        readonly int line;
-        readonly string file;
-        public XmlAttributeSet(XElement el, string file)
-        {
-            attributes = el.Attributes().Where(a => !a.IsNamespaceDeclaration).ToList();
-            line = ((IXmlLineInfo)el).LineNumber;
-            this.file = file;
-        }
-        public int AttributeCount => attributes.Count;
-        public string GetAttributeName(int index) => attributes[index].Name.LocalName;
-        public string GetAttributeValue(int index) => attributes[index].Value;
+        public XmlAttributeSet(XElement el) { attributes = el.Attributes().Where(a => !a.IsNamespaceDeclaration).ToList(); }
         public string GetAttributeValue(string namespaceUri, string name) =>
             attributes.FirstOrDefault(a => a.Name.LocalName == name && (namespaceUri == null || a.Name.NamespaceName == namespaceUri))?.Value;
-        public int GetAttributeResourceValue(string namespaceUri, string attribute, int defaultValue)
-        {
-            var id = LayoutInflater.ResolveReference(GetAttributeValue(namespaceUri, attribute));
-            return id != 0 ? id : defaultValue;
-        }
         public bool GetAttributeBooleanValue(string namespaceUri, string attribute, bool defaultValue) =>
             bool.TryParse(GetAttributeValue(namespaceUri, attribute), out var b) ? b : defaultValue;
-        public int GetAttributeIntValue(string namespaceUri, string attribute, int defaultValue) =>
-            int.TryParse(GetAttributeValue(namespaceUri, attribute), out var i) ? i : defaultValue;
-        public int IdAttributeResourceValue(int defaultValue) { var id = LayoutInflater.ResolveReference(IdAttribute); return id != 0 ? id : defaultValue; }
-        public string ClassAttribute => GetAttributeValue(null, "class");
         public string IdAttribute => GetAttributeValue(LayoutInflater.AndroidNs, "id");
-        public string PositionDescription => $"{file} line #{line}";
     }
 
     public partial class View
@@ -240,8 +219,5 @@ namespace Android.Views
             if (tag != null) Tag = tag;
             ContentDescription = LayoutInflater.ResolveText(context, attrs.GetAttributeValue(ns, "contentDescription"));
         }
-
-        internal void FinishInflate() => OnFinishInflate();
-        protected virtual void OnFinishInflate() { }
     }
 }

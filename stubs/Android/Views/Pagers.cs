@@ -46,14 +46,6 @@ namespace AndroidX.ViewPager.Widget
         public interface IPageTransformer { void TransformPage(View page, float position); }
         public interface IOnAdapterChangeListener { void OnAdapterChanged(ViewPager viewPager, PagerAdapter oldAdapter, PagerAdapter newAdapter); }
         public class PageSelectedEventArgs : EventArgs { public PageSelectedEventArgs(int position) { Position = position; } public int Position { get; } }
-        public class PageScrolledEventArgs : EventArgs
-        {
-            public PageScrolledEventArgs(int position, float positionOffset, int positionOffsetPixels) { Position = position; PositionOffset = positionOffset; PositionOffsetPixels = positionOffsetPixels; }
-            public int Position { get; }
-            public float PositionOffset { get; }
-            public int PositionOffsetPixels { get; }
-        }
-        public class PageScrollStateChangedEventArgs : EventArgs { public PageScrollStateChangedEventArgs(int state) { State = state; } public int State { get; } }
 
         sealed class ItemInfo { public int Position; public Java.Lang.Object Object; }
         readonly List<ItemInfo> items = new List<ItemInfo>();
@@ -68,8 +60,6 @@ namespace AndroidX.ViewPager.Widget
         protected ViewPager(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
         public event EventHandler<PageSelectedEventArgs> PageSelected;
-        public event EventHandler<PageScrolledEventArgs> PageScrolled;
-        public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
         public void AddOnPageChangeListener(IOnPageChangeListener listener) => listeners.Add(listener);
         public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => listeners.Remove(listener);
         public void AddOnAdapterChangeListener(IOnAdapterChangeListener listener) => adapterListeners.Add(listener);
@@ -115,13 +105,11 @@ namespace AndroidX.ViewPager.Widget
             foreach (var l in listeners.ToArray()) l.OnPageSelected(item);
             PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
             foreach (var l in listeners.ToArray()) l.OnPageScrolled(item, 0f, 0);
-            PageScrolled?.Invoke(this, new PageScrolledEventArgs(item, 0f, 0));
             if (smoothScroll) ScrollState(ScrollStateIdle);
         }
         void ScrollState(int state)
         {
             foreach (var l in listeners.ToArray()) l.OnPageScrollStateChanged(state);
-            PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(state));
         }
 
         void DataSetChanged()
@@ -204,7 +192,6 @@ namespace AndroidX.ViewPager2.Widget
             public virtual void OnPageSelected(int position) { }
             public virtual void OnPageScrollStateChanged(int state) { }
         }
-        public interface IPageTransformer { void TransformPage(View page, float position); }
 
         readonly RecyclerView.Widget.RecyclerView pages;
         readonly List<OnPageChangeCallback> callbacks = new List<OnPageChangeCallback>();
@@ -238,8 +225,6 @@ namespace AndroidX.ViewPager2.Widget
         public int OffscreenPageLimit { get; set; } = OffscreenPageLimitDefault;
         public int Orientation { get; set; }
         public int ScrollState { get; private set; }
-        public IPageTransformer PageTransformer { get; private set; }
-        public void SetPageTransformer(IPageTransformer transformer) => PageTransformer = transformer;
         public void RegisterOnPageChangeCallback(OnPageChangeCallback callback) { if (callback != null) callbacks.Add(callback); }
         public void UnregisterOnPageChangeCallback(OnPageChangeCallback callback) => callbacks.Remove(callback);
 
@@ -271,7 +256,6 @@ namespace AndroidX.ViewPager2.Widget
                 var count = pager.Adapter?.ItemCount ?? 0;
                 if (pager.current >= count) { pager.current = System.Math.Max(0, count - 1); pager.pages.UpdateShown(); }
             }
-            public override void OnItemRangeRemoved(int positionStart, int itemCount) => OnChanged();
         }
     }
 }

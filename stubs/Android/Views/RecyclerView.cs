@@ -14,7 +14,6 @@ namespace AndroidX.RecyclerView.Widget
     public partial class RecyclerView : ViewGroup
     {
         public const int NoPosition = -1;
-        public const long NoId = -1;
         public const int Horizontal = 0, Vertical = 1;
 
         Adapter adapter;
@@ -127,22 +126,11 @@ namespace AndroidX.RecyclerView.Widget
             }
         }
 
-        void Rebind(int start, int count)
-        {
-            foreach (var h in holders.Where(h => h.position >= start && h.position < start + count).ToList())
-                adapter.BindViewHolder(h, h.position);
-        }
-
         sealed class Observer : AdapterDataObserver
         {
             readonly RecyclerView rv;
             public Observer(RecyclerView rv) { this.rv = rv; }
             public override void OnChanged() => rv.Rebuild();
-            public override void OnItemRangeChanged(int positionStart, int itemCount) => rv.Rebind(positionStart, itemCount);
-            public override void OnItemRangeChanged(int positionStart, int itemCount, Java.Lang.Object payload) => rv.Rebind(positionStart, itemCount);
-            public override void OnItemRangeInserted(int positionStart, int itemCount) => rv.Rebuild();
-            public override void OnItemRangeRemoved(int positionStart, int itemCount) => rv.Rebuild();
-            public override void OnItemRangeMoved(int fromPosition, int toPosition, int itemCount) => rv.Rebuild();
         }
 
         public new class LayoutParams : MarginLayoutParams
@@ -164,24 +152,17 @@ namespace AndroidX.RecyclerView.Widget
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
             public virtual void OnBindViewHolder(ViewHolder holder, int position, IList<Java.Lang.Object> payloads) => OnBindViewHolder(holder, position);
             public virtual int GetItemViewType(int position) => 0;
-            public virtual long GetItemId(int position) => NoId;
-            public bool HasStableIds { get; set; }
             public virtual void OnAttachedToRecyclerView(RecyclerView recyclerView) { }
             public virtual void OnDetachedFromRecyclerView(RecyclerView recyclerView) { }
             public virtual void OnViewAttachedToWindow(Java.Lang.Object holder) { }
             public virtual void OnViewDetachedFromWindow(Java.Lang.Object holder) { }
             public virtual void OnViewRecycled(Java.Lang.Object holder) { }
 
-            public ViewHolder CreateViewHolder(ViewGroup parent, int viewType)
-            {
-                var holder = OnCreateViewHolder(parent, viewType) ?? throw new InvalidOperationException("OnCreateViewHolder returned null for view type " + viewType);
-                holder.ItemViewType = viewType;
-                return holder;
-            }
+            public ViewHolder CreateViewHolder(ViewGroup parent, int viewType) =>
+                OnCreateViewHolder(parent, viewType) ?? throw new InvalidOperationException("OnCreateViewHolder returned null for view type " + viewType);
             public void BindViewHolder(ViewHolder holder, int position)
             {
                 holder.position = position;
-                if (HasStableIds) holder.ItemId = GetItemId(position);
                 OnBindViewHolder(holder, position, new List<Java.Lang.Object>());
             }
 
@@ -189,10 +170,6 @@ namespace AndroidX.RecyclerView.Widget
             public void UnregisterAdapterDataObserver(AdapterDataObserver observer) => observers.Remove(observer);
             void Each(Action<AdapterDataObserver> a) { foreach (var o in observers.ToArray()) a(o); }
             public void NotifyDataSetChanged() => Each(o => o.OnChanged());
-            public void NotifyItemChanged(int position) => Each(o => o.OnItemRangeChanged(position, 1));
-            public void NotifyItemChanged(int position, Java.Lang.Object payload) => Each(o => o.OnItemRangeChanged(position, 1, payload));
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) => Each(o => o.OnItemRangeChanged(positionStart, itemCount));
-            public void NotifyItemRangeChanged(int positionStart, int itemCount, Java.Lang.Object payload) => Each(o => o.OnItemRangeChanged(positionStart, itemCount, payload));
         }
 
         public abstract partial class AdapterDataObserver : Java.Lang.Object
@@ -214,8 +191,6 @@ namespace AndroidX.RecyclerView.Widget
             protected ViewHolder(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
             public View ItemView { get; set; }
             public int LayoutPosition => position;
-            public int ItemViewType { get; internal set; }
-            public long ItemId { get; internal set; } = NoId;
         }
 
         public abstract partial class LayoutManager : Java.Lang.Object

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
-using Android.Graphics.Drawables;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
@@ -22,9 +21,6 @@ namespace Google.Android.Material.Tabs
             void OnTabUnselected(Tab tab);
             void OnTabReselected(Tab tab);
         }
-        public class TabSelectedEventArgs : EventArgs { public TabSelectedEventArgs(Tab tab) { Tab = tab; } public Tab Tab { get; } }
-        public class TabUnselectedEventArgs : EventArgs { public TabUnselectedEventArgs(Tab tab) { Tab = tab; } public Tab Tab { get; } }
-        public class TabReselectedEventArgs : EventArgs { public TabReselectedEventArgs(Tab tab) { Tab = tab; } public Tab Tab { get; } }
 
         public partial class Tab : Java.Lang.Object
         {
@@ -36,14 +32,11 @@ namespace Google.Android.Material.Tabs
             public int Position => position;
             public string Text => text;
             public ICharSequence TextFormatted => text == null ? null : new Java.Lang.String(text);
-            public Drawable Icon { get; private set; }
             public View CustomView { get; private set; }
             public Java.Lang.Object Tag { get; set; }
             public Tab SetText(string value) { text = value; return this; }
             public Tab SetText(ICharSequence value) => SetText(value?.ToString());
             public Tab SetText(int resId) => SetText(Parent.Resources.GetString(resId));
-            public Tab SetIcon(Drawable icon) { Icon = icon; return this; }
-            public Tab SetIcon(int resId) => SetIcon(resId == 0 ? null : Drawable.ForResource(resId));
             public Tab SetCustomView(View view)
             {
                 if (CustomView?.Parent == View) View?.RemoveView(CustomView);
@@ -87,22 +80,16 @@ namespace Google.Android.Material.Tabs
         public TabLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected TabLayout(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
-        public event EventHandler<TabSelectedEventArgs> TabSelected;
-        public event EventHandler<TabUnselectedEventArgs> TabUnselected;
-        public event EventHandler<TabReselectedEventArgs> TabReselected;
-
         public int TabCount => tabs.Count;
         public int SelectedTabPosition => selected?.Position ?? -1;
         public void SetTabTextColors(int normalColor, int selectedColor) { }
         public Tab GetTabAt(int index) => index >= 0 && index < tabs.Count ? tabs[index] : null;
-        /// <summary>Where the indicator sits; moving it re-marks the tab views, without listeners, as Material does.</summary>
-        public int ScrollPosition { get; private set; }
+        /// <summary>Moving the indicator re-marks the tab views, without listeners, as Material does (nothing draws the indicator).</summary>
         public void SetScrollPosition(int position, float positionOffset, bool updateSelectedText) => SetScrollPosition(position, positionOffset, updateSelectedText, true);
         public void SetScrollPosition(int position, float positionOffset, bool updateSelectedText, bool updateIndicatorPosition)
         {
             int p = (int)System.Math.Round(position + positionOffset);
             if (p < 0 || p >= tabs.Count) return;
-            if (updateIndicatorPosition) ScrollPosition = p;
             if (updateSelectedText) for (int i = 0; i < tabs.Count; i++) tabs[i].View.Selected = i == p;
         }
 
@@ -140,19 +127,18 @@ namespace Google.Android.Material.Tabs
             var current = selected;
             if (current == tab)
             {
-                if (current != null) Dispatch(l => l.OnTabReselected(tab), () => TabReselected?.Invoke(this, new TabReselectedEventArgs(tab)));
+                if (current != null) Dispatch(l => l.OnTabReselected(tab));
                 return;
             }
             if (tab != null && updateIndicator) SetScrollPosition(tab.Position, 0f, true);
-            if (current != null) Dispatch(l => l.OnTabUnselected(current), () => TabUnselected?.Invoke(this, new TabUnselectedEventArgs(current)));
+            if (current != null) Dispatch(l => l.OnTabUnselected(current));
             selected = tab;
-            if (tab != null) Dispatch(l => l.OnTabSelected(tab), () => TabSelected?.Invoke(this, new TabSelectedEventArgs(tab)));
+            if (tab != null) Dispatch(l => l.OnTabSelected(tab));
         }
-        /// <summary>Listeners are called last-added first, as Material does, then the C# event.</summary>
-        void Dispatch(Action<IOnTabSelectedListener> call, Action raise)
+        /// <summary>Listeners are called last-added first, as Material does.</summary>
+        void Dispatch(Action<IOnTabSelectedListener> call)
         {
             foreach (var l in listeners.AsEnumerable().Reverse().ToArray()) call(l);
-            raise();
         }
 
         public void SetupWithViewPager(ViewPager viewPager) => SetupWithViewPager(viewPager, true);

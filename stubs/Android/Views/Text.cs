@@ -1,5 +1,5 @@
 // Stand-in for android.text (spannable strings, Html, text-change event args) and android.text.style spans:
-// spans are kept with their ranges but never rendered; text is plain text.
+// a span's range is checked against the text, but spans are neither kept nor rendered; text is plain text.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -22,7 +22,6 @@ namespace Android.Text
     public partial class SpannableString : Java.Lang.Object, ISpannable
     {
         readonly string text;
-        internal readonly List<(Java.Lang.Object What, int Start, int End)> Spans = new List<(Java.Lang.Object, int, int)>();
         public SpannableString(string source) { text = source ?? ""; }
         public char CharAt(int index) => text[index];
         public int Length() => text.Length;
@@ -31,7 +30,6 @@ namespace Android.Text
         {
             if (start < 0 || end > text.Length || start > end)
                 throw new IndexOutOfRangeException($"setSpan ({start} ... {end}) ends beyond length {text.Length}");
-            Spans.Add((what, start, end));
         }
     }
 

@@ -93,9 +93,6 @@ namespace Android.Widget
         public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Focusable = FocusableInTouchMode = true; }
         public EditText(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { Focusable = FocusableInTouchMode = true; }
         protected EditText(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
-        public int SelectionStart { get; private set; }
-        public int SelectionEnd { get; private set; }
-        public void SetSelection(int index) => SelectionStart = SelectionEnd = index;
         /// <summary>A tap focuses the field and brings up the keyboard.</summary>
         public override bool PerformClick()
         {

@@ -16,17 +16,9 @@ namespace Android.Util
 {
     public partial interface IAttributeSet
     {
-        int AttributeCount { get; }
-        string GetAttributeName(int index);
-        string GetAttributeValue(int index);
         string GetAttributeValue(string namespaceUri, string name);
-        int GetAttributeResourceValue(string namespaceUri, string attribute, int defaultValue);
         bool GetAttributeBooleanValue(string namespaceUri, string attribute, bool defaultValue);
-        int GetAttributeIntValue(string namespaceUri, string attribute, int defaultValue);
-        int IdAttributeResourceValue(int defaultValue);
-        string ClassAttribute { get; }
         string IdAttribute { get; }
-        string PositionDescription { get; }
     }
 }
 
@@ -56,7 +48,7 @@ namespace Android.Views
         static int nextGeneratedId = 1;
         readonly Context context;
         ViewStates visibility;
-        bool selected, activated, enabled = true;
+        bool selected, enabled = true;
         internal View focused;
         internal ViewGroup.LayoutParams layoutParams;
 
@@ -76,9 +68,7 @@ namespace Android.Views
         public virtual ViewStates Visibility { get => visibility; set => visibility = value; }
         public virtual bool Enabled { get => enabled; set => enabled = value; }
         public virtual bool Selected { get => selected; set { selected = value; DispatchSetSelected(value); } }
-        public virtual bool Activated { get => activated; set { activated = value; DispatchSetActivated(value); } }
         internal virtual void DispatchSetSelected(bool value) { }
-        internal virtual void DispatchSetActivated(bool value) { }
         public bool Clickable { get; set; }
         public bool Focusable { get; set; }
         public bool FocusableInTouchMode { get; set; }
@@ -113,8 +103,7 @@ namespace Android.Views
         protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) =>
             SetMeasuredDimension(MeasureSpec.GetSize(widthMeasureSpec), MeasureSpec.GetSize(heightMeasureSpec));
         protected void SetMeasuredDimension(int measuredWidth, int measuredHeight) { MeasuredWidth = measuredWidth; MeasuredHeight = measuredHeight; }
-        public void Layout(int l, int t, int r, int b) { Left = l; Top = t; Right = r; Bottom = b; OnLayout(true, l, t, r, b); }
-        protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
+        public void Layout(int l, int t, int r, int b) { Left = l; Top = t; Right = r; Bottom = b; }
         public virtual void Draw(Canvas canvas) => OnDraw(canvas);
         protected virtual void OnDraw(Canvas canvas) { }
         public void SetWillNotDraw(bool willNotDraw) { }
@@ -130,8 +119,7 @@ namespace Android.Views
             Array.Copy(additionalState, 0, baseState, i + 1, additionalState.Length);
             return baseState;
         }
-        public void RefreshDrawableState() => DrawableStateChanged();
-        protected virtual void DrawableStateChanged() { }
+        public void RefreshDrawableState() { }
 
         public static int GenerateViewId() => Interlocked.Increment(ref nextGeneratedId);
 
@@ -147,20 +135,9 @@ namespace Android.Views
 
         /// <summary>What the device console prints for this view (its text), or null.</summary>
         internal virtual string ScreenText => null;
-
-        /// <summary>Every view of the tree under root that the user can see, root first, in child order.</summary>
-        internal static IEnumerable<View> ShownViews(View root)
-        {
-            if (root.Visibility != ViewStates.Visible) yield break;
-            yield return root;
-            if (root is ViewGroup g)
-                for (int i = 0; i < g.ChildCount; i++)
-                {
-                    var c = g.GetChildAt(i);
-                    if (g.IsChildShown(c))
-                        foreach (var v in ShownViews(c)) yield return v;
-                }
-        }
+        /// <summary>What the device console adds at the end of this view's line, after its text and marks (a vendor view
+        /// overrides it, e.g. an animation's progress), or null.</summary>
+        protected internal virtual string ScreenState => null;
 
         // Clicks
         public class LongClickEventArgs : EventArgs
@@ -213,7 +190,6 @@ namespace Android.Views
 
         // Message queue: posted work runs on the UI thread's looper.
         public bool Post(Action action) => new Handler(Looper.MainLooper).Post(action);
-        public bool PostDelayed(Action action, long delayMillis) => new Handler(Looper.MainLooper).PostDelayed(action, delayMillis);
 
         ViewPropertyAnimator animator;
         public ViewPropertyAnimator Animate() => animator ??= new ViewPropertyAnimator(this);
@@ -254,7 +230,6 @@ namespace Android.Views
             child.layoutParams = @params;
             if (index < 0 || index > children.Count) children.Add(child); else children.Insert(index, child);
             child.Parent = this;
-            OnViewAdded(child);
             if (IsAttachedToWindow) DispatchAttached(child, true);
         }
         public virtual void RemoveView(View child)
@@ -270,15 +245,12 @@ namespace Android.Views
             children.RemoveAt(index);
             child.Parent = null;
             child.DropFocusOnDetach(root);
-            OnViewRemoved(child);
             if (attached) DispatchAttached(child, false);
         }
         public virtual void RemoveAllViews()
         {
             for (int i = children.Count - 1; i >= 0; i--) RemoveViewAt(i);
         }
-        public virtual void OnViewAdded(View child) { }
-        public virtual void OnViewRemoved(View child) { }
         static void DispatchAttached(View v, bool attached)
         {
             if (attached) v.OnAttachedToWindow(); else v.OnDetachedFromWindow();
@@ -294,7 +266,6 @@ namespace Android.Views
         public virtual LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new MarginLayoutParams(Context, attrs);
 
         internal override void DispatchSetSelected(bool value) { foreach (var c in children) c.Selected = value; }
-        internal override void DispatchSetActivated(bool value) { foreach (var c in children) c.Activated = value; }
 
         public static int GetChildMeasureSpec(int spec, int padding, int childDimension)
         {

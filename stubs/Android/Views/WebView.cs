@@ -1,7 +1,6 @@
-// Stand-in for android.webkit.WebView: nothing is rendered or run; what it is asked to load and evaluate is recorded,
-// settings and clients are stored.
+// Stand-in for android.webkit.WebView: nothing is rendered or run; the page it is asked to load is kept (the console
+// prints it), scripts, settings and clients are taken and dropped.
 using System;
-using System.Collections.Generic;
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -35,10 +34,8 @@ namespace Android.Webkit
         public bool DomStorageEnabled { get; set; }
         public bool BuiltInZoomControls { get; set; }
         public bool AllowFileAccess { get; set; }
-        internal RenderPriority Priority { get; private set; } = RenderPriority.Normal;
-        internal PluginState Plugins { get; private set; } = PluginState.Off;
-        public void SetRenderPriority(RenderPriority priority) => Priority = priority;
-        public void SetPluginState(PluginState state) => Plugins = state;
+        public void SetRenderPriority(RenderPriority priority) { }
+        public void SetPluginState(PluginState state) { }
     }
 
     sealed class PlainWebSettings : WebSettings { }
@@ -57,29 +54,23 @@ namespace Android.Webkit
         protected WebView(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
 
         public WebSettings Settings { get; } = new PlainWebSettings();
-        public WebChromeClient WebChromeClient { get; private set; }
-        public void SetWebChromeClient(WebChromeClient client) => WebChromeClient = client;
+        public void SetWebChromeClient(WebChromeClient client) { }
 
         /// <summary>The last page asked for: a URL, or HTML data with its base URL.</summary>
         public string Url { get; private set; }
         internal string LoadedData { get; private set; }
-        internal string LoadedBaseUrl { get; private set; }
-        /// <summary>Every script passed to EvaluateJavascript, in order.</summary>
-        internal List<string> EvaluatedScripts { get; } = new List<string>();
 
         public void LoadUrl(string url) { Url = url; LoadedData = null; }
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
         {
             LoadedData = data;
-            LoadedBaseUrl = baseUrl;
             Url = baseUrl ?? "about:blank";
         }
         /// <summary>What the page shows: the source of its first frame, else its address.</summary>
         internal override string ScreenText => LoadedData != null && System.Text.RegularExpressions.Regex.Match(LoadedData, "<iframe[^>]*src=['\"]([^'\"]*)") is { Success: true } m ? "[" + m.Groups[1].Value + "]" : Url;
-        /// <summary>Recorded; the callback gets null (no script engine) on the next loop.</summary>
+        /// <summary>Not run; the callback gets null (no script engine) on the next loop.</summary>
         public void EvaluateJavascript(string script, IValueCallback resultCallback)
         {
-            EvaluatedScripts.Add(script);
             if (resultCallback != null) Post(() => resultCallback.OnReceiveValue(null));
         }
     }

@@ -92,12 +92,10 @@ namespace Android.Widget
         }
 
         public Drawable Drawable { get; private set; }
-        public ColorFilter ColorFilter { get; private set; }
         public void SetScaleType(ScaleType scaleType) { }
         public virtual void SetImageResource(int resId) => Drawable = resId == 0 ? null : Drawable.ForResource(resId);
         public virtual void SetImageDrawable(Drawable drawable) => Drawable = drawable;
-        public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
-        public void SetColorFilter(ColorFilter cf) => ColorFilter = cf;
+        public void SetColorFilter(Color color, PorterDuff.Mode mode) { }
         /// <summary>An image from the app's resources shows as [name], one loaded from the web as [last part of its URL].</summary>
         internal override string ScreenText => Drawable?.ResourceId is int id && id != 0 && Android.Runtime.AppPackage.NameOf(id) is { } n ? "[" + n.Name + "]"
             : Drawable?.ToString() is string s && s.StartsWith("http") ? "[" + s.Substring(s.LastIndexOf('/') + 1) + "]" : null;

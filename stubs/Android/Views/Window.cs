@@ -1,5 +1,5 @@
-// Stand-in for android.view.Window (decor view with a content frame, flags recorded) and the soft keyboard
-// (android.view.inputmethod.InputMethodManager, which only records shows and hides).
+// Stand-in for android.view.Window (decor view with a content frame; flags and looks are taken, not kept) and the
+// soft keyboard (android.view.inputmethod.InputMethodManager, which only records shows and hides).
 using System;
 using Android.Content;
 using Android.Graphics;
@@ -48,11 +48,6 @@ namespace Android.Views
         public T FindViewById<T>(int id) where T : View => decor.FindViewById<T>(id);
         public View FindViewById(int id) => decor.FindViewById(id);
 
-        public void SetContentView(int layoutResID)
-        {
-            content.RemoveAllViews();
-            LayoutInflater.From(Context).Inflate(layoutResID, content, true);
-        }
         public void SetContentView(View view) => SetContentView(view, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         public void SetContentView(View view, ViewGroup.LayoutParams @params)
         {
@@ -60,21 +55,14 @@ namespace Android.Views
             content.AddView(view, @params);
         }
 
-        // Recorded only.
-        internal WindowManagerFlags Flags { get; private set; }
-        internal WindowFeatures Features { get; private set; }
-        internal Drawable BackgroundDrawable { get; private set; }
-        internal float DimAmount { get; private set; }
-        internal (int Width, int Height) LayoutSize { get; private set; }
-        public int StatusBarColor { get; set; }
-        public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
-        public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
-        public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
-        public void SetStatusBarColor(Color color) => StatusBarColor = (int)color;
-        public bool RequestFeature(WindowFeatures featureId) { Features = featureId; return true; }
-        public void SetLayout(int width, int height) => LayoutSize = (width, height);
-        public void SetBackgroundDrawable(Drawable drawable) => BackgroundDrawable = drawable;
-        public void SetDimAmount(float amount) => DimAmount = amount;
+        // Nothing draws the window: these are taken and dropped.
+        public void AddFlags(WindowManagerFlags flags) { }
+        public void ClearFlags(WindowManagerFlags flags) { }
+        public void SetStatusBarColor(Color color) { }
+        public bool RequestFeature(WindowFeatures featureId) => true;
+        public void SetLayout(int width, int height) { }
+        public void SetBackgroundDrawable(Drawable drawable) { }
+        public void SetDimAmount(float amount) { }
     }
 }
 
@@ -87,29 +75,21 @@ namespace Android.Views.InputMethods
     public partial class InputMethodManager : Java.Lang.Object
     {
         internal InputMethodManager() { }
-        /// <summary>Whether the keyboard is up, and for which view.</summary>
+        /// <summary>Whether the keyboard is up.</summary>
         internal bool Shown { get; private set; }
-        internal View Target { get; private set; }
         public bool IsAcceptingText => Shown;
-        public bool IsActive => Shown;
 
         public bool ShowSoftInput(View view, ShowFlags flags)
         {
             Shown = true;
-            Target = view;
             return true;
         }
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags)
         {
             if (!Shown || windowToken == null) return false;
             Shown = false;
-            Target = null;
             return true;
         }
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags)
-        {
-            Shown = !Shown;
-            if (!Shown) Target = null;
-        }
+        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) => Shown = !Shown;
     }
 }

@@ -66,7 +66,7 @@ namespace Android.Host
                 if (!string.IsNullOrEmpty(text)) sb.Append(": ").Append(text.Replace("\n", " / "));
                 if (!v.Enabled) sb.Append(" (disabled)");
                 if (v.Selected) sb.Append(" (selected)");
-                if (v.GetType().GetProperty("Progress")?.GetValue(v) is float progress) sb.Append($" (progress {progress:0.##})");
+                if (v.ScreenState is { } state) sb.Append(' ').Append(state);
                 sb.AppendLine();
             }
         }
@@ -84,8 +84,9 @@ namespace Android.Host
             }
             foreach (var d in dialogs.ToList())
             {
-                foreach (var line in d.ScreenLines) sb.AppendLine(line);
-                if (!d.ScreenLines.Any()) sb.AppendLine("[dialog]");
+                var lines = d.ScreenLines.ToList();
+                foreach (var line in lines) sb.AppendLine(line);
+                if (lines.Count == 0) sb.AppendLine("[dialog]");
                 Print(sb, d.Window.DecorView, 1);
             }
             return sb.ToString();
@@ -112,8 +113,7 @@ namespace Android.Host
             }
             catch (Exception e)
             {
-                lock (Crashes) Crashes.Add(e);
-                Android.Util.Log.Error("AndroidRuntime", "FATAL EXCEPTION: main\n" + e);
+                Crash(e);
                 message = null;
             }
             if (message == "") return "";
@@ -163,15 +163,15 @@ namespace Android.Host
                     else ((AndroidX.ViewPager2.Widget.ViewPager2)pager).CurrentItem += step;
                     return null;
                 case "pick":
-                    if (Find(arg ?? "") is Spinner drop && int.TryParse(parts.Length > 2 ? parts[2] : "", out int choice) && choice >= 0 && choice < drop.Count) { drop.SetSelection(choice); return null; }
-                    if (!(Find(arg ?? "") is NumberPicker picker)) return "no shown number picker " + arg;
+                    var pickView = Find(arg ?? "");
+                    if (pickView is Spinner drop && int.TryParse(parts.Length > 2 ? parts[2] : "", out int choice) && choice >= 0 && choice < drop.Count) { drop.SetSelection(choice); return null; }
+                    if (!(pickView is NumberPicker picker)) return "no shown number picker " + arg;
                     int.TryParse(parts.Length > 2 ? parts[2] : "", out int value);
                     if (value < picker.MinValue || value > picker.MaxValue) return $"pick {arg} {picker.MinValue}..{picker.MaxValue}";
                     picker.SetValueByUser(value);
                     return null;
                 case "set":
-                    var clock = (parts.Length > 2 ? parts[2] : "").Split(':');
-                    if (!(Find(arg ?? "") is TimePicker tp) || clock.Length != 2 || !int.TryParse(clock[0], out int sh) || !int.TryParse(clock[1], out int sm) || sh > 23 || sm > 59)
+                    if (!(Find(arg ?? "") is TimePicker tp) || !TryParseClock(parts.Length > 2 ? parts[2] : "", out int sh, out int sm))
                         return "set ID HH:MM (a shown time picker)";
                     tp.Hour = sh;
                     tp.Minute = sm;
@@ -211,8 +211,7 @@ namespace Android.Host
                 case "cancel": return dialog == null ? "no dialog" : dialog.Press(AlertDialog.ButtonNegative);
                 case "neutral": return dialog == null ? "no dialog" : dialog.Press(AlertDialog.ButtonNeutral);
                 case "time":
-                    var hm = (arg ?? "").Split(':');
-                    if (hm.Length != 2 || !int.TryParse(hm[0], out int h) || !int.TryParse(hm[1], out int m) || h > 23 || m > 59) return "time HH:MM";
+                    if (!TryParseClock(arg ?? "", out int h, out int m)) return "time HH:MM";
                     return dialog == null ? "no dialog" : dialog.SetTime(h, m);
                 case "speak": return Speak(rest) ? null : "nothing is listening";
                 case "alarms": return Numbered(Alarms, "no alarms");
@@ -260,6 +259,14 @@ namespace Android.Host
             }
         }
 
+        /// <summary>HH:MM, the hour at most 23 and the minute at most 59.</summary>
+        static bool TryParseClock(string text, out int hour, out int minute)
+        {
+            var hm = text.Split(':');
+            hour = minute = 0;
+            return hm.Length == 2 && int.TryParse(hm[0], out hour) && int.TryParse(hm[1], out minute) && hour <= 23 && minute <= 59;
+        }
+
         static object Prop(object o, string name) => o?.GetType().GetProperty(name).GetValue(o);
         static string Day(object d) => d == null ? "none" : $"{Prop(d, "Year")}-{(int)Prop(d, "Month") + 1:00}-{Prop(d, "Day"):00}";
 
@@ -279,16 +286,14 @@ namespace Android.Host
                 sb.AppendLine($"[widget #{id} {provider}]");
                 if (views == null) { sb.AppendLine("  (loading)"); continue; }
                 var path = AppPackage.LayoutPath(views.LayoutId);
-                XNamespace a = "http://schemas.android.com/apk/res/android";
-                var elements = path != null && File.Exists(path) ? XDocument.Load(path).Descendants().Where(e => e.Attribute(a + "id") != null).ToList() : new List<XElement>();
+                var elements = path != null && File.Exists(path) ? XDocument.Load(path).Descendants().Where(e => e.Attribute(android + "id") != null).ToList() : new List<XElement>();
                 foreach (var e in elements)
                 {
-                    var name = ((string)e.Attribute(a + "id")).Split('/').Last();
+                    var name = ((string)e.Attribute(android + "id")).Split('/').Last();
                     int vid = AppPackage.IdOf("id", name);
-                    var visibility = views.Visibility.TryGetValue(vid, out var vs) ? vs
-                        : (string)e.Attribute(a + "visibility") == "gone" ? ViewStates.Gone : (string)e.Attribute(a + "visibility") == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+                    var visibility = views.Visibility.TryGetValue(vid, out var vs) ? vs : LayoutInflater.ParseVisibility((string)e.Attribute(android + "visibility"));
                     if (visibility != ViewStates.Visible) continue;
-                    var text = views.Texts.TryGetValue(vid, out var t) ? t : Android.Content.Res.Resources.Resolve((string)e.Attribute(a + "text"));
+                    var text = views.Texts.TryGetValue(vid, out var t) ? t : Android.Content.Res.Resources.Resolve((string)e.Attribute(android + "text"));
                     sb.Append("  ").Append(name);
                     if (!string.IsNullOrEmpty(text)) sb.Append(": ").Append(text);
                     if (views.Clicks.ContainsKey(vid)) sb.Append(" [tap]");

@@ -23,10 +23,8 @@ namespace Android.Host
     public sealed partial class Phone
     {
         static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
-        readonly Assembly app;
         readonly List<Activity> task = new List<Activity>();
         readonly List<Dialog> dialogs = new List<Dialog>();
-        readonly List<(BroadcastReceiver Receiver, IntentFilter Filter)> registered = new List<(BroadcastReceiver, IntentFilter)>();
         readonly List<(Intent Intent, Activity Caller, Fragment Who, int RequestCode)> awaitingResult = new List<(Intent, Activity, Fragment, int)>();
         readonly Dictionary<string, ISharedPreferences> preferences = new Dictionary<string, ISharedPreferences>();
         readonly AlarmManager alarmManager = new AlarmManager();
@@ -37,7 +35,8 @@ namespace Android.Host
         /// <summary>Installs the app (its assembly, resources and manifest) on a fresh device whose app data lives in dataDir.</summary>
         public Phone(Assembly app, string dataDir)
         {
-            this.app = app;
+            try { AppTypes = app.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { AppTypes = e.Types.Where(t => t != null).ToArray(); }
             Current = this;
             Java.Util.Locale.Default = new Java.Util.Locale("en", "US");
             DataDir = Path.GetFullPath(dataDir);
@@ -65,11 +64,7 @@ namespace Android.Host
             Resources = new Resources();
             WidgetManager = new AppWidgetManager();
             Application.Context = null;
-            Looper.PrepareMainLooper().Crashed += e =>
-            {
-                lock (Crashes) Crashes.Add(e);
-                Android.Util.Log.Error("AndroidRuntime", "FATAL EXCEPTION: main\n" + e);
-            };
+            Looper.PrepareMainLooper().Crashed += Crash;
         }
 
         /// <summary>The device the stand-in runs on (the last one created).</summary>
@@ -107,20 +102,16 @@ namespace Android.Host
         public Activity TopActivity => task.LastOrDefault();
         public IReadOnlyList<Dialog> Dialogs => dialogs.ToList();
 
-        internal Type MainLauncher => AppTypes.FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
-        IEnumerable<Type> AppTypes
-        {
-            get
-            {
-                try { return app.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
-            }
-        }
+        internal Type MainLauncher => AppTypes.FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t) && Activity.Info(t).MainLauncher);
+        IReadOnlyList<Type> AppTypes { get; }
 
         /// <summary>A type of the app by its Java class name, full .NET name or simple name.</summary>
         internal Type ResolveClass(string name) => name == null ? null
             : AppTypes.FirstOrDefault(t => Java.Lang.Class.FromType(t).Name == name || t.FullName == name)
               ?? AppTypes.FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>The app class an intent names: its type when made from one, else its component's class.</summary>
+        Type TargetOf(Intent intent) => intent.ComponentType ?? ResolveClass(intent.Component?.ClassName);
 
         static object Construct(Type type)
         {
@@ -156,7 +147,7 @@ namespace Android.Host
             using (Looper.MainLooper.Enter())
             {
                 intent ??= PackageManager.GetLaunchIntentForPackage(PackageName) ?? throw new InvalidOperationException("The app has no MainLauncher activity.");
-                var type = intent.ComponentType ?? ResolveClass(intent.Component?.ClassName) ?? throw new ActivityNotFoundException(intent.ToString());
+                var type = TargetOf(intent) ?? throw new ActivityNotFoundException(intent.ToString());
                 launched = LaunchActivity(type, intent, null, -1, null);
             }
             Settle();
@@ -171,6 +162,13 @@ namespace Android.Host
 
         public bool RunUntil(Func<bool> condition, int timeoutMs = 10000) => Looper.MainLooper.RunUntil(condition, timeoutMs);
         public void Settle(int quietMs = 300, int timeoutMs = 20000) => Looper.MainLooper.Settle(quietMs, timeoutMs);
+
+        /// <summary>An exception reached the UI thread unhandled: the app crashed (recorded, and logged as logcat shows it).</summary>
+        void Crash(Exception e)
+        {
+            lock (Crashes) Crashes.Add(e);
+            Android.Util.Log.Error("AndroidRuntime", "FATAL EXCEPTION: main\n" + e);
+        }
 
         internal Java.Lang.Object GetSystemService(string name, Context context) => name switch
         {
@@ -195,7 +193,7 @@ namespace Android.Host
         internal void StartActivity(Context from, Intent intent, int requestCode, Fragment who)
         {
             var caller = from as Activity;
-            var type = intent.ComponentType ?? (intent.Component != null ? ResolveClass(intent.Component.ClassName) : null);
+            var type = TargetOf(intent);
             if (type != null && !typeof(Activity).IsAssignableFrom(type))
                 throw new ActivityNotFoundException($"Unable to find explicit activity class {intent.Component?.ClassName}; have you declared this activity in your AndroidManifest.xml?");
             if (type == null)
@@ -212,7 +210,7 @@ namespace Android.Host
         internal Activity LaunchActivity(Type type, Intent intent, Activity caller, int requestCode, Fragment who)
         {
             var flags = intent.Flags;
-            var info = type.GetCustomAttribute<ActivityAttribute>() ?? new ActivityAttribute();
+            var info = Activity.Info(type);
             bool singleTop = info.LaunchMode == LaunchMode.SingleTop || flags.HasFlag(ActivityFlags.SingleTop);
             var cleared = new List<Activity>();
             if (flags.HasFlag(ActivityFlags.NewTask) && flags.HasFlag(ActivityFlags.ClearTask)) cleared.AddRange(task);
@@ -232,8 +230,7 @@ namespace Android.Host
             if (top != null && intent.HasCategory(Intent.CategoryLauncher) && flags.HasFlag(ActivityFlags.NewTask) && cleared.Count == 0
                 && !flags.HasFlag(ActivityFlags.ClearTop))
             {
-                if (top.LifeState == Activity.State.Stopped) top.PerformRestart();
-                if (top.LifeState != Activity.State.Resumed) top.PerformResume();
+                BringBack(top);
                 return top;
             }
             if (cleared.Count == 0 && singleTop && top != null && top.GetType() == type && !top.IsFinishing) return Renew(top, intent);
@@ -253,9 +250,16 @@ namespace Android.Host
             if (top != null && task.Contains(top) && !cleared.Contains(top))
             {
                 if (top.LifeState == Activity.State.Paused) top.PerformStop();
-                if (top.Info.NoHistory) Teardown(top, false);
+                if (Activity.Info(top.GetType()).NoHistory) Teardown(top, false);
             }
             return activity;
+        }
+
+        /// <summary>Makes a paused or stopped activity the resumed one again.</summary>
+        static void BringBack(Activity a)
+        {
+            if (a.LifeState == Activity.State.Stopped) a.PerformRestart();
+            if (a.LifeState != Activity.State.Resumed) a.PerformResume();
         }
 
         Activity Renew(Activity a, Intent intent)
@@ -284,12 +288,8 @@ namespace Android.Host
             if (a.LifeState == Activity.State.Resumed) a.PerformPause();
             task.Remove(a);
             if (a.ResultTo != null && task.Contains(a.ResultTo))
-                a.ResultTo.DispatchActivityResult(a.ResultFragment, a.RequestCode, a.ResultCode, a.ResultData);
-            if (resumeNext && wasTop && TopActivity is { } next && !next.IsFinishing)
-            {
-                if (next.LifeState == Activity.State.Stopped) next.PerformRestart();
-                if (next.LifeState != Activity.State.Resumed) next.PerformResume();
-            }
+                a.ResultTo.DispatchActivityResult(a.ResultFragment, a.RequestCode, Result.Canceled, null);
+            if (resumeNext && wasTop && TopActivity is { } next && !next.IsFinishing) BringBack(next);
             if (a.LifeState == Activity.State.Started || a.LifeState == Activity.State.Paused) a.PerformStop();
             a.PerformDestroy();
             foreach (var d in dialogs.Where(d => d.Context == a).ToList()) d.Dismiss();
@@ -332,16 +332,13 @@ namespace Android.Host
         internal void HideDialog(Dialog d) => dialogs.Remove(d);
 
         // Broadcasts.
-        internal void RegisterReceiver(Context context, BroadcastReceiver receiver, IntentFilter filter) { lock (registered) registered.Add((receiver, filter)); }
-        internal void UnregisterReceiver(BroadcastReceiver receiver) { lock (registered) registered.RemoveAll(r => r.Receiver == receiver); }
-
         /// <summary>Delivers a broadcast: to the receiver class it names, or to the app's manifest receivers whose
-        /// [IntentFilter] has its action, and to registered receivers. Each gets a new instance and OnReceive on the UI thread.</summary>
+        /// [IntentFilter] has its action. Each gets a new instance and OnReceive on the UI thread.</summary>
         public void SendBroadcast(Intent intent)
         {
             Boot();
             var targets = new List<BroadcastReceiver>();
-            var type = intent.ComponentType ?? (intent.Component != null ? ResolveClass(intent.Component.ClassName) : null);
+            var type = TargetOf(intent);
             if (type != null) { if (typeof(BroadcastReceiver).IsAssignableFrom(type)) targets.Add((BroadcastReceiver)Construct(type)); }
             else
             {
@@ -349,7 +346,6 @@ namespace Android.Host
                     foreach (var t in AppTypes.Where(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && !t.IsAbstract && t.GetCustomAttribute<BroadcastReceiverAttribute>() != null))
                         if (t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions?.Contains(intent.Action) == true))
                             targets.Add((BroadcastReceiver)Construct(t));
-                lock (registered) targets.AddRange(registered.Where(r => r.Filter.HasAction(intent.Action)).Select(r => r.Receiver));
             }
             foreach (var r in targets) Looper.MainLooper.Post(() => r.OnReceive(Application, intent));
         }
@@ -384,16 +380,10 @@ namespace Android.Host
                 ?? throw new InvalidOperationException("The app has no AppWidgetProvider.");
             var name = Java.Lang.Class.FromType(provider).Name;
             int id = nextWidgetId++;
-            bool first;
-            lock (WidgetManager.Widgets)
-            {
-                first = !WidgetManager.Widgets.Any(w => w.Provider == name);
-                WidgetManager.Widgets.Add((id, name, new AppWidgetManager.RemoteViewsState()));
-            }
+            lock (WidgetManager.Widgets) WidgetManager.Widgets.Add((id, name, new AppWidgetManager.RemoteViewsState()));
             var intent = new Intent();
             intent.ComponentType = provider;
             intent.Component = new ComponentName(PackageName, name);
-            if (first) SendBroadcast(new Intent(intent).SetAction(AppWidgetManager.ActionAppwidgetEnabled));
             SendBroadcast(new Intent(intent).SetAction(AppWidgetManager.ActionAppwidgetUpdate).PutExtra(AppWidgetManager.ExtraAppwidgetIds, new[] { id }));
             return id;
         }
