@@ -151,24 +151,25 @@ namespace WordOfTheDay.Tests
         }
 
         // J56-J59: the word opens the app; the buttons with codes 10, 20, 30 reach SplashView.HandleWidget, which opens
-        // Popular, Favourites or a random word (the random pick made the first offset, so never today).
+        // Popular, Favourites or a random word (the random pick made the first offset, so never today). The widget's
+        // intent clears the task, so with the app open the app start runs again.
         [Theory]
-        [InlineData("txtWord", null)]
-        [InlineData("btnMovie", "-: Popular (selected)")]
-        [InlineData("btnShare", "-: Favourites (selected)")]
-        [InlineData("btnLeft", null)]
-        public void WidgetTapsOpenTheAppThroughTheSplash(string view, string selectedTab)
+        [InlineData("txtWord", null, false)]
+        [InlineData("btnMovie", "-: Popular (selected)", true)]
+        [InlineData("btnShare", "-: Favourites (selected)", false)]
+        [InlineData("btnLeft", null, false)]
+        public void WidgetTapsOpenTheAppThroughTheSplash(string view, string selectedTab, bool appOpen)
         {
             var rnd = typeof(MainScreenView).GetField("_rnd", BindingFlags.NonPublic | BindingFlags.Static);
             var random = rnd.GetValue(null);
             rnd.SetValue(null, new FirstOffset());
-            try { TapWidget(view, selectedTab); }
+            try { TapWidget(view, selectedTab, appOpen); }
             finally { rnd.SetValue(null, random); }
         }
 
-        static void TapWidget(string view, string selectedTab)
+        static void TapWidget(string view, string selectedTab, bool appOpen)
         {
-            var phone = ColdPhone();
+            var phone = appOpen ? LaunchMain() : ColdPhone();
             phone.Execute("widget add");
             Assert.True(phone.RunUntil(() => phone.WidgetScreen().Contains("txtWord: " + Today.Name), 10000), phone.WidgetScreen());
 

@@ -26,7 +26,6 @@ namespace WOTD.Shared.Mvvm
             base.Initialize();
             var ioc = Mvx.IoCProvider;
             ioc.LazyConstructAndRegisterSingleton<ISettingsService, SettingsService>();
-            ioc.LazyConstructAndRegisterSingleton<IStartupTracker, StartupTracker>();
             ioc.RegisterType<IWeakEventManager, WeakEventManager>();
             ioc.LazyConstructAndRegisterSingleton<IAdvertService, AdvertService>();
             ioc.LazyConstructAndRegisterSingleton<IAnalyticsService, AnalyticsService>();

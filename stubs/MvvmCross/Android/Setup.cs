@@ -132,7 +132,7 @@ namespace MvvmCross.Platforms.Android.Views
         public MvxActivityState ActivityState { get; }
     }
 
-    /// <summary>Tracks the top activity from the lifecycle calls of the MvvmCross activities.</summary>
+    /// <summary>Tracks the top activity from the lifecycle calls of the MvvmCross activities; resets the app start when the last one finishes.</summary>
     public class MvxAndroidLifetimeMonitor
     {
         public static MvxAndroidLifetimeMonitor Instance { get; } = new MvxAndroidLifetimeMonitor();
@@ -168,6 +168,8 @@ namespace MvvmCross.Platforms.Android.Views
                 case MvxActivityState.OnDestroy:
                     created.Remove(activity);
                     if (resumed == activity) resumed = null;
+                    // The app's last activity has finished: the next launch runs the app start again.
+                    if (activity.IsFinishing && created.Count == 0 && Mvx.IoCProvider.TryResolve(out IMvxAppStart start)) start.ResetStart();
                     break;
             }
             ActivityChanged?.Invoke(this, new MvxActivityEventArgs(activity, state));

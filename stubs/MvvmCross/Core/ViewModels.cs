@@ -128,6 +128,7 @@ namespace MvvmCross.ViewModels
     {
         Task StartAsync(object hint = null);
         bool IsStarted { get; }
+        void ResetStart();
     }
 
     public abstract class MvxAppStart : IMvxAppStart
@@ -149,6 +150,9 @@ namespace MvvmCross.ViewModels
             if (Interlocked.Exchange(ref started, 1) == 1) return;
             await NavigateToFirstViewModel(hint);
         }
+
+        /// <summary>The next StartAsync runs the start again.</summary>
+        public virtual void ResetStart() => Interlocked.Exchange(ref started, 0);
 
         protected abstract Task NavigateToFirstViewModel(object hint = null);
     }

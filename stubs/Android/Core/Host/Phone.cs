@@ -225,6 +225,8 @@ namespace Android.Host
                     return Renew(existing, intent);
                 }
             }
+            // Android clears the task (or the activities above the cleared one) before it starts the new activity.
+            foreach (var a in cleared) Teardown(a, false);
             var top = TopActivity;
             // The launcher's intent brings a running task to the front rather than starting anew.
             if (top != null && intent.HasCategory(Intent.CategoryLauncher) && flags.HasFlag(ActivityFlags.NewTask) && cleared.Count == 0
@@ -246,8 +248,7 @@ namespace Android.Host
                 activity.PerformStart();
                 if (!activity.IsFinishing) activity.PerformResume();
             }
-            foreach (var a in cleared) Teardown(a, false);
-            if (top != null && task.Contains(top) && !cleared.Contains(top))
+            if (top != null && task.Contains(top))
             {
                 if (top.LifeState == Activity.State.Paused) top.PerformStop();
                 if (Activity.Info(top.GetType()).NoHistory) Teardown(top, false);
