@@ -45,7 +45,9 @@ namespace Android.Content
         public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
         public int GetColor(int id) => Resources.GetColor(id);
 
-        public virtual void StartActivity(Intent intent) => Device.StartActivity(this, intent, -1, null);
+        // As on Android, every start through StartActivity(Intent) goes through StartActivity(Intent, Bundle).
+        public virtual void StartActivity(Intent intent) => StartActivity(intent, null);
+        public virtual void StartActivity(Intent intent, Android.OS.Bundle options) => Device.StartActivity(this, intent, -1, null);
         public virtual void StartActivity(Type type) => StartActivity(new Intent(this, type));
     }
 

@@ -146,7 +146,7 @@ namespace AndroidX.Core.Content
         public static int GetColor(Context context, int id) => context.Resources.GetColor(id);
         public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => Android.Graphics.Drawables.Drawable.ForResource(id);
         public static Permission CheckSelfPermission(Context context, string permission) => Permission.Granted;
-        public static void StartActivity(Context context, Intent intent, Bundle options) => context.StartActivity(intent);
+        public static void StartActivity(Context context, Intent intent, Bundle options) => context.StartActivity(intent, options);
     }
 }
 

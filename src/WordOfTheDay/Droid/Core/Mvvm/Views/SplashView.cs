@@ -85,9 +85,9 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 
 		// The app start opens HostView from here; the launch extras (a push's word-id) go with it,
 		// because MainScreenView reads them from HostView's intent.
-		public override void StartActivity(Android.Content.Intent intent)
+		public override void StartActivity(Android.Content.Intent intent, Bundle options)
 		{
-			base.StartActivity(intent.PutExtras(Intent));
+			base.StartActivity(intent.PutExtras(Intent), options);
 		}
 
 		protected override void OnNewIntent(Android.Content.Intent intent)
