@@ -159,6 +159,7 @@ namespace Android.Host
                     int step = rest.EndsWith(" left") ? 1 : rest.EndsWith(" right") ? -1 : 0;
                     var pager = Find(arg ?? "");
                     if (step == 0 || !(pager is AndroidX.ViewPager.Widget.ViewPager || pager is AndroidX.ViewPager2.Widget.ViewPager2)) return "swipe ID left|right (a shown pager)";
+                    if (pager is AndroidX.ViewPager2.Widget.ViewPager2 { UserInputEnabled: false }) return arg + " does not take swipes";
                     if (pager is AndroidX.ViewPager.Widget.ViewPager vp) vp.CurrentItem += step;
                     else ((AndroidX.ViewPager2.Widget.ViewPager2)pager).CurrentItem += step;
                     return null;
