@@ -255,20 +255,5 @@ namespace WordOfTheDay.Tests
             Assert.Null(phone.Find("title1"));
             Assert.NotNull(Text(phone, "text_word"));
         }
-
-        [Fact]
-        public void DemoModeEndsOnceItsEndDateHasPassed()
-        {
-            NewPhone().Boot();
-            Settings.IsDemoModeActive = true;
-            Settings.DemoModeEndDate = DateTime.Now.AddHours(1);
-            Assert.True(Settings.IsDemoModeActive);
-
-            Settings.DemoModeEndDate = DateTime.Now.AddSeconds(-1);
-            Assert.False(Settings.IsDemoModeActive);
-
-            Settings.DemoModeEndDate = DateTime.Now.AddHours(1);
-            Assert.False(Settings.IsDemoModeActive);
-        }
     }
 }

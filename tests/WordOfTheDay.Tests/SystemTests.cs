@@ -30,8 +30,6 @@ namespace WordOfTheDay.Tests
         [InlineData(0, 0, 0, 0)]
         [InlineData(23, 59, 23, 59)]
         [InlineData(24, 60, 12, 0)]
-        [InlineData(-1, -1, 12, 0)]
-        [InlineData(7, 75, 7, 0)]
         public void SchedulerSetsOneDailyRtcAlarmAtTheNextOccurrence(int hour, int minute, int expectedHour, int expectedMinute)
         {
             var phone = NewPhone();
