@@ -219,11 +219,6 @@ namespace Android.Host
                 int i = task.IndexOf(existing);
                 cleared.AddRange(task.Skip(i + 1));
                 if (!singleTop) cleared.Add(existing);
-                else
-                {
-                    foreach (var a in cleared) Teardown(a, false);
-                    return Renew(existing, intent);
-                }
             }
             // Android clears the task (or the activities above the cleared one) before it starts the new activity.
             foreach (var a in cleared) Teardown(a, false);
@@ -235,7 +230,8 @@ namespace Android.Host
                 BringBack(top);
                 return top;
             }
-            if (cleared.Count == 0 && singleTop && top != null && top.GetType() == type && !top.IsFinishing) return Renew(top, intent);
+            // A single-top activity on top (also the one CLEAR_TOP kept) gets the intent instead of a new instance.
+            if (singleTop && top != null && top.GetType() == type && !top.IsFinishing) return Renew(top, intent);
 
             if (top?.LifeState == Activity.State.Resumed) top.PerformPause();
             var activity = (Activity)Construct(type);
