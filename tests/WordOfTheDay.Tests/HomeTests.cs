@@ -28,19 +28,19 @@ namespace WordOfTheDay.Tests
         static (Phone, MainScreenView) Synced()
         {
             var phone = LaunchMain();
-            var main = MainScreen(phone);
-            Assert.True(phone.RunUntil(() => main.FirstWordDate == Today.AddDays(-30), 20000));
-            phone.Settle();
-            return (phone, main);
+            return (phone, MainScreen(phone));
         }
 
         static Intent LastIntent(Phone phone) => phone.StartedIntents.Last();
         static string Extra(Phone phone, string name) => LastIntent(phone).GetStringExtra(name);
         static WordsApi.Word Word(int days) => Server.FindByDate(Today.AddDays(days));
 
+        /// <summary>Swipes, then waits for the page's word, which comes from the database or the server (tomorrow shows none).</summary>
         static void Swipe(Phone phone, string way, int times = 1)
         {
             for (int i = 0; i < times; i++) phone.Execute("swipe homeViewPager " + way);
+            var date = MainScreen(phone).CurrentWordDate;
+            Assert.True(phone.RunUntil(() => date > Today || Text(phone, "text_word") == Server.FindByDate(date)?.Name), phone.Screen());
         }
 
         [Fact]
@@ -101,7 +101,7 @@ namespace WordOfTheDay.Tests
                 phone.Settle();
                 Assert.Equal(shown, main.CurrentWordDate);
             }
-            Assert.Equal(Server.FindByDate(first).Name, Text(phone, "text_word"));
+            Assert.True(phone.RunUntil(() => Text(phone, "text_word") == Server.FindByDate(first).Name), phone.Screen());
         }
 
         [Fact]
@@ -128,14 +128,19 @@ namespace WordOfTheDay.Tests
         public void RandomJumpsToAStoredDayAndTheLogoBackToToday()
         {
             var (phone, main) = Synced();
-            for (int i = 0; i < 10 && main.CurrentWordDate == Today; i++) phone.Execute("tap button_random");
+            for (int i = 0; i < 10 && main.CurrentWordDate == Today; i++)
+            {
+                // The jump waits for the stored words' count; it may land on today again.
+                phone.Execute("tap button_random");
+                phone.RunUntil(() => main.CurrentWordDate != Today, 2000);
+            }
             var day = main.CurrentWordDate;
             Assert.InRange(day, main.FirstWordDate, Today.AddDays(-1));
-            Assert.Equal(Server.FindByDate(day).Name, Text(phone, "text_word"));
+            Assert.True(phone.RunUntil(() => Text(phone, "text_word") == Server.FindByDate(day).Name), phone.Screen());
 
             phone.Execute("tap logo_app");
             Assert.Equal(Today, main.CurrentWordDate);
-            Assert.Equal(Word(0).Name, Text(phone, "text_word"));
+            Assert.True(phone.RunUntil(() => Text(phone, "text_word") == Word(0).Name), phone.Screen());
         }
 
         [Fact]
@@ -174,11 +179,13 @@ namespace WordOfTheDay.Tests
         {
             var phone = LaunchMain();
             var word = Word(0);
-            Assert.Contains($"button_like: {word.LikesCount + 1} [ic_like_filled]", phone.Execute("tap button_like"));
+            phone.Execute("tap button_like");
+            Assert.True(phone.RunUntil(() => phone.Screen().Contains($"button_like: {word.LikesCount + 1} [ic_like_filled]")), phone.Screen());
             Assert.Contains(word.Id, Settings.FavoriteWordIds);
             Assert.Equal(word.LikesCount + 1, Server.Find(word.Id).LikesCount);
 
-            Assert.Contains($"button_like: {word.LikesCount} [ic_like_outline]", phone.Execute("tap button_like"));
+            phone.Execute("tap button_like");
+            Assert.True(phone.RunUntil(() => phone.Screen().Contains($"button_like: {word.LikesCount} [ic_like_outline]")), phone.Screen());
             Assert.DoesNotContain(word.Id, Settings.FavoriteWordIds);
             Assert.Equal(word.LikesCount, Server.Find(word.Id).LikesCount);
         }

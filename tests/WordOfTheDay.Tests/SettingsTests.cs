@@ -253,7 +253,7 @@ namespace WordOfTheDay.Tests
 
             phone.Execute("tap close");
             Assert.Null(phone.Find("title1"));
-            Assert.NotNull(Text(phone, "text_word"));
+            Assert.True(phone.RunUntil(() => Text(phone, "text_word") != null), phone.Screen());
         }
     }
 }

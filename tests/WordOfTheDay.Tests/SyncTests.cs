@@ -175,9 +175,10 @@ namespace WordOfTheDay.Tests
         [Fact]
         public void InstallationInfoReachesTheServer()
         {
-            Start();
+            var phone = Start();
             var id = Settings.AppInstallationId;
-            Assert.True(Server.Installations.TryGetValue(id, out var info));
+            WordsApi.Installation info = null;
+            Assert.True(phone.RunUntil(() => Server.Installations.TryGetValue(id, out info)));
             Assert.Equal((id, "", CrossFirebasePushNotification.Current.Token, ApplicationOptions.Current.AppVersion, "1", ((int)OsType.Android).ToString()),
                 (info.KeychainId, info.DeviceToken, info.FibToken, info.AppVersion, info.DeviceType, info.OperatingSystem));
         }

@@ -46,13 +46,14 @@ namespace WordOfTheDay.Tests
         }
 
         /// <summary>Launches the app with onboarding already done (beforeLaunch sets the device up first) and waits
-        /// for today's word on the Home tab.</summary>
+        /// for today's word on the Home tab, its pager starting at the server's first word (the start's sync is in).</summary>
         public static Phone LaunchMain(string dataDir = null, Action<Phone> beforeLaunch = null)
         {
             var phone = ColdPhone(dataDir);
             beforeLaunch?.Invoke(phone);
             phone.Launch();
-            Assert.True(phone.RunUntil(() => Text(phone, "text_word") != null, 20000), phone.Screen());
+            Assert.True(phone.RunUntil(() => Text(phone, "text_word") == Server.FindByDate(DateTime.Today).Name
+                && MainScreen(phone).FirstWordDate == Server.Snapshot().Words.Min(w => w.Date), 20000), phone.Screen());
             return phone;
         }
 
