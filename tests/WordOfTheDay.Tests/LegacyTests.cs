@@ -37,9 +37,14 @@ namespace WordOfTheDay.Tests
 
         static float Progress(Phone phone, string id) => ((LottieAnimationView)phone.Find(id)).Progress;
 
+        /// <summary>Opens the card screen: on the given device, else on a new one (a new process).</summary>
         static Phone CardScreen(Phone phone = null)
         {
-            phone ??= NewPhone();
+            if (phone == null)
+            {
+                NewProcess();
+                phone = NewPhone();
+            }
             phone.Execute("am start MainActivity");
             Assert.True(phone.RunUntil(() => !string.IsNullOrEmpty(Text(phone, "term")), 10000), phone.Screen());
             return phone;
@@ -107,7 +112,6 @@ namespace WordOfTheDay.Tests
         [Fact]
         public void CardScreenShowsTheCachedCardWhenTheNetworkHasNone()
         {
-            NewProcess();
             var phone = CardScreen();
             var word = Server.FindByDate(DateTime.Today);
             phone.Execute("back");
