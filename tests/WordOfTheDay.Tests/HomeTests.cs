@@ -35,12 +35,15 @@ namespace WordOfTheDay.Tests
         static string Extra(Phone phone, string name) => LastIntent(phone).GetStringExtra(name);
         static WordsApi.Word Word(int days) => Server.FindByDate(Today.AddDays(days));
 
-        /// <summary>Swipes, then waits for the page's word, which comes from the database or the server (tomorrow shows none).</summary>
+        /// <summary>Waits for the shown page's word, which comes from the database or the server.</summary>
+        static void ShowsWord(Phone phone, string name) => Assert.True(phone.RunUntil(() => Text(phone, "text_word") == name), phone.Screen());
+
+        /// <summary>Swipes, then waits for the page's word (tomorrow shows none).</summary>
         static void Swipe(Phone phone, string way, int times = 1)
         {
             for (int i = 0; i < times; i++) phone.Execute("swipe homeViewPager " + way);
             var date = MainScreen(phone).CurrentWordDate;
-            Assert.True(phone.RunUntil(() => date > Today || Text(phone, "text_word") == Server.FindByDate(date)?.Name), phone.Screen());
+            if (date <= Today) ShowsWord(phone, Server.FindByDate(date)?.Name);
         }
 
         [Fact]
@@ -101,7 +104,7 @@ namespace WordOfTheDay.Tests
                 phone.Settle();
                 Assert.Equal(shown, main.CurrentWordDate);
             }
-            Assert.True(phone.RunUntil(() => Text(phone, "text_word") == Server.FindByDate(first).Name), phone.Screen());
+            ShowsWord(phone, Server.FindByDate(first).Name);
         }
 
         [Fact]
@@ -136,11 +139,11 @@ namespace WordOfTheDay.Tests
             }
             var day = main.CurrentWordDate;
             Assert.InRange(day, main.FirstWordDate, Today.AddDays(-1));
-            Assert.True(phone.RunUntil(() => Text(phone, "text_word") == Server.FindByDate(day).Name), phone.Screen());
+            ShowsWord(phone, Server.FindByDate(day).Name);
 
             phone.Execute("tap logo_app");
             Assert.Equal(Today, main.CurrentWordDate);
-            Assert.True(phone.RunUntil(() => Text(phone, "text_word") == Word(0).Name), phone.Screen());
+            ShowsWord(phone, Word(0).Name);
         }
 
         [Fact]

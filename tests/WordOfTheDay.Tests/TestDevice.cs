@@ -52,8 +52,9 @@ namespace WordOfTheDay.Tests
             var phone = ColdPhone(dataDir);
             beforeLaunch?.Invoke(phone);
             phone.Launch();
-            Assert.True(phone.RunUntil(() => Text(phone, "text_word") == Server.FindByDate(DateTime.Today).Name
-                && MainScreen(phone).FirstWordDate == Server.Snapshot().Words.Min(w => w.Date), 20000), phone.Screen());
+            var today = Server.FindByDate(DateTime.Today).Name;
+            var first = Server.Snapshot().Words.Min(w => w.Date);
+            Assert.True(phone.RunUntil(() => Text(phone, "text_word") == today && MainScreen(phone).FirstWordDate == first, 20000), phone.Screen());
             return phone;
         }
 
