@@ -319,6 +319,10 @@ namespace WordOfTheDay.Tests
             Assert.Equal(tomorrow.Id, Await(phone, () => repo.GetAsync(Today.AddDays(1), true)).Id);
             Assert.Equal(tomorrow.Id, Await(phone, () => repo.GetAsync(Today.AddDays(1))).Id);
             Await(phone, () => repo.GetAsync(Today, true));
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            try { Assert.Equal(Word(-1).Id, Await(phone, () => repo.GetAsync(Today.AddDays(-1), true))?.Id); }
+            finally { CultureInfo.CurrentCulture = culture; }
             Assert.Null(Await(phone, () => repo.GetByDateAsync(Today.AddDays(1))));
             Assert.Equal(Word(0).Id, Await(phone, () => repo.GetByDateAsync(Today)).Id);
 

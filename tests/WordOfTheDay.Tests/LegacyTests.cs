@@ -177,6 +177,9 @@ namespace WordOfTheDay.Tests
         [Fact]
         public void ChallengePicksNineReleasedOneWordNamesWithAGrowingLengthLimit()
         {
+            ColdPhone();
+            Assert.Empty(Wait(() => Words().GetChallengeWordsAsync()));
+
             LaunchWithAllWords();
             var words = Wait(() => Words().GetChallengeWordsAsync());
             Assert.Equal(9, words.Select(w => w.Id).Distinct().Count());

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Wotd.Shared
 {
@@ -7,11 +8,11 @@ namespace Wotd.Shared
         private const string DateFormat = @"yyyy-MM-dd";
 
         /// <summary>
-        /// Drops the time of day; digits use the current culture's calendar.
+        /// Drops the time of day; the date is written in the Gregorian calendar, whatever the device's culture.
         /// </summary>
         public static string PrepareApiRequestDateString(DateTime date)
         {
-            return date.ToString(DateFormat);
+            return date.ToString(DateFormat, CultureInfo.InvariantCulture);
         }
     }
 }

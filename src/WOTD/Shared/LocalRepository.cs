@@ -36,9 +36,6 @@ namespace Wotd.Shared
                     var words = await wordRepository.GetVideoWordsAsync();
                     if (words.Count > 0)
                     {
-                        // The flag is set before saving, so if an insert throws, the sync is not
-                        // retried on later runs.
-                        Settings.VideoWordsConfigured = true;
                         var localWordList = new List<WordLocal>();
                         var isFoundChange = false;
                         for (var i = 0; i < words.Count; i++)
@@ -71,6 +68,10 @@ namespace Wotd.Shared
                         {
                             await _localDB.InsertOrReplaceAsync(localWord);
                         }
+
+                        // The flag is set only after saving, so if an insert throws, the sync is
+                        // retried on a later run.
+                        Settings.VideoWordsConfigured = true;
                     }
                 }
             }

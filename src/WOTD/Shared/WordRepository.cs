@@ -245,10 +245,12 @@ namespace Wotd.Shared
                     .OrderBy(i => i.Date);
 
                 var random = new Random();
-                // Loops until nine words are collected; if fewer than nine candidates exist, or
-                // the skip keeps landing past the end of the candidate list, the loop never ends.
+                // Loops until nine words are collected, or until no candidate is left.
                 while (challengeWords.Count < 9)
                 {
+                    if (!CandidateWords().Any())
+                        break;
+
                     // The offset is drawn over all remaining words, not over the filtered
                     // candidates, so many draws skip past the end, return null and simply retry.
                     var randomItem = random.Next(0, allActive.Count);
