@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -190,6 +191,10 @@ namespace WordOfTheDay.Tests
 
             var config = Wait(() => WebAPIService.Instance.GetChallengeConfigAsync(DateTime.Today));
             Assert.Equal(9, config.Words.Count);
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+            try { Assert.Equal(config.Words.Select(w => w.Id), Wait(() => WebAPIService.Instance.GetChallengeConfigAsync(DateTime.Today)).Words.Select(w => w.Id)); }
+            finally { CultureInfo.CurrentCulture = culture; }
             Assert.Null(Wait(() => WebAPIService.Instance.GetChallengeConfigAsync(DateTime.Today.AddYears(-5))));
         }
 

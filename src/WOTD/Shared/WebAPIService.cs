@@ -96,7 +96,7 @@ namespace Wotd.Shared
         {
             try
             {
-                var dateString = $"{date:yyyy-MM-dd}";
+                var dateString = DateUtility.PrepareApiRequestDateString(date);
                 // This source has no timeout, so the request waits as long as the HTTP client
                 // allows.
                 using var cts = new CancellationTokenSource();
