@@ -106,8 +106,8 @@ namespace WordOfTheDay.Tests
 
         [Theory]
         [InlineData(AppLanguage.Spanish, 4, "Spanish (Spain), male", "es_es_male")]
-        [InlineData(AppLanguage.Russian, 2, "", "ru_ru_male")]
-        [InlineData(AppLanguage.Portuguese, 3, "", "ru_ru_female")]
+        [InlineData(AppLanguage.Russian, 2, "Russian, male", "ru_ru_male")]
+        [InlineData(AppLanguage.Portuguese, 3, "Portuguese (Brazil), male", "pt_br_male")]
         [InlineData((AppLanguage)9, 0, null, null)]
         public void TheVoiceListFollowsTheAppLanguage(AppLanguage language, int count, string first, string saved)
         {

@@ -116,6 +116,18 @@ namespace Wotd.Shared
                     return Resource.String.fr_ca_male;
                 case "fr_ca_female":
                     return Resource.String.fr_ca_female;
+                // Russian
+                case "ru_ru_male":
+                    return Resource.String.ru_ru_male;
+                case "ru_ru_female":
+                    return Resource.String.ru_ru_female;
+                // Portuguese
+                case "pt_br_male":
+                    return Resource.String.pt_br_male;
+                case "pt_br_female":
+                    return Resource.String.pt_br_female;
+                case "pt_pt_female":
+                    return Resource.String.pt_pt_female;
                 case "search":
                     return Resource.String.search;
                 default:

@@ -26,6 +26,9 @@ namespace WOTD.Shared.Mvvm.Models.Enums
         [Description("fr_ca_male")] MaleFrCa,
         [Description("fr_ca_female")] FemaleFrCa,
         [Description("ru_ru_male")] MaleRuRu,
-        [Description("ru_ru_female")] FemaleRuRu
+        [Description("ru_ru_female")] FemaleRuRu,
+        [Description("pt_br_male")] MalePtBr,
+        [Description("pt_br_female")] FemalePtBr,
+        [Description("pt_pt_female")] FemalePtPt
     }
 }

@@ -170,8 +170,8 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
             string version = String.Format("{0} ({1})", ApplicationOptions.Current.AppVersion, ApplicationOptions.Current.AppVersionNumber);
             textVersion.Text = string.Format("{0}: {1}", Localization.Get("version"), version);
 
-            // The hour and minute are read once, when the view is created. They seed both the
-            // label and the time picker's starting value.
+            // The hour and minute are read once, when the view is created, for the label; the time
+            // picker starts at the time saved when it opens.
             int hours = ViewModel.Settings.DailyNotificationTime.Hours;
             int minutes = ViewModel.Settings.DailyNotificationTime.Minutes;
 
@@ -190,7 +190,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
                AnalyticsHelper.ReportEvent("change_notification_time", string.Empty);
                ViewModel.Analytics.TrackNotificationTimeChangeAsync(ViewModel.Settings.DailyNotificationTime);
                // The final true asks for a 24-hour picker, which matches the HH:mm label.
-               new DroidApp.TimePickerDialog(Activity, Resource.Style.DialogTheme, TimePickerCallback, hours, minutes, true).Show();
+               new DroidApp.TimePickerDialog(Activity, Resource.Style.DialogTheme, TimePickerCallback, ViewModel.Settings.DailyNotificationTime.Hours, ViewModel.Settings.DailyNotificationTime.Minutes, true).Show();
             };
 
             buttonVoice.Click += delegate
@@ -243,9 +243,9 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
                 }
 				else if (ApplicationOptions.Current.Language == AppLanguage.Portuguese)
                 {
-                    languages = new List<string> { "ru_ru_female",
-                                                   "ru_ru_female",
-                                                   "ru_ru_female"
+                    languages = new List<string> { "pt_br_male",
+                                                   "pt_br_female",
+                                                   "pt_pt_female"
                                                  };
                 }
 
