@@ -21,9 +21,9 @@ namespace WordOfTheDay.Droid.Core
         public HeaderItemDecoration(RecyclerView recyclerView, IStickyHeader listener)
         {
             _listener = listener;
-            // _stickyHeaderHeight is still 0 at this point, and the listener keeps that copy, so
-            // later measurements made in FixLayoutSize never reach it.
-            recyclerView.AddOnItemTouchListener(new RecyclerViewItemTouchListener(_stickyHeaderHeight));
+            // The listener reads _stickyHeaderHeight at each touch, so it sees the height that
+            // FixLayoutSize last measured.
+            recyclerView.AddOnItemTouchListener(new RecyclerViewItemTouchListener(() => _stickyHeaderHeight));
         }
 
         public override void OnDrawOver(Canvas c, RecyclerView parent, RecyclerView.State state)
@@ -133,9 +133,9 @@ namespace WordOfTheDay.Droid.Core
 
     public class RecyclerViewItemTouchListener : Java.Lang.Object, RecyclerView.IOnItemTouchListener
     {
-        readonly int _stickyHeaderHeight;
+        readonly System.Func<int> _stickyHeaderHeight;
 
-        public RecyclerViewItemTouchListener(int stickyHeaderHeight)
+        public RecyclerViewItemTouchListener(System.Func<int> stickyHeaderHeight)
         {
             _stickyHeaderHeight = stickyHeaderHeight;
         }
@@ -143,8 +143,8 @@ namespace WordOfTheDay.Droid.Core
         public bool OnInterceptTouchEvent(RecyclerView recyclerView, MotionEvent motionEvent)
         {
             // Touches at or above the header height are claimed so they do not reach the rows
-            // underneath; with a height of 0 only y <= 0 matches.
-            if (motionEvent.GetY() <= _stickyHeaderHeight)
+            // underneath; until the header is first measured only y <= 0 matches.
+            if (motionEvent.GetY() <= _stickyHeaderHeight())
             {
                 return true;
             }

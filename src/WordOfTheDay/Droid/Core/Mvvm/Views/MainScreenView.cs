@@ -366,12 +366,13 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 
             var wordsRepo = await WordRepository.Create(ApplicationOptions.Current);
             var minDate = await wordsRepo.GetMinDateAsync();
+            // The same seven-day floor as in OnViewCreated.
+            if (minDate >= DateTime.Now.AddDays(-7).Date)
+                minDate = DateTime.Now.AddDays(-7).Date;
             // Listeners are notified only when the earliest available date has moved.
             if (minDate.Date == this.FirstWordDate.Date)
                 return;
 
-            // Unlike OnViewCreated, this does not apply the seven-day floor, so FirstWordDate can
-            // become later than a week ago here.
             this.FirstWordDate = minDate;
             WordDataUpdated?.Invoke(this, System.EventArgs.Empty);
 

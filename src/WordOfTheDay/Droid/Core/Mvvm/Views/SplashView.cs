@@ -93,9 +93,10 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 		protected override void OnNewIntent(Android.Content.Intent intent)
 		{
 			base.OnNewIntent(intent);
+			// The new intent replaces the old one, so its widget key decides the action here and
+			// in HandleWidget.
+			Intent = intent;
 
-			// This reads the activity's Intent property, not the intent argument; the widget key
-			// is taken from whichever intent that property holds.
 			if (Intent?.Extras != null && Intent.Extras.ContainsKey(WidgetProvider.WIDGET_KEY))
 			{
 				HandleWidget();

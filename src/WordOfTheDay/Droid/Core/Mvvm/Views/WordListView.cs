@@ -168,16 +168,15 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 						_viewPager.Visibility = ViewStates.Gone;
 						_rvSearchResults.Visibility = ViewStates.Visible;
 						// _searchAdapter is assigned only after the word repository load in
-						// OnViewCreated, so typing before then throws and the catch below only
-						// logs it.
-						_searchAdapter.Set(text);
+						// OnViewCreated, which then searches for the text typed so far.
+						_searchAdapter?.Set(text);
 					}
 					else
 					{
 						_rvSearchResults.Visibility = ViewStates.Gone;
 						_tabLayout.Visibility = ViewStates.Visible;
 						_viewPager.Visibility = ViewStates.Visible;
-						_searchAdapter.Clear();
+						_searchAdapter?.Clear();
 						_btnVoiceSearch.Visibility = _microphoneEnabled ? ViewStates.Visible : ViewStates.Gone;
 						_btnClear.Visibility = ViewStates.Gone;
 					}
@@ -206,7 +205,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 						_tabLayout.Visibility = ViewStates.Gone;
 						_viewPager.Visibility = ViewStates.Gone;
 						_rvSearchResults.Visibility = ViewStates.Visible;
-						_searchAdapter.Set(_textSearch.Text);
+						_searchAdapter?.Set(_textSearch.Text);
 					}
 				}
 				else
@@ -227,9 +226,8 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 				ClearSearchField();
 			};
 
-			// This compares the constant with itself, so it is always true and the else branch
-			// never runs.
-			if (MICROPHONE_EXIST.Equals(MICROPHONE_EXIST))
+			// The voice button works only on a device with a microphone.
+			if (Context?.PackageManager?.HasSystemFeature(MICROPHONE_EXIST) == true)
 			{
 				_microphoneEnabled = true;
 
@@ -275,6 +273,8 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 			var words = (await repo.GetActiveAsync()).OrderBy(i => i.ClearName).ToList();
 
 			_searchAdapter = new SearchResultsAdapter(words);
+			if (!string.IsNullOrWhiteSpace(_textSearch?.Text))
+				_searchAdapter.Set(_textSearch.Text);
 
 			_rvSearchResults.SetAdapter(_searchAdapter);
 

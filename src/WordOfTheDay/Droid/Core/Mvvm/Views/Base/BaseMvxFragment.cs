@@ -48,7 +48,6 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views.Base
             // The binding context must exist before subclasses register events or bind in
             // OnViewCreated.
             this.EnsureBindingContextIsSet();
-            RegisterEvents(_weakEventManager);
         }
 
         public override void OnDestroy()
@@ -65,6 +64,8 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views.Base
             // Views are injected before SetupBindings so bindings can reference the injected
             // fields; Reset in OnDestroyView drops them when the view goes away.
             Cheeseknife.Bind(this, view);
+            // Registered with each new view, as OnDestroyView disposes the manager.
+            RegisterEvents(_weakEventManager);
             SetupBindings();
         }
 

@@ -48,10 +48,10 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Services.Advertisments.Facebook
             private readonly AdModel _advert;
             private readonly TaskCompletionSource<bool> _tcs = new TaskCompletionSource<bool>();
             /// <summary>
-            /// The ad is held weakly, so a collected ad is never shown and the task then stays
-            /// pending.
+            /// The ad is held until its listener is done with it, so it cannot be collected before it
+            /// loads.
             /// </summary>
-            private readonly WeakReference<InterstitialAd> _weakInterstitialAd;
+            private readonly InterstitialAd _interstitialAd;
 
             public event EventHandler<AdvertClickEventArgs> Click;
             public event EventHandler<AdvertCloseEventArgs> AdvertClosed; 
@@ -61,7 +61,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Services.Advertisments.Facebook
             public FacebookInterstitialAdListener(AdModel advert, InterstitialAd interstitialAd)
             {
                 _advert = advert;
-                _weakInterstitialAd = new WeakReference<InterstitialAd>(interstitialAd);
+                _interstitialAd = interstitialAd;
             }
 
             public void OnAdClicked(IAd ad)
@@ -75,22 +75,21 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Services.Advertisments.Facebook
                 {
                     MainThread.BeginInvokeOnMainThread(() =>
                     {
-                        if (_weakInterstitialAd.TryGetTarget(out var ad))
-                        {
-                            ad.Show();
-                        }
+                        _interstitialAd.Show();
                     });
                 }
                 else
                 {
                     // An ad that is invalidated after loading is reported as not shown.
                     _tcs.TrySetResult(false);
+                    interstitialAd.Destroy();
                 }
             }
 
             public void OnError(IAd ad, AdError error)
             {
                 _tcs.TrySetResult(false);
+                ad.Destroy();
             }
 
             public void OnInterstitialDismissed(IAd ad)
