@@ -259,6 +259,16 @@ namespace WordOfTheDay.Tests
             phone.Execute("tap button_advert");
             Assert.Equal("https://example.org/apps/rhyme-pad", LastIntent(phone).DataString);
             Assert.Empty(phone.Dialogs);
+
+            var ad = Server.Ads.Single(a => (int)a["Id"] == 2);
+            ad["DestinationUrl"] = null;
+            try
+            {
+                phone = LaunchWithOnlyAdvert(2);
+                phone.Execute("tap button_advert");
+                Assert.Empty(phone.Crashes);
+            }
+            finally { ad["DestinationUrl"] = "https://example.org/apps/rhyme-pad"; }
         }
 
         [Fact]
@@ -277,6 +287,20 @@ namespace WordOfTheDay.Tests
             phone.Execute("tap image");
             Assert.Equal("https://example.org/lexicon-cards", LastIntent(phone).DataString);
             Assert.Empty(phone.Dialogs);
+
+            // An advert without a destination: the tap only closes the dialog.
+            var ad = Server.Ads.Single(a => (int)a["Id"] == 1);
+            ad["DestinationUrl"] = null;
+            try
+            {
+                phone = LaunchWithOnlyAdvert(1);
+                phone.Execute("tap button_advert");
+                Assert.True(phone.RunUntil(() => phone.Find("image") != null));
+                phone.Execute("tap image");
+                Assert.Empty(phone.Crashes);
+                Assert.Empty(phone.Dialogs);
+            }
+            finally { ad["DestinationUrl"] = "https://example.org/lexicon-cards"; }
         }
 
         [Fact]

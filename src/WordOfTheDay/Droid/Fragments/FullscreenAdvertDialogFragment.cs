@@ -97,15 +97,21 @@ namespace WordOfTheDay.Droid.Fragments
                 Dismiss();
             };
 
-            // A null or unparsable destination URL can make StartActivity throw here, because no
-            // exception is caught.
+            // A missing destination URL, or one that no app opens, is logged and the dialog closes.
             _image.Click += (object sender, System.EventArgs e) =>
             {
-                var intent = new Intent();
-                intent.SetAction(Intent.ActionView);
-                intent.AddCategory(Intent.CategoryBrowsable);
-                intent.SetData(Android.Net.Uri.Parse(_destinationUrl));
-                StartActivity(intent);
+                try
+                {
+                    var intent = new Intent();
+                    intent.SetAction(Intent.ActionView);
+                    intent.AddCategory(Intent.CategoryBrowsable);
+                    intent.SetData(Android.Net.Uri.Parse(_destinationUrl));
+                    StartActivity(intent);
+                }
+                catch (System.Exception ex)
+                {
+                    Wotd.Shared.ErrorLog.Log(ex);
+                }
 
                 Dismiss();
             };

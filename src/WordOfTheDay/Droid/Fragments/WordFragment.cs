@@ -204,6 +204,10 @@ namespace WordOfTheDay.Droid.Fragments
 
             _textGoogleLinkButton.Click += (sender, e) =>
             {
+                // Tomorrow's page shows the footer with no word loaded: there is nothing to search.
+                if (_word == null)
+                    return;
+
                 AnalyticsHelper.ReportEvent("googlesearch_click");
 
                 var googleUrl = $"https://www.google.com/search?q={_word.ClearName}&ie=UTF-8&oe=UTF-8&hl={ApplicationOptions.Current.Locale.ToString().ToLower()}";
@@ -271,17 +275,24 @@ namespace WordOfTheDay.Droid.Fragments
                 _btnAdvert.Visibility = ViewStates.Visible;
                 Picasso.With(Context)
                     .Load(_advert.ButtonImageUrl)
-                    .Into(_btnAdvert, () => { }, e => { ErrorLog.Log(new Exception("Can't load button advert image " + _advert.ButtonImageDarkUrl)); });
+                    .Into(_btnAdvert, () => { }, e => { ErrorLog.Log(new Exception("Can't load button advert image " + _advert.ButtonImageUrl)); });
 
                 _btnAdvert.Click += (sender, e) =>
                 {
                     if (_advert.Type == AdvertType.AppPromo)
                     {
-                        var intent = new Intent();
-                        intent.SetAction(Intent.ActionView);
-                        intent.AddCategory(Intent.CategoryBrowsable);
-                        intent.SetData(Android.Net.Uri.Parse(_advert.DestinationUrl));
-                        StartActivity(intent);
+                        try
+                        {
+                            var intent = new Intent();
+                            intent.SetAction(Intent.ActionView);
+                            intent.AddCategory(Intent.CategoryBrowsable);
+                            intent.SetData(Android.Net.Uri.Parse(_advert.DestinationUrl));
+                            StartActivity(intent);
+                        }
+                        catch (Exception ex)
+                        {
+                            ErrorLog.Log(ex);
+                        }
                     }
                     else if (_advert.Type == AdvertType.FullscreenPhoneImage)
                     {
