@@ -154,6 +154,14 @@ namespace WordOfTheDay.Tests
             var uid = AppsFlyerSDK.AppsFlyerLib.Instance.GetAttributionIdFromSharedPreferences().AfUid;
             phone.FireAlarm(Job("AppsFlyerAttributionJob"));
             Assert.True(phone.RunUntil(() => Server.AppsFlyerIds.Contains(uid)));
+
+            // With no word for today stored, the job posts nothing and still records its run.
+            phone = ColdPhone();
+            before = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            phone.Run(WordOfTheDay.Droid.Jobs.DailyNotificationJob.Start);
+            phone.FireAlarm(Job("DailyNotificationJob"));
+            Assert.True(phone.RunUntil(() => Settings.LastDailyNotificationDate >= before));
+            Assert.Empty(phone.Notifications);
         }
 
         [Fact]

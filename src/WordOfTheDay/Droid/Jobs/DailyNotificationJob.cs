@@ -12,17 +12,17 @@ namespace WordOfTheDay.Droid.Jobs
     public class DailyNotificationJob : JobBase
     {
         public override int Id => 54321;
-        public override int RestorationIntervalInMilliseconds => 24 * 60 * 1000;
+        public override int RestorationIntervalInMilliseconds => 24 * 60 * 60 * 1000;
         public override void Action()
         {
             var notificationManager = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
-            // Notifications.SendDailyNotification may return a builder or null, and Build is only
-            // called on a builder. The notification id comes from NotificationType, so each run
+            // Notifications.SendDailyNotification may return a builder or null, and only a built
+            // notification is posted. The notification id comes from NotificationType, so each run
             // replaces the previous daily notification instead of stacking a new one.
-            notificationManager.Notify((int)NotificationType.DailyNotification, Notifications.NotificationAlarmReceiver.SendDailyNotification(
-                Application.Context)?.Build());
-            // The timestamp is stored after Notify returns, so it records the last run that got
-            // that far.
+            var notification = Notifications.NotificationAlarmReceiver.SendDailyNotification(Application.Context)?.Build();
+            if (notification != null)
+                notificationManager.Notify((int)NotificationType.DailyNotification, notification);
+            // The timestamp records each run, with or without a word to post.
             Settings.LastDailyNotificationDate = TimeHelper.GetCurrentTimestamp();
         }
 
