@@ -72,6 +72,13 @@ namespace WordOfTheDay.Tests
                 phone.Execute("tap like");
                 Assert.True(phone.RunUntil(() => Server.Favorites[key] == state && Progress(phone, "like") == (state ? 1f : 0f)), phone.Screen());
             }
+
+            // A failed request (the word is gone from the server) leaves the card as it was; the next tap works.
+            Server.RemoveWord(word.Id);
+            try { phone.Execute("tap like"); Assert.Empty(phone.Crashes); }
+            finally { Server.AddWord(word); }
+            phone.Execute("tap like");
+            Assert.True(phone.RunUntil(() => Server.Favorites[key] == !liked && Progress(phone, "like") == (liked ? 0f : 1f)), phone.Screen());
         }
 
         [Fact]

@@ -162,10 +162,14 @@ namespace WordOfTheDay.Droid
             _primaryDefinition.Text = card.Word.PrimaryDefinition;
             // This requires at least one secondary definition.
             _secondaryDefinition1.Text = card.SecondaryDefinitions[0];
-            // Exactly two definitions fill the second slot. Any other count removes that view for
-            // the rest of the view's lifetime.
+            // Exactly two definitions fill the second slot, putting the view back if an earlier
+            // card removed it. Any other count removes that view.
             if (card.SecondaryDefinitions.Count == 2)
+            {
+                if (_secondaryDefinition2.Parent == null)
+                    _secondaryDefinitionsContainer.AddView(_secondaryDefinition2);
                 _secondaryDefinition2.Text = card.SecondaryDefinitions[1];
+            }
             else
                 _secondaryDefinitionsContainer.RemoveView(_secondaryDefinition2);
             _todayDateView.Text = GetTodayDateString();
@@ -242,6 +246,9 @@ namespace WordOfTheDay.Droid
                 else
                     updatedCard = await _vm.AddCardToFavorites(_dataHolder);
 
+                if (updatedCard == null)
+                    return;
+
                 // The animation follows the state the server returned, not the state before the
                 // request.
                 if (updatedCard.IsFavorite)
@@ -253,12 +260,17 @@ namespace WordOfTheDay.Droid
                     AnimationHelper.AnimateDislikeView(_likeView);
                 }
             }
+            catch (Exception ex)
+            {
+                Wotd.Shared.ErrorLog.Log(ex);
+                return;
+            }
             finally
             {
                 _likeView.Enabled = true;
             }
 
-            // This is reached only when the request succeeded. After an exception, _dataHolder
+            // This is reached only when the request succeeded. After a failure, _dataHolder
             // keeps the previous card.
             _dataHolder = updatedCard;
         }

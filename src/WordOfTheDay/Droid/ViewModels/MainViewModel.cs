@@ -191,8 +191,8 @@ namespace WordOfTheDay.Droid.ViewModels
         }
 
         /// <summary>
-        /// This runs on a timer thread, and async void means any exception from the fetch is not
-        /// observed by a caller.
+        /// This runs on a timer thread with no caller to observe it, so a failed fetch is logged
+        /// here and the next tick tries again.
         /// </summary>
         private async void TimerOnElapsed(object sender, ElapsedEventArgs e)
         {
@@ -200,7 +200,14 @@ namespace WordOfTheDay.Droid.ViewModels
             if (TodayCard != null)
                 return;
 
-            await FetchDataAsync(DataFlow.Network);
+            try
+            {
+                await FetchDataAsync(DataFlow.Network);
+            }
+            catch (Exception ex)
+            {
+                Wotd.Shared.ErrorLog.Log(ex);
+            }
         }
     }
 }
