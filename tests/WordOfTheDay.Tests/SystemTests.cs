@@ -98,8 +98,8 @@ namespace WordOfTheDay.Tests
             Assert.True(phone.RunUntil(() => Server.Installations.Values.Any(i => i.FibToken == token), 10000));
         }
 
-        // J54: with no word the widget shows only its open button but still sets the midnight alarm; that alarm redraws
-        // it with today's word and its localized word class, and sets the next one.
+        // J54: with no word the widget shows only its open button and a working refresh, and still sets the midnight
+        // alarm; that alarm redraws it with today's word and its localized word class, and sets the next one.
         [Fact]
         public void WidgetShowsTodaysWordAndRedrawsAtMidnight()
         {
@@ -111,7 +111,7 @@ namespace WordOfTheDay.Tests
                 phone.Execute("widget add");
                 Assert.True(phone.RunUntil(() => AlarmFor(phone, "WidgetProvider") != null, 10000));
                 Assert.EndsWith("btnOpen", phone.WidgetScreen());
-                Assert.DoesNotContain("[tap]", phone.WidgetScreen());
+                Assert.DoesNotContain("txtWord: ", phone.WidgetScreen());
             }
             finally { Server.AddWord(word); }
             var alarm = AlarmFor(phone, "WidgetProvider");
@@ -124,13 +124,20 @@ namespace WordOfTheDay.Tests
             Assert.NotNull(AlarmFor(phone, "WidgetProvider"));
         }
 
-        // J55: refresh fetches today's word from the server again.
+        // J55: refresh fetches today's word from the server again, also on a widget drawn with no word.
         [Fact]
         public void WidgetRefreshRefetchesTodaysWord()
         {
             var word = Today;
             var phone = NewPhone();
-            phone.Execute("widget add");
+            Server.RemoveWord(word.Id);
+            try
+            {
+                phone.Execute("widget add");
+                Assert.True(phone.RunUntil(() => AlarmFor(phone, "WidgetProvider") != null, 10000));
+            }
+            finally { Server.AddWord(word); }
+            phone.Execute("widget btnRefresh");
             Assert.True(phone.RunUntil(() => phone.WidgetScreen().Contains("txtWord: " + word.Name), 10000), phone.WidgetScreen());
             var renamed = word.Clone();
             renamed.Name = "refreshed";

@@ -126,6 +126,9 @@ namespace WordOfTheDay.Droid.Fragments
                 }, (e) =>
                 {
                     ErrorLog.Log(new System.Exception("Can't load share image " + shareImageUrl));
+                    // The spinner stops; with no image the share buttons stay off.
+                    if (progressBar != null)
+                        progressBar.Visibility = ViewStates.Gone;
                 });
         }
     }

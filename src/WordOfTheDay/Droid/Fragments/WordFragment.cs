@@ -238,6 +238,7 @@ namespace WordOfTheDay.Droid.Fragments
                     mediaPlayer.Completion += (snder, args) =>
                     {
                         _imageListenButton.Alpha = 1f;
+                        mediaPlayer.Release();
                     };
                     mediaPlayer.Start();
                     // The button is dimmed only after Start succeeds, and the completion handler

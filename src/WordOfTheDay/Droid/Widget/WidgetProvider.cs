@@ -102,6 +102,10 @@ namespace WordOfTheDay.Droid.Widget
             }
             else
             {
+                // The refresh button keeps working, so the word can be fetched again at once.
+                var refreshIntent = new Intent(context, GetType());
+                refreshIntent.SetAction(ActionRefreshClick);
+                remoteViews.SetOnClickPendingIntent(Resource.Id.btnRefresh, PendingIntent.GetBroadcast(context, 0, refreshIntent, PendingIntentFlags.UpdateCurrent));
                 remoteViews.SetViewVisibility(Resource.Id.btnOpen, ViewStates.Visible);
                 remoteViews.SetViewVisibility(Resource.Id.progressBar, ViewStates.Gone);
 
@@ -137,6 +141,7 @@ namespace WordOfTheDay.Droid.Widget
                     var remoteViews = new RemoteViews(context.PackageName, Resource.Layout.widget_view);
                     remoteViews.SetViewVisibility(Resource.Id.btnOpen, ViewStates.Gone);
                     remoteViews.SetViewVisibility(Resource.Id.progressBar, ViewStates.Visible);
+                    AppWidgetManager.GetInstance(context).UpdateAppWidget(GetComponentName(context), remoteViews);
 
                     var wordRepository = await WordRepository.Create(ApplicationOptions.Current);
                     var word = await wordRepository.GetAsync(DateTime.Now.Date, true);
