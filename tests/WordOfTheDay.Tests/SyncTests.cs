@@ -101,6 +101,11 @@ namespace WordOfTheDay.Tests
                 var ids = Await(phone, () => repo.GetAllAsync()).Select(w => w.Id).ToList();
                 Assert.Equal(Server.Snapshot().Words.Select(w => w.Id), ids.OrderBy(i => i));
                 Assert.Equal(Server.Find(102).Description, Await(phone, () => repo.GetAsync(102)).Description);
+
+                // An empty table (a new app version's database file) is filled although the hash is unchanged.
+                Await(phone, () => db.DeleteAllAsync<Word>());
+                Await(phone, async () => { await repo.DownloadAllAsync(); return 0; });
+                Assert.Equal(ids.Count, Await(phone, () => repo.GetAllAsync()).Count);
             }
             finally
             {

@@ -461,6 +461,11 @@ namespace Wotd.Shared
                 var stopwatch = new Stopwatch();
                 stopwatch.Start();
                 
+                // Each app version has its own database file, so after an update the table starts
+                // empty while the settings still hold the old file's hash.
+                if (await _wordDb.Table<Word>().CountAsync() == 0)
+                    Settings.DatabaseHash = string.Empty;
+
                 var client = new RestClient(_baseUrl);
                 var url = $"/api/v2/words?hash={Settings.DatabaseHash}";
                 var request = new RestRequest(url);
