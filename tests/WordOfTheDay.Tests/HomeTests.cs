@@ -79,7 +79,12 @@ namespace WordOfTheDay.Tests
         [Fact]
         public void SwipingMovesTheCurrentDateUpToTomorrowsTeaser()
         {
-            var (phone, main) = Synced();
+            var (phone, _) = Synced();
+            // Started again on its data (no data update comes), the spinner goes once the day shows.
+            phone.Execute("back");
+            phone = LaunchMain(phone.DataDir);
+            var main = MainScreen(phone);
+            Assert.Null(phone.Find("rootProgressBar"));
             Swipe(phone, "right");
             Assert.Equal(Today.AddDays(-1), main.CurrentWordDate);
             Assert.Equal(Word(-1).Name, Text(phone, "text_word"));

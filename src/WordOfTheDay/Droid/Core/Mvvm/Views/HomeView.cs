@@ -47,7 +47,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 
             _progressBar = view.FindViewById<ProgressBar>(Resource.Id.rootProgressBar);
             _viewPager = view.FindViewById<ViewPager>(Resource.Id.homeViewPager);
-            // Spinner stays visible until the first WordDataUpdated arrives.
+            // Spinner stays visible until the first current date or WordDataUpdated arrives.
             _progressBar.Visibility = ViewStates.Visible;
 
             var mainActivity = ParentFragment as MainScreenView;
@@ -126,6 +126,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
         
         private void MainScreenOnCurrentDateChanged(object sender, EventArgs e)
         {
+            _progressBar.Visibility = ViewStates.Gone;
             ShowCurrentDate(true);
             // Marks startup as complete once the first current date is shown.
             ViewModel.StartupTracker.Complete();
