@@ -355,7 +355,10 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
             // minute of the user's setting.
             NotificationScheduler.ScheduleRepeatingRtcNotification(Activity, ViewModel.Settings.DailyNotificationTime.Hours, ViewModel.Settings.DailyNotificationTime.Minutes);
 
-            await UpdateFavouriteWordsIfNecessary();
+            // Old favourites are matched against the synced words, so the one-time restore waits
+            // for a full sync to have succeeded (it saves the hash).
+            if (!string.IsNullOrEmpty(Wotd.Shared.Settings.DatabaseHash))
+                await UpdateFavouriteWordsIfNecessary();
         }
 
         /// <summary>
