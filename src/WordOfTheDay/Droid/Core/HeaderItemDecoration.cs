@@ -42,6 +42,12 @@ namespace WordOfTheDay.Droid.Core
                 return;
             }
 
+            // A list with no header row above its top item (All words has none) pins nothing.
+            if (_listener.GetHeaderPositionForItem(topChildPosition) < 0)
+            {
+                return;
+            }
+
             // The header view is inflated and measured again on every frame; it is never added to
             // the parent, so it has to be laid out by hand before it can be drawn.
             View currentHeader = GetHeaderViewForItem(topChildPosition, parent);
