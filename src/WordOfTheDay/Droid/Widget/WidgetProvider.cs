@@ -45,6 +45,16 @@ namespace WordOfTheDay.Droid.Widget
                 word = await wordRepository.GetAsync(DateTime.Now.Date, true);
             }
 
+            // The refresh button works with or without a word, so a missing word can be fetched
+            // again at once.
+            var refreshIntent = new Intent(context, GetType());
+            refreshIntent.SetAction(ActionRefreshClick);
+
+            // Shares request code 0 with the alarm broadcast, but the different action keeps
+            // them as separate PendingIntents.
+            PendingIntent refreshPendingIntent = PendingIntent.GetBroadcast(context, 0, refreshIntent, PendingIntentFlags.UpdateCurrent);
+            remoteViews.SetOnClickPendingIntent(Resource.Id.btnRefresh, refreshPendingIntent);
+
             if (word != null)
             {
                 remoteViews.SetTextViewText(Resource.Id.txtWord, word.Name);
@@ -53,14 +63,6 @@ namespace WordOfTheDay.Droid.Widget
                 remoteViews.SetTextViewText(Resource.Id.txtPartOfSpeech, Localization.Get(((WOTD.Shared.Mvvm.Models.Enums.WordClass)word.WordClass).ToString().ToLower()).ToLower());
 
                 var favoriteIds = Settings.FavoriteWordIds;
-
-                var refreshIntent = new Intent(context, GetType());
-                refreshIntent.SetAction(ActionRefreshClick);
-
-                // Shares request code 0 with the alarm broadcast, but the different action keeps
-                // them as separate PendingIntents.
-                PendingIntent refreshPendingIntent = PendingIntent.GetBroadcast(context, 0, refreshIntent, PendingIntentFlags.UpdateCurrent);
-                remoteViews.SetOnClickPendingIntent(Resource.Id.btnRefresh, refreshPendingIntent);
 
                 var packageManager = context.PackageManager;
                 var word1Intent = packageManager.GetLaunchIntentForPackage(context.PackageName);
@@ -102,10 +104,6 @@ namespace WordOfTheDay.Droid.Widget
             }
             else
             {
-                // The refresh button keeps working, so the word can be fetched again at once.
-                var refreshIntent = new Intent(context, GetType());
-                refreshIntent.SetAction(ActionRefreshClick);
-                remoteViews.SetOnClickPendingIntent(Resource.Id.btnRefresh, PendingIntent.GetBroadcast(context, 0, refreshIntent, PendingIntentFlags.UpdateCurrent));
                 remoteViews.SetViewVisibility(Resource.Id.btnOpen, ViewStates.Visible);
                 remoteViews.SetViewVisibility(Resource.Id.progressBar, ViewStates.Gone);
 
@@ -141,13 +139,13 @@ namespace WordOfTheDay.Droid.Widget
                     var remoteViews = new RemoteViews(context.PackageName, Resource.Layout.widget_view);
                     remoteViews.SetViewVisibility(Resource.Id.btnOpen, ViewStates.Gone);
                     remoteViews.SetViewVisibility(Resource.Id.progressBar, ViewStates.Visible);
-                    AppWidgetManager.GetInstance(context).UpdateAppWidget(GetComponentName(context), remoteViews);
+                    manager = AppWidgetManager.GetInstance(context);
+                    ids = manager.GetAppWidgetIds(GetComponentName(context));
+                    manager.UpdateAppWidget(ids, remoteViews);
 
                     var wordRepository = await WordRepository.Create(ApplicationOptions.Current);
                     var word = await wordRepository.GetAsync(DateTime.Now.Date, true);
 
-                    manager = AppWidgetManager.GetInstance(context);
-                    ids = manager.GetAppWidgetIds(GetComponentName(context));
                     OnUpdate(context, manager, ids);
                     break;
             }
