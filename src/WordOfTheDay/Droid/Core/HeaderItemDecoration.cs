@@ -42,15 +42,14 @@ namespace WordOfTheDay.Droid.Core
                 return;
             }
 
-            // A list with no header row above its top item (All words has none) pins nothing.
-            if (_listener.GetHeaderPositionForItem(topChildPosition) < 0)
-            {
-                return;
-            }
-
             // The header view is inflated and measured again on every frame; it is never added to
             // the parent, so it has to be laid out by hand before it can be drawn.
             View currentHeader = GetHeaderViewForItem(topChildPosition, parent);
+            // A list with no header row above its top item (All words has none) pins nothing.
+            if (currentHeader == null)
+            {
+                return;
+            }
             FixLayoutSize(parent, currentHeader);
             int contactPoint = currentHeader.Bottom;
             // Finds the child whose span covers the header's bottom edge.
@@ -75,6 +74,10 @@ namespace WordOfTheDay.Droid.Core
         View GetHeaderViewForItem(int itemPosition, RecyclerView parent)
         {
             int headerPosition = _listener.GetHeaderPositionForItem(itemPosition);
+            if (headerPosition < 0)
+            {
+                return null;
+            }
             int layoutResId = _listener.GetHeaderLayout(headerPosition);
             View header = LayoutInflater.From(parent.Context).Inflate(layoutResId, parent, false);
             _listener.BindHeaderData(header, headerPosition);

@@ -273,7 +273,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 			var words = (await repo.GetActiveAsync()).OrderBy(i => i.ClearName).ToList();
 
 			_searchAdapter = new SearchResultsAdapter(words);
-			if (!string.IsNullOrWhiteSpace(_textSearch?.Text))
+			if (!string.IsNullOrWhiteSpace(_textSearch.Text))
 				_searchAdapter.Set(_textSearch.Text);
 
 			_rvSearchResults.SetAdapter(_searchAdapter);
