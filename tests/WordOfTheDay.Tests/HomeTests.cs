@@ -228,11 +228,15 @@ namespace WordOfTheDay.Tests
             Assert.Equal("com.whatsapp", LastIntent(phone).Package);
         }
 
-        /// <summary>Third launch, past onboarding, the server offering only the advert with that id.</summary>
-        static Phone LaunchWithOnlyAdvert(int id)
+        /// <summary>Third launch, past onboarding, the server offering only the advert with that id (without its destination
+        /// when asked).</summary>
+        static Phone LaunchWithOnlyAdvert(int id, bool withoutDestination = false)
         {
             var ads = Server.Ads.ToList();
             foreach (var ad in ads.Where(a => (int)a["Id"] != id)) Server.Ads.Remove(ad);
+            var only = Server.Ads.Single();
+            var destination = only["DestinationUrl"]?.GetValue<string>();
+            if (withoutDestination) only["DestinationUrl"] = null;
             bool loaded = false;
             EventHandler done = (s, e) => loaded = true;
             AdvertRepository.SharedRepository.InitCompleted += done;
@@ -251,6 +255,7 @@ namespace WordOfTheDay.Tests
             finally
             {
                 AdvertRepository.SharedRepository.InitCompleted -= done;
+                only["DestinationUrl"] = destination;
                 Server.Ads.Clear();
                 foreach (var ad in ads) Server.Ads.Add(ad);
             }
@@ -265,15 +270,9 @@ namespace WordOfTheDay.Tests
             Assert.Equal("https://example.org/apps/rhyme-pad", LastIntent(phone).DataString);
             Assert.Empty(phone.Dialogs);
 
-            var ad = Server.Ads.Single(a => (int)a["Id"] == 2);
-            ad["DestinationUrl"] = null;
-            try
-            {
-                phone = LaunchWithOnlyAdvert(2);
-                phone.Execute("tap button_advert");
-                Assert.Empty(phone.Crashes);
-            }
-            finally { ad["DestinationUrl"] = "https://example.org/apps/rhyme-pad"; }
+            phone = LaunchWithOnlyAdvert(2, withoutDestination: true);
+            phone.Execute("tap button_advert");
+            Assert.Empty(phone.Crashes);
         }
 
         [Fact]
@@ -294,18 +293,12 @@ namespace WordOfTheDay.Tests
             Assert.Empty(phone.Dialogs);
 
             // An advert without a destination: the tap only closes the dialog.
-            var ad = Server.Ads.Single(a => (int)a["Id"] == 1);
-            ad["DestinationUrl"] = null;
-            try
-            {
-                phone = LaunchWithOnlyAdvert(1);
-                phone.Execute("tap button_advert");
-                Assert.True(phone.RunUntil(() => phone.Find("image") != null));
-                phone.Execute("tap image");
-                Assert.Empty(phone.Crashes);
-                Assert.Empty(phone.Dialogs);
-            }
-            finally { ad["DestinationUrl"] = "https://example.org/lexicon-cards"; }
+            phone = LaunchWithOnlyAdvert(1, withoutDestination: true);
+            phone.Execute("tap button_advert");
+            Assert.True(phone.RunUntil(() => phone.Find("image") != null));
+            phone.Execute("tap image");
+            Assert.Empty(phone.Crashes);
+            Assert.Empty(phone.Dialogs);
         }
 
         [Fact]
@@ -348,10 +341,7 @@ namespace WordOfTheDay.Tests
             Assert.Equal(tomorrow.Id, Await(phone, () => repo.GetAsync(Today.AddDays(1), true)).Id);
             Assert.Equal(tomorrow.Id, Await(phone, () => repo.GetAsync(Today.AddDays(1))).Id);
             Await(phone, () => repo.GetAsync(Today, true));
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
-            try { Assert.Equal(Word(-1).Id, Await(phone, () => repo.GetAsync(Today.AddDays(-1), true))?.Id); }
-            finally { CultureInfo.CurrentCulture = culture; }
+            InThaiCulture(() => Assert.Equal(Word(-1).Id, Await(phone, () => repo.GetAsync(Today.AddDays(-1), true))?.Id));
             Assert.Null(Await(phone, () => repo.GetByDateAsync(Today.AddDays(1))));
             Assert.Equal(Word(0).Id, Await(phone, () => repo.GetByDateAsync(Today)).Id);
 

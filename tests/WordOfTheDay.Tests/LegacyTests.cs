@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -206,10 +205,7 @@ namespace WordOfTheDay.Tests
 
             var config = Wait(() => WebAPIService.Instance.GetChallengeConfigAsync(DateTime.Today));
             Assert.Equal(9, config.Words.Count);
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("th-TH");
-            try { Assert.Equal(config.Words.Select(w => w.Id), Wait(() => WebAPIService.Instance.GetChallengeConfigAsync(DateTime.Today)).Words.Select(w => w.Id)); }
-            finally { CultureInfo.CurrentCulture = culture; }
+            InThaiCulture(() => Assert.Equal(config.Words.Select(w => w.Id), Wait(() => WebAPIService.Instance.GetChallengeConfigAsync(DateTime.Today)).Words.Select(w => w.Id)));
             Assert.Null(Wait(() => WebAPIService.Instance.GetChallengeConfigAsync(DateTime.Today.AddYears(-5))));
         }
 

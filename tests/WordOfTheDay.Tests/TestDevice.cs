@@ -85,6 +85,15 @@ namespace WordOfTheDay.Tests
             return task.Result;
         }
 
+        /// <summary>Runs the work with the device's culture set to Thai, whose calendar is Buddhist.</summary>
+        public static void InThaiCulture(Action work)
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("th-TH");
+            try { work(); }
+            finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+        }
+
         public static int LogCount(Phone phone, string text) { lock (phone.Log) return phone.Log.Count(l => l.Contains(text)); }
 
         /// <summary>The next time the clock shows hour:minute: today, else tomorrow.</summary>
