@@ -122,11 +122,6 @@ public class AdvertRepository
             stopwatch.Stop();
 
             Log.WriteLine($"---<<<<< {stopwatch.ElapsedMilliseconds}ms {url} ");
-
-            if (response != null)
-            {
-                var _ = response.StatusCode;
-            }
         }
         catch (Exception exception)
         {
@@ -151,11 +146,6 @@ public class AdvertRepository
             stopwatch.Stop();
 
             Log.WriteLine($"---<<<<< {stopwatch.ElapsedMilliseconds}ms {url} ");
-
-            if (response != null)
-            {
-                var _ = response.StatusCode;
-            }
         }
         catch (Exception exception)
         {
