@@ -155,7 +155,7 @@ namespace WordOfTheDay.Tests
             phone.Execute("tap action1");
             Assert.Null(phone.Find("dialog1"));
             var mail = (Intent)phone.StartedIntents.Last().Extras.Get(Intent.ExtraIntent);
-            Assert.Equal(new[] { Wotd.Shared.C.SupportEmail }, mail.GetStringArrayExtra(Intent.ExtraEmail));
+            Assert.Equal(new[] { Wotd.Shared.Constants.SupportEmail }, mail.GetStringArrayExtra(Intent.ExtraEmail));
         }
 
         [Fact]

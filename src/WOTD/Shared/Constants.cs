@@ -11,9 +11,9 @@ namespace Wotd.Shared
     /// <summary>
     /// Holds fixed app values plus values read from options; reach it through Instance.
     /// </summary>
-    public class C
+    public class Constants
     {
-        public static C Instance
+        public static Constants Instance
         {
             get
             {
@@ -34,7 +34,7 @@ namespace Wotd.Shared
             if (instance == null)
                 lock (lockObj)
                     if (instance == null)
-                        instance = new C(options);
+                        instance = new Constants(options);
         }
 
 
@@ -65,13 +65,13 @@ namespace Wotd.Shared
             get { return _appOptions.ShareLinkUrl; }
         }
 
-        private C(IApplicationOptions options)
+        private Constants(IApplicationOptions options)
         {
             _appOptions = options;
         }
         private readonly IApplicationOptions _appOptions;
 
         private static readonly object lockObj = new object();
-        private static C instance;
+        private static Constants instance;
     }
 }

@@ -30,7 +30,7 @@ namespace WOTD.Shared.Mvvm.ViewModels
             _deviceConfiguration = deviceConfiguration;
             NeedsWorkCommand = new MvxAsyncCommand(async () =>
             {
-                ExternalApps.SendMail(global::Wotd.Shared.C.SupportEmail, $"{Localization["word_of_the_day"]} support",
+                ExternalApps.SendMail(global::Wotd.Shared.Constants.SupportEmail, $"{Localization["word_of_the_day"]} support",
                     _deviceConfiguration.StringValue, Localization["email_app"]);
                 await Navigation.Close(this);
             });

@@ -34,7 +34,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm
             // ApplicationOptions must be initialized first; the next calls read
             // ApplicationOptions.Current.
             ApplicationOptions.Initialize(this);
-            C.Initialize(ApplicationOptions.Current);
+            Constants.Initialize(ApplicationOptions.Current);
             Device.Initialize();
             WordsList.Initialize(ApplicationOptions.Current);
             WebAPIService.Initialize(ApplicationOptions.Current);

@@ -10,7 +10,6 @@ using Uniforms.Amplitude.Droid;
 using MvvmCross;
 using WOTD.Shared.Mvvm.Services.Abstractions.Interfaces;
 using WordOfTheDay.Droid.Widget;
-using C = Wotd.Shared.C;
 using MvvmCross.Navigation;
 using MvvmCross.Presenters.Hints;
 using WOTD.Shared.Mvvm.ViewModels;
@@ -51,11 +50,11 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 			try
 			{
 
-				// These initializers run in this order: C and WordsList read
+				// These initializers run in this order: Constants and WordsList read
 				// ApplicationOptions.Current, which only exists after
 				// ApplicationOptions.Initialize.
 				ApplicationOptions.Initialize(this);
-				C.Initialize(ApplicationOptions.Current);
+				Constants.Initialize(ApplicationOptions.Current);
 				Device.Initialize();
 				WordsList.Initialize(ApplicationOptions.Current);
 
