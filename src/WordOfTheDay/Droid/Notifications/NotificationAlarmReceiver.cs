@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content;
 using Wotd.Shared;
+using WordOfTheDay.Shared.Models;
 
 namespace WordOfTheDay.Droid.Notifications
 {
@@ -48,8 +49,7 @@ namespace WordOfTheDay.Droid.Notifications
 
                     // A fixed id makes each day's notification replace the previous one instead of
                     // stacking.
-                    var notificationId = 100;
-                    notificationManager.Notify(notificationId, notification);
+                    notificationManager.Notify((int)NotificationType.DailyNotification, notification);
                 }
             }
             catch (System.Exception)
