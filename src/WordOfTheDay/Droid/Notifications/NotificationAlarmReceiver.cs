@@ -94,7 +94,7 @@ namespace WordOfTheDay.Droid.Notifications
             // API 26 and above drop notifications posted to a channel that does not exist.
             // Creating a channel with an existing id is harmless, so this runs on every
             // alarm.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.O)
             {
                 var notificationChannel = new NotificationChannel("default", "Daily word notification", NotificationImportance.Default);
                 notificationManager.CreateNotificationChannel(notificationChannel);
