@@ -278,7 +278,7 @@ namespace WordOfTheDay.Droid
         private string GetTodayDateString()
         {
             // The date comes from UTC, the same source MainViewModel.Today uses.
-            return $"{DateHelper.GetFullMonthName((int)DateTime.UtcNow.Month)} {DateTime.UtcNow.Day}";
+            return $"{DateHelper.GetFullMonthName(DateTime.UtcNow.Month)} {DateTime.UtcNow.Day}";
         }
 
         private void ToggleSecondaryDefinitionsOnClick(object sender, EventArgs e)
