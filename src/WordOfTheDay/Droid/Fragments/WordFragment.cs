@@ -33,7 +33,7 @@ namespace WordOfTheDay.Droid.Fragments
         private const string WORD_ID_BUNDLE_KEY = "WordId";
         private const string WORD_DATE_BUNDLE_KEY = "WordDate";
 
-        private ViewGroup _wordInfoContainter;
+        private ViewGroup _wordInfoContainer;
         private ViewGroup _tomorrowWordContainer;
         private ViewGroup _wordFooterContainer;
         private MvxSvgCachedImageView _appLogo;
@@ -115,7 +115,7 @@ namespace WordOfTheDay.Droid.Fragments
         {
             base.OnViewCreated(view, savedInstanceState);
 
-            _wordInfoContainter = view.FindViewById<ViewGroup>(Resource.Id.word_container)!;
+            _wordInfoContainer = view.FindViewById<ViewGroup>(Resource.Id.word_container)!;
             _wordFooterContainer = view.FindViewById<ViewGroup>(Resource.Id.word_footer)!;
             _appLogo = view.FindViewById<MvxSvgCachedImageView>(Resource.Id.logo_app)!;
             _loader = view.FindViewById<ProgressBar>(Resource.Id.loading_view)!;
@@ -148,7 +148,7 @@ namespace WordOfTheDay.Droid.Fragments
 
             _loader.Visibility = ViewStates.Visible;
             _tomorrowWordContainer.Visibility = ViewStates.Gone;
-            _wordInfoContainter.Visibility = ViewStates.Gone;
+            _wordInfoContainer.Visibility = ViewStates.Gone;
             // The footer is Invisible, not Gone, so it keeps its space and the layout does not
             // jump when it appears.
             _wordFooterContainer.Visibility = ViewStates.Invisible;
@@ -428,14 +428,14 @@ namespace WordOfTheDay.Droid.Fragments
 
                     // Like and share are hidden because there is no word id to act on.
                     _loader.Visibility = ViewStates.Gone;
-                    _wordInfoContainter.Visibility = ViewStates.Gone;
+                    _wordInfoContainer.Visibility = ViewStates.Gone;
                     _tomorrowWordContainer.Visibility = ViewStates.Visible;
                     _textLikeButton.Visibility = ViewStates.Invisible;
                     _btnShare.Visibility = ViewStates.Invisible;
                 }
                 else
                 {
-                    _wordInfoContainter.Visibility = ViewStates.Gone;
+                    _wordInfoContainer.Visibility = ViewStates.Gone;
                     _tomorrowWordContainer.Visibility = ViewStates.Gone;
                     _wordFooterContainer.Visibility = ViewStates.Invisible;
                     _loader.Visibility = ViewStates.Visible;
@@ -528,7 +528,7 @@ namespace WordOfTheDay.Droid.Fragments
 
             _loader.Visibility = ViewStates.Gone;
             _tomorrowWordContainer.Visibility = ViewStates.Gone;
-            _wordInfoContainter.Visibility = ViewStates.Visible;
+            _wordInfoContainer.Visibility = ViewStates.Visible;
             _wordFooterContainer.Visibility = ViewStates.Visible;
         }
 
