@@ -90,9 +90,9 @@ namespace WordOfTheDay.Droid.Fragments
             base.OnViewCreated(view, savedInstanceState);
 
             _image = view.FindViewById<ImageView>(Resource.Id.image);
-            var _background = view.FindViewById<ViewGroup>(Resource.Id.main_view);
+            var background = view.FindViewById<ViewGroup>(Resource.Id.main_view);
 
-            _background.Click += (object sender, System.EventArgs e) =>
+            background.Click += (object sender, System.EventArgs e) =>
             {
                 Dismiss();
             };
