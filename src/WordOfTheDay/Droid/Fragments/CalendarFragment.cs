@@ -126,9 +126,7 @@ namespace WordOfTheDay.Droid.Fragments
             // Does nothing unless the fragment is hosted inside MainScreenView.
             if (!(ParentFragment is MainScreenView mainView)) return;
 
-            var today = DateTime.Now;
-            today = today.AddDays(1);
-            var maxDate = today.Date;
+            var maxDate = DateTime.Now.AddDays(1).Date;
 
             if (_calendarView != null)
                 _calendarView.NewState()
