@@ -195,8 +195,7 @@ namespace WordOfTheDay.Droid.Fragments
 
             Notifications.NotificationScheduler.ScheduleRepeatingRtcNotification(Context, Settings.DailyNotificationHour, Settings.DailyNotificationMinute);
 
-            var value = $@"{Settings.DailyNotificationHour.ToString().PadLeft(2, '0')}:{Settings.DailyNotificationMinute.ToString().PadLeft(2, '0')}";
-            _textTime.Text = value;
+            _textTime.Text = $@"{Settings.DailyNotificationHour.ToString().PadLeft(2, '0')}:{Settings.DailyNotificationMinute.ToString().PadLeft(2, '0')}";
         }
 
         /// <summary>
