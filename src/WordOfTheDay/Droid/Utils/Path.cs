@@ -14,9 +14,7 @@ namespace WordOfTheDay.Droid.Utils
             get
             {
                 var cachesDir = Xamarin.Essentials.Platform.CurrentActivity.CacheDir;
-                var fullPath = System.IO.Path.Combine(cachesDir.AbsolutePath, "wod_share.jpg");
-
-                return fullPath;
+                return System.IO.Path.Combine(cachesDir.AbsolutePath, "wod_share.jpg");
             }
         }
     }
