@@ -269,25 +269,25 @@ namespace WordOfTheDay.Droid.Fragments
 
             // Only fullscreen image and app promo adverts are requested, and the click handler
             // below handles exactly those two types.
-            var _advert = AdvertRepository.SharedRepository.FindAdvert(new List<AdvertType>() { AdvertType.FullscreenPhoneImage, AdvertType.AppPromo });
+            var advert = AdvertRepository.SharedRepository.FindAdvert(new List<AdvertType>() { AdvertType.FullscreenPhoneImage, AdvertType.AppPromo });
 
-            if (_advert != null)
+            if (advert != null)
             {
                 _btnAdvert.Visibility = ViewStates.Visible;
                 Picasso.With(Context)
-                    .Load(_advert.ButtonImageUrl)
-                    .Into(_btnAdvert, () => { }, e => { ErrorLog.Log(new Exception("Can't load button advert image " + _advert.ButtonImageUrl)); });
+                    .Load(advert.ButtonImageUrl)
+                    .Into(_btnAdvert, () => { }, e => { ErrorLog.Log(new Exception("Can't load button advert image " + advert.ButtonImageUrl)); });
 
                 _btnAdvert.Click += (sender, e) =>
                 {
-                    if (_advert.Type == AdvertType.AppPromo)
+                    if (advert.Type == AdvertType.AppPromo)
                     {
                         try
                         {
                             var intent = new Intent();
                             intent.SetAction(Intent.ActionView);
                             intent.AddCategory(Intent.CategoryBrowsable);
-                            intent.SetData(Android.Net.Uri.Parse(_advert.DestinationUrl));
+                            intent.SetData(Android.Net.Uri.Parse(advert.DestinationUrl));
                             StartActivity(intent);
                         }
                         catch (Exception ex)
@@ -295,9 +295,9 @@ namespace WordOfTheDay.Droid.Fragments
                             ErrorLog.Log(ex);
                         }
                     }
-                    else if (_advert.Type == AdvertType.FullscreenPhoneImage)
+                    else if (advert.Type == AdvertType.FullscreenPhoneImage)
                     {
-                        var advertDialog = FullscreenAdvertDialogFragment.NewInstance(_advert.FullscreenImageUrl, _advert.DestinationUrl);
+                        var advertDialog = FullscreenAdvertDialogFragment.NewInstance(advert.FullscreenImageUrl, advert.DestinationUrl);
 
                         // The fullscreen dialog is shown only when the fragment is nested two
                         // levels inside MainScreenView, and it uses the parent's fragment manager.
