@@ -127,10 +127,10 @@ namespace WordOfTheDay.Droid.Fragments
 
                 // The titles keep the same order as languages, so ea.Which indexes both lists the
                 // same way.
-                var ls = new List<string>(); //get localized titles
-                foreach (var l in languages)
+                var titles = new List<string>(); //get localized titles
+                foreach (var language in languages)
                 {
-                    ls.Add(Localization.Get(l));
+                    titles.Add(Localization.Get(language));
                 }
 
                 // This is -1 if the saved voice is not in the list, and then nothing is shown as
@@ -139,7 +139,7 @@ namespace WordOfTheDay.Droid.Fragments
 
                 // The choice is saved as soon as an item is tapped; OK and Cancel only close the
                 // dialog, so Cancel does not undo it.
-                builder.SetSingleChoiceItems(ls.ToArray(), selectedIndex, (sndr, ea) =>
+                builder.SetSingleChoiceItems(titles.ToArray(), selectedIndex, (sndr, ea) =>
                 {
                     Settings.SoundLanguage = languages[ea.Which];
                     _textVoice.Text = Localization.Get(Settings.SoundLanguage);
