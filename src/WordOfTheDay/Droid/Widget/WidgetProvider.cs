@@ -65,15 +65,15 @@ namespace WordOfTheDay.Droid.Widget
                 var favoriteIds = Settings.FavoriteWordIds;
 
                 var packageManager = context.PackageManager;
-                var word1Intent = packageManager.GetLaunchIntentForPackage(context.PackageName);
-                word1Intent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
+                var wordIntent = packageManager.GetLaunchIntentForPackage(context.PackageName);
+                wordIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
 
                 // Each launch intent gets its own request code because PendingIntent matching
                 // ignores extras; with one shared code, UpdateCurrent would give every button the
                 // last extra.
-                PendingIntent word1PendingIntent = PendingIntent.GetActivity(context, 0, word1Intent, PendingIntentFlags.UpdateCurrent);
-                remoteViews.SetOnClickPendingIntent(Resource.Id.txtWord, word1PendingIntent);
-                remoteViews.SetOnClickPendingIntent(Resource.Id.txtPartOfSpeech, word1PendingIntent);
+                PendingIntent wordPendingIntent = PendingIntent.GetActivity(context, 0, wordIntent, PendingIntentFlags.UpdateCurrent);
+                remoteViews.SetOnClickPendingIntent(Resource.Id.txtWord, wordPendingIntent);
+                remoteViews.SetOnClickPendingIntent(Resource.Id.txtPartOfSpeech, wordPendingIntent);
 
                 var relatedWordMovieIntent = packageManager.GetLaunchIntentForPackage(context.PackageName);
                 relatedWordMovieIntent.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask);
