@@ -27,7 +27,7 @@ namespace WordOfTheDay.Droid.Views
         ImageButton _fbButton;
         ImageButton _twButton;
         ImageButton _waButton;
-        ImageButton _amButton;
+        ImageButton _allButton;
 
         ShareData _shareData;
 
@@ -80,12 +80,12 @@ namespace WordOfTheDay.Droid.Views
                 _fbButton = _view.FindViewById<ImageButton>(Resource.Id.btnFacebook);
                 _twButton = _view.FindViewById<ImageButton>(Resource.Id.btnTwitter);
                 _waButton = _view.FindViewById<ImageButton>(Resource.Id.btnWhatsapp);
-                _amButton = _view.FindViewById<ImageButton>(Resource.Id.btnAll);
+                _allButton = _view.FindViewById<ImageButton>(Resource.Id.btnAll);
 
                 _fbButton.Click += (sender, e) => Share(ShareSocialNetwork.Facebook);
                 _twButton.Click += (sender, e) => Share(ShareSocialNetwork.Twitter);
                 _waButton.Click += (sender, e) => Share(ShareSocialNetwork.Whatsapp);
-                _amButton.Click += (sender, e) => Share(ShareSocialNetwork.All);
+                _allButton.Click += (sender, e) => Share(ShareSocialNetwork.All);
 
                 // The buttons start disabled, so the caller must call EnableButtons.
                 DisableButtons();
@@ -116,8 +116,8 @@ namespace WordOfTheDay.Droid.Views
                 _waButton.Enabled = true;
             }
 
-            _amButton.Alpha = 1f;
-            _amButton.Enabled = true;
+            _allButton.Alpha = 1f;
+            _allButton.Enabled = true;
         }
 
         public void DisableButtons()
@@ -128,8 +128,8 @@ namespace WordOfTheDay.Droid.Views
             _twButton.Enabled = false;
             _waButton.Alpha = 0.2f;
             _waButton.Enabled = false;
-            _amButton.Alpha = 0.2f;
-            _amButton.Enabled = false;
+            _allButton.Alpha = 0.2f;
+            _allButton.Enabled = false;
         }
 
         /// <summary>
