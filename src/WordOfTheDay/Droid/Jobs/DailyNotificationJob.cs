@@ -16,10 +16,10 @@ namespace WordOfTheDay.Droid.Jobs
         public override void Action()
         {
             var notificationManager = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
-            // Notifications.SendDailyNotification may return a builder or null, and only a built
+            // Notifications.BuildDailyNotification may return a builder or null, and only a built
             // notification is posted. The notification id comes from NotificationType, so each run
             // replaces the previous daily notification instead of stacking a new one.
-            var notification = Notifications.NotificationAlarmReceiver.SendDailyNotification(Application.Context)?.Build();
+            var notification = Notifications.NotificationAlarmReceiver.BuildDailyNotification(Application.Context)?.Build();
             if (notification != null)
                 notificationManager.Notify((int)NotificationType.DailyNotification, notification);
             // The timestamp records each run, with or without a word to post.

@@ -61,7 +61,7 @@ namespace WordOfTheDay.Droid.Notifications
         /// Today's word notification on channel "default" (created here), or null when there is no
         /// word for today. Also used by DailyNotificationJob.
         /// </summary>
-        public static AndroidX.Core.App.NotificationCompat.Builder SendDailyNotification(Context context) =>
+        public static AndroidX.Core.App.NotificationCompat.Builder BuildDailyNotification(Context context) =>
             System.Threading.Tasks.Task.Run(() => BuildDailyNotificationAsync(context)).GetAwaiter().GetResult();
 
         static async System.Threading.Tasks.Task<AndroidX.Core.App.NotificationCompat.Builder> BuildDailyNotificationAsync(Context context)
