@@ -43,24 +43,24 @@ namespace WordOfTheDay.Droid.Fragments
             }
             else
             {
-                foreach (var headerItem in data.Select((x, i) => new
+                foreach (var wordGroup in data.Select((x, i) => new
                 {
                     Index = i,
                     x
                 }).GroupBy(i => i.x.Name[0].ToString()).Select(x => x.Select(v => v.x).OrderByDescending(n => n.Name).ToList()).ToList())
                 {
-                    if (headerItem.Any())
+                    if (wordGroup.Any())
                     {
                         // The header letter is the first ClearName character of the group's word
                         // with the greatest Name.
                         _items.Add(new WordListItem
                         {
                             Type = WordListItemType.Header,
-                            Entity = headerItem.First().ClearName[0],
+                            Entity = wordGroup.First().ClearName[0],
                         });
 
                         // Within a group, words are listed by ClearName.
-                        foreach (var item in headerItem.OrderBy(i => i.ClearName))
+                        foreach (var item in wordGroup.OrderBy(i => i.ClearName))
                             _items.Add(new WordListItem { Type = WordListItemType.Item, Entity = item });
                     }
                 }
