@@ -65,7 +65,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm
 
         protected override async Task<bool> ShowTabLayout(Type view, MvxTabLayoutPresentationAttribute attribute, MvxViewModelRequest request)
         {
-            var pagerPresenterShowResult = await ShowViewPagerFragment(view, (MvxViewPagerFragmentPresentationAttribute)attribute, request);
+            var pagerPresenterShowResult = await ShowViewPagerFragment(view, attribute, request);
             if (!pagerPresenterShowResult)
             {
                 return false;
@@ -79,13 +79,13 @@ namespace WordOfTheDay.Droid.Core.Mvvm
                 // A fragment host is searched first; if an activity host is also set, its views
                 // replace the fragment's.
                 var fragment = GetFragmentByViewType(attribute.FragmentHostViewType);
-                tabPagerView = fragment.View.FindViewById<ViewPager>(((MvxViewPagerFragmentPresentationAttribute)attribute).ViewPagerResourceId);
+                tabPagerView = fragment.View.FindViewById<ViewPager>(attribute.ViewPagerResourceId);
                 tabLayoutView = fragment.View.FindViewById<TabLayout>(attribute.TabLayoutResourceId);
             }
 
             if (attribute.ActivityHostViewModelType != null)
             {
-                tabPagerView = CurrentActivity.FindViewById<ViewPager>((((MvxViewPagerFragmentPresentationAttribute)attribute).ViewPagerResourceId));
+                tabPagerView = CurrentActivity.FindViewById<ViewPager>(attribute.ViewPagerResourceId);
                 tabLayoutView = CurrentActivity.FindViewById<TabLayout>(attribute.TabLayoutResourceId);
             }
 
