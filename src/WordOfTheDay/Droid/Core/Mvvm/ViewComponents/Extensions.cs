@@ -116,10 +116,10 @@ namespace WordOfTheDay.Droid.Core.Mvvm.ViewComponents
         {
 	        var constraintSet = new ConstraintSet();
 	        constraintSet.Clone(parent);
-	        constraintSet.Connect(view.Id, (int)ConstraintSet.Top, relativeViewId, (int)ConstraintSet.Top); 
-	        constraintSet.Connect(view.Id, (int)ConstraintSet.Bottom, relativeViewId, (int)ConstraintSet.Bottom);
-	        constraintSet.Connect(view.Id, (int)ConstraintSet.Start, relativeViewId, (int)ConstraintSet.Start);
-	        constraintSet.Connect(view.Id, (int)ConstraintSet.End, relativeViewId, (int)ConstraintSet.End);
+	        constraintSet.Connect(view.Id, ConstraintSet.Top, relativeViewId, ConstraintSet.Top); 
+	        constraintSet.Connect(view.Id, ConstraintSet.Bottom, relativeViewId, ConstraintSet.Bottom);
+	        constraintSet.Connect(view.Id, ConstraintSet.Start, relativeViewId, ConstraintSet.Start);
+	        constraintSet.Connect(view.Id, ConstraintSet.End, relativeViewId, ConstraintSet.End);
 	        constraintSet.ApplyTo(parent);
 
 	        return parent;
