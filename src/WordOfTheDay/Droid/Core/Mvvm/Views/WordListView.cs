@@ -347,9 +347,9 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 			_adapter = new ViewPagerAdapter(base.ChildFragmentManager);
 			// Page order must match the tab labels set in SetupTabs and the widget page indexes 1
 			// and 2.
-			_adapter.AddFragment(WordsListFragment.NewInstance(0), string.Empty);
-			_adapter.AddFragment(WordsListFragment.NewInstance(10), string.Empty);
-			_adapter.AddFragment(WordsListFragment.NewInstance(20), string.Empty);
+			_adapter.AddFragment(WordsListFragment.NewInstance((int)WordListType.Top), string.Empty);
+			_adapter.AddFragment(WordsListFragment.NewInstance((int)WordListType.Popular), string.Empty);
+			_adapter.AddFragment(WordsListFragment.NewInstance((int)WordListType.Favorites), string.Empty);
 
 			// The offscreen limit equals the page count, so all three list fragments stay alive
 			// while switching tabs.
