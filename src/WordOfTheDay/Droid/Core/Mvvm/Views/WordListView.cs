@@ -3,6 +3,7 @@ using System.Linq;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
+using Android.Speech;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
@@ -233,23 +234,23 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 
 				_btnVoiceSearch.Click += (sender, e) =>
 				{
-					var voiceIntent = new Intent("android.speech.action.RECOGNIZE_SPEECH");
-					voiceIntent.PutExtra("android.speech.extra.LANGUAGE_MODEL", "free_form");
-					voiceIntent.PutExtra("android.speech.extra.PROMPT", Wotd.Shared.Localization.Get("speak_now"));
-					voiceIntent.PutExtra("android.speech.extras.SPEECH_INPUT_COMPLETE_SILENCE_LENGTH_MILLIS", 1500);
-					voiceIntent.PutExtra("android.speech.extras.SPEECH_INPUT_POSSIBLY_COMPLETE_SILENCE_LENGTH_MILLIS", 1500);
+					var voiceIntent = new Intent(RecognizerIntent.ActionRecognizeSpeech);
+					voiceIntent.PutExtra(RecognizerIntent.ExtraLanguageModel, RecognizerIntent.LanguageModelFreeForm);
+					voiceIntent.PutExtra(RecognizerIntent.ExtraPrompt, Wotd.Shared.Localization.Get("speak_now"));
+					voiceIntent.PutExtra(RecognizerIntent.ExtraSpeechInputCompleteSilenceLengthMillis, 1500);
+					voiceIntent.PutExtra(RecognizerIntent.ExtraSpeechInputPossiblyCompleteSilenceLengthMillis, 1500);
 					// Silence lengths are 1500 ms and the minimum input length is 15000 ms; only
 					// one result is requested.
-					voiceIntent.PutExtra("android.speech.extras.SPEECH_INPUT_MINIMUM_LENGTH_MILLIS", 15000);
-					voiceIntent.PutExtra("android.speech.extra.MAX_RESULTS", 1);
+					voiceIntent.PutExtra(RecognizerIntent.ExtraSpeechInputMinimumLengthMillis, 15000);
+					voiceIntent.PutExtra(RecognizerIntent.ExtraMaxResults, 1);
 
 					// Substring(0, 2) throws if the locale language code is shorter than two
 					// characters.
 					var languageCode = ApplicationOptions.Current.Locale.Language.Substring(0, 2);
 
-					voiceIntent.PutExtra("android.speech.extra.LANGUAGE", languageCode);
-					voiceIntent.PutExtra("android.speech.extra.LANGUAGE_PREFERENCE", languageCode);
-					voiceIntent.PutExtra("android.speech.extra.ONLY_RETURN_LANGUAGE_PREFERENCE", languageCode);
+					voiceIntent.PutExtra(RecognizerIntent.ExtraLanguage, languageCode);
+					voiceIntent.PutExtra(RecognizerIntent.ExtraLanguagePreference, languageCode);
+					voiceIntent.PutExtra(RecognizerIntent.ExtraOnlyReturnLanguagePreference, languageCode);
 					ParentFragment.StartActivityForResult(voiceIntent, VOICE);
 				};
 			}
