@@ -192,8 +192,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 			{
 				if (e.HasFocus)
 				{
-					var alpha = 1.0f;
-					_textSearch.Alpha = alpha;
+					_textSearch.Alpha = 1.0f;
 					// The voice button shows only when the microphone flag is set; it is hidden
 					// again below if the field already has text.
 					_btnVoiceSearch.Visibility = _microphoneEnabled ? ViewStates.Visible : ViewStates.Gone;
@@ -211,8 +210,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 				}
 				else
 				{
-					var alpha = 0.3f;
-					_textSearch.Alpha = alpha;
+					_textSearch.Alpha = 0.3f;
 					_btnVoiceSearch.Visibility = ViewStates.Gone;
 					_btnClear.Visibility = ViewStates.Gone;
 					_textSearch.Hint = Wotd.Shared.Localization.Get("search");
