@@ -25,7 +25,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 
             // Light status bar icons need API 23, so that branch also sets the colour; on API 21
             // and 22 only the colour is set and the icons keep their default light style.
-            if (Window != null && (int)Build.VERSION.SdkInt >= 23)
+            if (Window != null && Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 Window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds);
                 Window.ClearFlags(WindowManagerFlags.TranslucentStatus);
@@ -33,7 +33,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
                 Window.SetStatusBarColor(new Android.Graphics.Color(AndroidX.Core.Content.ContextCompat.GetColor(this, Resource.Color.blue_status_bar)));
 
             }
-            else if (Window != null && (int)Build.VERSION.SdkInt >= 21)
+            else if (Window != null && Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 Window.SetStatusBarColor(new Android.Graphics.Color(AndroidX.Core.Content.ContextCompat.GetColor(this, Resource.Color.blue_status_bar)));
             }
