@@ -499,7 +499,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 
                 // Only status 200 counts as success; any other status or a null response is
                 // logged, and the request is not retried.
-                if (response != null && (int)response.StatusCode == 200)
+                if (response != null && response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     Wotd.Shared.Log.WriteLine("Sent Installation Info to Server");
                 }
