@@ -33,7 +33,7 @@ namespace WordOfTheDay.Droid.Core
 					Char yo = '¨';
 					Char yo2 = '¸';
 					bool isYo = thisChar == yo || thisChar == yo2 ||
-					            otherChar == 168 || otherChar == 184;
+					            otherChar == yo || otherChar == yo2;
 					// When the two characters are the pair '¨' and '¸', '¨' is ordered first.
 					if (isYo && thisChar == '¨' && otherChar == '¸')
 					{
@@ -47,7 +47,7 @@ namespace WordOfTheDay.Droid.Core
 					otherChar = Char.ToLower(otherChar);
 					// After lowercasing, 184 sorts after any character below 230 and before any
 					// character at 230 or above.
-					if (thisChar == 184)
+					if (thisChar == yo2)
 					{
 						if (otherChar < 230)
 						{
@@ -58,7 +58,7 @@ namespace WordOfTheDay.Droid.Core
 							return -1;
 						}
 					}
-					if (otherChar == 184)
+					if (otherChar == yo2)
 					{
 						if (thisChar < 230)
 						{
