@@ -50,8 +50,8 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
             // Spinner stays visible until the first current date or WordDataUpdated arrives.
             _progressBar.Visibility = ViewStates.Visible;
 
-            var mainActivity = ParentFragment as MainScreenView;
-            if (mainActivity != null && _viewPager != null)
+            var mainScreenView = ParentFragment as MainScreenView;
+            if (mainScreenView != null && _viewPager != null)
             {
                 _viewPager.SetClipToPadding(false);
                 // A negative margin of 48 dp overlaps pages so neighbours peek in at the sides,
@@ -87,7 +87,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
                         }
                     }
                     
-                    mainActivity.SetCurrentDate(dateTime).Forget();
+                    mainScreenView.SetCurrentDate(dateTime).Forget();
                 };
             }
 
