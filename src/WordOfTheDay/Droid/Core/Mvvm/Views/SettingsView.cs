@@ -288,8 +288,8 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 
                 // Resolved at click time. The null-conditional skips navigation if nothing is
                 // registered.
-                var rateApp = MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Navigation.IMvxNavigationService>();
-                rateApp?.Navigate<ViewModel.RateAppViewModel>();
+                var navigationService = MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Navigation.IMvxNavigationService>();
+                navigationService?.Navigate<ViewModel.RateAppViewModel>();
             };
 
             btnEmailFeedback.Click += delegate
