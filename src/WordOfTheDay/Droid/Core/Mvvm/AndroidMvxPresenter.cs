@@ -114,12 +114,12 @@ namespace WordOfTheDay.Droid.Core.Mvvm
                 var tab = tabLayoutView.NewTab(); 
                 if (tab.CustomView == null)
                 {
-                    using (var closeButton = new ImageView(tabLayoutView.Context))
+                    using (var tabIcon = new ImageView(tabLayoutView.Context))
                     {
-                        closeButton.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
-                        closeButton.SetScaleType(ImageView.ScaleType.CenterInside);
-                        closeButton.SetImageResource(extendedAttribute.Icon);
-                        tab.SetCustomView(closeButton);
+                        tabIcon.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+                        tabIcon.SetScaleType(ImageView.ScaleType.CenterInside);
+                        tabIcon.SetImageResource(extendedAttribute.Icon);
+                        tab.SetCustomView(tabIcon);
                     }
                 }
                 tabLayoutView.AddTab(tab);
