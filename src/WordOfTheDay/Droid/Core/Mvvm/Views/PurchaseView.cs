@@ -90,12 +90,12 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
             // So we should raise refresh from the both side. From component and from here
             // Until we have an MvvmCross v8 we can't create PurchaseViewModelBase or something
             // similar and reuse it for PurchaseViewComponent.
-            if (View is IMvxBindingContextOwner bindingContext)
+            if (View is IMvxBindingContextOwner bindingContextOwner)
             {
                 // Points the component's own binding context at this fragment's view model so its
                 // bindings resolve against SettingsPurchaseViewModel; base.SetupBindings is not
                 // called.
-                bindingContext.BindingContext.DataContext = ViewModel;
+                bindingContextOwner.BindingContext.DataContext = ViewModel;
             }
         }
     }
