@@ -23,8 +23,8 @@ namespace WordOfTheDay.Droid.Core
 		{
 			char[] thisChars = clearName.ToCharArray();
 			char[] otherChars = other.clearName.ToCharArray();
-			int num = thisChars.Length < otherChars.Length ? thisChars.Length : otherChars.Length;
-			for (int i = 0; i < num; i++)
+			int commonLength = thisChars.Length < otherChars.Length ? thisChars.Length : otherChars.Length;
+			for (int i = 0; i < commonLength; i++)
 			{
 				char thisChar = thisChars[i];
 				char otherChar = otherChars[i];
