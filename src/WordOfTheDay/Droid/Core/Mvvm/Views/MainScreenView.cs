@@ -154,12 +154,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
 
             // *** get minimal date available in database
             var wordsRepo = await WordRepository.Create(ApplicationOptions.Current);
-            FirstWordDate = await wordsRepo.GetMinDateAsync();
-            // FirstWordDate is never later than seven days ago, so the user can always move back
-            // at least a week even when the database holds fewer days. For example, if the oldest
-            // word is dated yesterday, FirstWordDate becomes today minus 7.
-            if (FirstWordDate >= DateTime.Now.AddDays(-7).Date)
-                FirstWordDate = DateTime.Now.AddDays(-7).Date;
+            FirstWordDate = WithSevenDayFloor(await wordsRepo.GetMinDateAsync());
 
             // Check intent to see if it deep link (intent extras collection)
             int id = 0;
@@ -368,10 +363,7 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
         {
 
             var wordsRepo = await WordRepository.Create(ApplicationOptions.Current);
-            var minDate = await wordsRepo.GetMinDateAsync();
-            // The same seven-day floor as in OnViewCreated.
-            if (minDate >= DateTime.Now.AddDays(-7).Date)
-                minDate = DateTime.Now.AddDays(-7).Date;
+            var minDate = WithSevenDayFloor(await wordsRepo.GetMinDateAsync());
             // Listeners are notified only when the earliest available date has moved.
             if (minDate.Date == this.FirstWordDate.Date)
                 return;
@@ -379,6 +371,18 @@ namespace WordOfTheDay.Droid.Core.Mvvm.Views
             this.FirstWordDate = minDate;
             WordDataUpdated?.Invoke(this, System.EventArgs.Empty);
 
+        }
+
+        /// <summary>
+        /// FirstWordDate is never later than seven days ago, so the user can always move back
+        /// at least a week even when the database holds fewer days. For example, if the oldest
+        /// word is dated yesterday, FirstWordDate becomes today minus 7.
+        /// </summary>
+        private static DateTime WithSevenDayFloor(DateTime minDate)
+        {
+            if (minDate >= DateTime.Now.AddDays(-7).Date)
+                minDate = DateTime.Now.AddDays(-7).Date;
+            return minDate;
         }
 
         private async void NewAdvertsList_InitCompleted(object sndr, System.EventArgs args)
